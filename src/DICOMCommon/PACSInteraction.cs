@@ -1,0 +1,77 @@
+using System;
+using rzdcxLib;
+namespace DICOMCommon
+{
+    public class PACSInteraction
+    {
+        // Instance level storage commitment
+
+        public static bool Commit(string[] files, string LocalAE, string TargetAE, string Host, ushort Port, int TimeOut, bool UseTLS, DicomSecurity ds, ref string Mess)
+        {
+            // Paths are joined as "a;b;" with a trailing semicolon. An empty array gives an empty
+            // string.
+            string committed = "";
+            foreach (string f in files)
+            {
+                committed = committed + f + ";";
+            } 
+            DCXREQ request = null;
+            try
+            {
+                bool requestIsCompleted=false;
+                bool commitIsSuccessfull=false;
+                request = new DCXREQ();
+                if (UseTLS)
+                {
+                    // ds is only used when UseTLS is set, so it may be null for plain connections.
+                    request.SecurityContext = ds.GetClientSecurityContext(SecurityType.StorageClient, TargetAE, Host, Port.ToString());
+                }
+
+                string serverAET, failedInstances;
+                string result = request.CommitFilesAndWaitForResult(LocalAE, TargetAE, Host, Port, committed, TimeOut, out requestIsCompleted, out commitIsSuccessfull, out serverAET, out failedInstances);
+                // Success requires all three conditions: the request completed, the commit
+                // succeeded, and no instance was reported as failed. Mess is set only on failure.
+                if (requestIsCompleted != true || commitIsSuccessfull != true || (failedInstances != null && failedInstances.Length>0))
+                {
+                    if (failedInstances != null && failedInstances.Length > 0)
+                    {
+                        Mess = "Commit failed. Failed instances: \r\n" + failedInstances;
+                    }
+                    else
+                    {
+                        Mess = "Commit failed. \r\n";
+                    }
+                    return false;
+                }
+
+                return true;
+            }
+            catch (System.Runtime.InteropServices.COMException ex)
+            {
+                Mess = ex.Message;
+                return false;
+            }
+            finally
+            {
+                if (request != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(request);
+            }
+        }
+
+        /// <summary>
+        /// Returns true if any path in the semicolon-separated list still exists on disk. Empty
+        /// entries, such as the one after a trailing semicolon, are skipped. A null list throws.
+        /// </summary>
+        public static bool CheckFailedFiles(string failedList)
+        {
+             string[] listOfFiles = failedList.Split(new string[] {";"},StringSplitOptions.RemoveEmptyEntries);
+            foreach (string s in listOfFiles)
+            {
+                if (System.IO.File.Exists(s))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+    }
+}

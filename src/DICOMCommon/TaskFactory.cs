@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+
+namespace DICOMCommon
+{
+    /// <summary>
+    /// This Task is a thread-backed type of its own, not System.Threading.Tasks.Task.
+    /// </summary>
+    public class TaskFactory
+    {
+        internal TaskFactory() {}
+
+        /// <summary>
+        /// Both start methods pass true, so every thread is a background thread that won't keep the
+        /// process alive.
+        /// </summary>
+        public Task StartNew(Action action)
+        {
+            Task t = new Task(action, true);
+            t.Start();
+            return t;
+        }
+        public Task StartNewBackground(Action action, bool sta = false)
+        {
+            Task t = new Task(action, true, sta);
+            t.Start();
+            return t;
+        }
+    }
+
+    public class Task
+    {
+        private Thread _t;
+        private Action _action;
+        private List<Action<Task>> _continuation;
+        /// <summary>
+        /// Continuations run on the worker thread, in the order added, after the action. If the
+        /// action throws, they never run.
+        /// </summary>
+        private void Run()
+        {
+            _action();
+            if(_continuation != null)
+            {
+                foreach (Action<Task> action in _continuation)
+                    action(this);
+            }
+        }
+        internal void Start()
+        {
+            _t.Start();
+        }
+        internal Task(Action action, bool IsBackground, bool sta = false)
+        {
+            _action = action;
+            _t = new Thread(this.Run);
+            if (IsBackground)
+                _t.IsBackground = true;
+            // Apartment state can only be set before the thread starts, which is why it is done
+            // here.
+            if (sta)
+                _t.SetApartmentState(ApartmentState.STA);
+        }
+
+        public static TaskFactory Factory
+        {
+            get
+            {
+                return new TaskFactory();
+            }
+        }
+
+        /// <summary>
+        /// Returns this same task, so calls can chain. Only continuations added before the action
+        /// finishes are run.
+        /// </summary>
+        public Task ContinueWith(Action<Task> continuationAction)
+        {
+            if (_continuation == null)
+                _continuation = new List<Action<Task>>();
+
+            _continuation.Add(continuationAction);
+            return this;
+        }
+
+        /// <summary>
+        /// Waits up to milisec milliseconds for a normal finish, then calls Thread.Abort.
+        /// </summary>
+        public void Abort(int milisec)
+        {
+            if (_t.IsAlive)
+            {
+                _t.Join(milisec);
+                if(_t.IsAlive)
+                {
+                    _t.Abort();
+                }
+            }
+        }
+    }
+}
