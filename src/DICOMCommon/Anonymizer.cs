@@ -194,11 +194,11 @@ namespace DICOMCommon
                     }
                     else
                     {
-                        // The series UID uses the serial type, so every file of one series gets
+                        // The series UID uses the series type, so every file of one series gets
                         // the same new series UID.
                         if (curTag == DICOM_TAGS_ENUM.seriesInstanceUID)
                         {
-                            curEl.Value = CreateOrFindUID(UID_TYPE.UID_TYPE_SERIAL, curEl.Value.ToString());
+                            curEl.Value = CreateOrFindUID(UID_TYPE.UID_TYPE_SERIES, curEl.Value.ToString());
                         }
                         // All three share the instance type, so a reference to an instance in
                         // another file of the batch maps to the same new UID that file received.
@@ -240,7 +240,7 @@ namespace DICOMCommon
                 objIt.Insert(curObj);
                 // This releases the COM wrapper of the per-item element iterator once the item is
                 // done.
-                if (elIt != null) Marshal.ReleaseComObject(elIt);
+                if (elIt != null) DICOMCommon.DCXFunctions.ReleaseComObject(elIt);
             }
 
             var newSeqEl = new DCXELM();

@@ -539,8 +539,8 @@ namespace DICOMCommon
             //create output DCXOBJ for DICOM Conversion
             public override DCXOBJ CreateOutputDICOM()
             {
-                // Creates a new, empty DCXOBJ through its COM class id.
-                return (DCXOBJ)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new System.Guid("D0F02240-CB2C-468B-9DF5-E0FC4CA94839")));
+                // Creates a new, empty DCXOBJ.
+                return new DCXOBJ();
             }
             public override string BuildFileName(int instanceNum, bool createDICOMDIR, bool useLocalArchive)
             {
@@ -648,7 +648,7 @@ namespace DICOMCommon
                 // PDF reports start from an empty object that ToDICOM fills. Other formats are
                 // built completely here.
                 if (_MyFormat == ReportFormat.PDF)
-                    return (DCXOBJ)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new System.Guid("D0F02240-CB2C-468B-9DF5-E0FC4CA94839")));
+                    return new DCXOBJ();
                 else
                     return DICOMFileWriter.CreateSRReport(_ReportText, ReportTitle);
             }
@@ -725,7 +725,7 @@ namespace DICOMCommon
             /// </summary>
             private bool getJ2kInfoFromPath(string filePath, out ENCAPSULATED_J2K_PROPS props)
             {
-                var dcxObj = (DCXOBJ)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new System.Guid("D0F02240-CB2C-468B-9DF5-E0FC4CA94839")));
+                var dcxObj = new DCXOBJ();
                 try
                 {
                     dcxObj.SetJ2kFrames(filePath, TRANSFER_SYNTAX.TS_JPEG_2000);
@@ -739,7 +739,7 @@ namespace DICOMCommon
                 }
                 finally
                 {
-                    Marshal.ReleaseComObject(dcxObj);
+                    DICOMCommon.DCXFunctions.ReleaseComObject(dcxObj);
                 }
             }
 
@@ -756,7 +756,7 @@ namespace DICOMCommon
             public static Bitmap PreviewJ2K(string pathToFile, Bitmap defaulThumbnail = null)
             {
                 var output = new Bitmap(1, 1);
-                var dcxObj = (DCXOBJ)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new System.Guid("D0F02240-CB2C-468B-9DF5-E0FC4CA94839")));
+                var dcxObj = new DCXOBJ();
                 try
                 {
 

@@ -86,7 +86,7 @@ namespace DICOMCommon
                 {
                     // A fresh COM object is created for every file, so each bin holds its own
                     // opened objects.
-                    tobj = (DCXOBJ)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("D0F02240-CB2C-468B-9DF5-E0FC4CA94839")));
+                    tobj = new DCXOBJ();
                     try
                     {
                         tobj.openFile(filename);

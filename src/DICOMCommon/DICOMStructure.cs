@@ -643,7 +643,7 @@ namespace DICOMCommon
 
             LoadFromIterator(elIt, doc, elDoc, ForEdit, charset);
 
-            if (elIt != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(elIt);
+            if (elIt != null) DICOMCommon.DCXFunctions.ReleaseComObject(elIt);
 
             studyUID = DCXFunctions.GetElementValueAsString(obj, 2097165, "");//study uid
             seriesUID = DCXFunctions.GetElementValueAsString(obj, 2097166, "");//series uid
@@ -933,7 +933,7 @@ namespace DICOMCommon
                 DCXELMIterator elIt = obj.iterator();
                 LoadFromIterator(elIt, doc, node, ForEdit, charset);
                 // Each item's iterator is released as soon as that item has been loaded.
-                if (elIt != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(elIt);
+                if (elIt != null) DICOMCommon.DCXFunctions.ReleaseComObject(elIt);
             }
         }
         public static string GetXPath(XmlNode node)

@@ -242,7 +242,7 @@ namespace DICOMCommon
 
                     if (media.setPresentationModule != null)
                     {
-                        DCXUID uidTool = (DCXUID)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("C8EFE542-0501-46FD-8098-2756F0258ED5")));
+                        DCXUID uidTool = new DCXUID();
                         string series_uid = uidTool.CreateUID(UID_TYPE.UID_TYPE_SERIES);
                         string instance_uid = uidTool.CreateUID(UID_TYPE.UID_TYPE_INSTANCE);
 

@@ -53,7 +53,7 @@ namespace DICOMCommon
             }
             finally
             {
-                if (request != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(request);
+                if (request != null) DICOMCommon.DCXFunctions.ReleaseComObject(request);
             }
         }
 

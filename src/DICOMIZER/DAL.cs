@@ -377,7 +377,7 @@ namespace DICOMIZER
             try
             {
                 List<string> StudiesInDB = new List<string>();
-                DCXOBJ dcxtmp = (DCXOBJ)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("D0F02240-CB2C-468B-9DF5-E0FC4CA94839")));
+                DCXOBJ dcxtmp = new DCXOBJ();
                 string currStudyUID = "";
                 string localStudyPath = "";
                 string localSerPath = "";
@@ -545,7 +545,7 @@ namespace DICOMIZER
                 studyDirs = Directory.GetDirectories(localArchFolder);
 
             ArchiveItem ai = null;
-            DCXOBJ dcxtmp = (DCXOBJ)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("D0F02240-CB2C-468B-9DF5-E0FC4CA94839")));
+            DCXOBJ dcxtmp = new DCXOBJ();
             string modalities = "";
             string bodyParts = "";
             foreach (string studyDir in studyDirs)
@@ -589,7 +589,7 @@ namespace DICOMIZER
                                 {
                                     try
                                     {
-                                        DCXOBJ dcxTmp = (DCXOBJ)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("D0F02240-CB2C-468B-9DF5-E0FC4CA94839")));
+                                        DCXOBJ dcxTmp = new DCXOBJ();
                                         dcxTmp.openFile(file);
                                         modalities += DCXFunctions.GetElementValueAsString(dcxTmp, 0x00080060, "") + "\\";
                                         if (DCXFunctions.GetElementValueAsString(dcxTmp, 0x00180015, "") != "")
@@ -728,7 +728,7 @@ namespace DICOMIZER
         private DCXAPP StartLocalArchiveOperationLogging(string LogFileName)
         {
             string logFile = Path.Combine(DICOMCommon.GlobalObjects.PathToLogs, LogFileName);
-            DCXAPP dcxApp = (DCXAPP)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("71D29583-64D1-4147-8763-6AF0CEE462DF")));
+            DCXAPP dcxApp = new DCXAPP();
             dcxApp.LogLevel = rzdcxLib.LOG_LEVEL.LOG_LEVEL_INFO;
             dcxApp.StartLogging(logFile);
             return dcxApp;

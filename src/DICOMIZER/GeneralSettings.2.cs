@@ -66,7 +66,7 @@ namespace DICOMIZER
         finally
         {
           // The COM reference is released whether the save succeeded or not.
-          Marshal.ReleaseComObject(Edit);
+          DICOMCommon.DCXFunctions.ReleaseComObject(Edit);
         }
       }
     }

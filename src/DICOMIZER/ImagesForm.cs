@@ -1028,8 +1028,7 @@ namespace DICOMIZER
         {
             if (_measurements == null) return null;
 
-            // Created through COM by CLSID.
-            rzdcxLib.DCXOBJ dcm = (rzdcxLib.DCXOBJ)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("D0F02240-CB2C-468B-9DF5-E0FC4CA94839")));
+            rzdcxLib.DCXOBJ dcm = new rzdcxLib.DCXOBJ();
             bool useUnicode = Convert.ToBoolean(ConfigurationManager.AppSettings["UseUnicode"]);
             DICOMPresentationModule pres = new DICOMPresentationModule(useUnicode, "ISO_IR_192")
             {
@@ -1113,7 +1112,7 @@ namespace DICOMIZER
                 newF.setPresentationModule = new dSetPresentationModule(
                     (String accNum, String patBD, String patID, String patName, String patSex, String serUID, String serNum, String sopUID, String stDate, String stTime, String stID, String stUID, String refSOPClassUID, String refSeriesInstanceUID, String refSOPInstanceUID) =>
                         {
-                            rzdcxLib.DCXOBJ dcm = (rzdcxLib.DCXOBJ)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("D0F02240-CB2C-468B-9DF5-E0FC4CA94839")));
+                            rzdcxLib.DCXOBJ dcm = new rzdcxLib.DCXOBJ();
                             DICOMPresentationModule pres = new DICOMPresentationModule(useUnicode, "ISO_IR_192")
                             {
                                 AccessionNumber = accNum,

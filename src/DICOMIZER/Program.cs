@@ -102,8 +102,7 @@ namespace DICOMIZER
             }
             try
             {
-                Type type = Marshal.GetTypeFromCLSID(new Guid("71D29583-64D1-4147-8763-6AF0CEE462DF"));
-                rzdcxLib.DCXAPP app = (rzdcxLib.DCXAPP)Activator.CreateInstance(type);
+                rzdcxLib.DCXAPP app = new rzdcxLib.DCXAPP();
                 app.StartLogging("@X26MP");
                 RZDCXVersion = app.Version;
                 RZDCXProjectVersion = app.ProjectVersion;

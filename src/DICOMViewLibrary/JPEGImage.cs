@@ -226,7 +226,7 @@ namespace DICOMViewLibrary
         {
             if (_InitImg != null)
             {
-                Marshal.ReleaseComObject(_InitImg);
+                DICOMCommon.DCXFunctions.ReleaseComObject(_InitImg);
                 _InitImg = null;
             }
 

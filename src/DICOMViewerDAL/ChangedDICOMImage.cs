@@ -106,7 +106,7 @@ namespace DICOMViewerDAL
                 }
             }
             // Only the iterator is released; elem is still used below when the sequence was found.
-            if (iter != null) Marshal.ReleaseComObject(iter);
+            if (iter != null) DICOMCommon.DCXFunctions.ReleaseComObject(iter);
             DCXOBJ newOBJ = new DCXOBJ();
             DCXFunctions.InsertElement(newOBJ, DICOM_TAGS_ENUM.ReferencedSOPClassUID,false, sopClass);
             DCXFunctions.InsertElement(newOBJ, DICOM_TAGS_ENUM.ReferencedSOPInstanceUID,false, SopInstanceUID);

@@ -164,7 +164,7 @@ namespace DICOMViewerDAL
 
             // The UID generator is only needed while the placeholders are built, so its COM object
             // is released here.
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(dcxUID);
+            DICOMCommon.DCXFunctions.ReleaseComObject(dcxUID);
         }
         #endregion
 
@@ -462,7 +462,7 @@ namespace DICOMViewerDAL
                     finally
                     {
                         if (nonDICOMObject != null)
-                            Marshal.ReleaseComObject(nonDICOMObject);
+                            DICOMCommon.DCXFunctions.ReleaseComObject(nonDICOMObject);
                     }
                 }
                 return null;
@@ -719,15 +719,15 @@ namespace DICOMViewerDAL
             }
             // Only the last object taken from each iterator is still referenced here, and these
             // are the ones released.
-            if (PatientItr != null) Marshal.ReleaseComObject(PatientItr);
-            if (PatientObj != null) Marshal.ReleaseComObject(PatientObj);
-            if (ImageItr != null) Marshal.ReleaseComObject(ImageItr);
-            if (ImageObj != null) Marshal.ReleaseComObject(ImageObj);
-            if (SeriesItr != null) Marshal.ReleaseComObject(SeriesItr);
-            if (SeriesObj != null) Marshal.ReleaseComObject(SeriesObj);
-            if (StudyItr != null) Marshal.ReleaseComObject(StudyItr);
-            if (StudyObj != null) Marshal.ReleaseComObject(StudyObj);
-            if (objDDIR != null) Marshal.ReleaseComObject(objDDIR);
+            if (PatientItr != null) DICOMCommon.DCXFunctions.ReleaseComObject(PatientItr);
+            if (PatientObj != null) DICOMCommon.DCXFunctions.ReleaseComObject(PatientObj);
+            if (ImageItr != null) DICOMCommon.DCXFunctions.ReleaseComObject(ImageItr);
+            if (ImageObj != null) DICOMCommon.DCXFunctions.ReleaseComObject(ImageObj);
+            if (SeriesItr != null) DICOMCommon.DCXFunctions.ReleaseComObject(SeriesItr);
+            if (SeriesObj != null) DICOMCommon.DCXFunctions.ReleaseComObject(SeriesObj);
+            if (StudyItr != null) DICOMCommon.DCXFunctions.ReleaseComObject(StudyItr);
+            if (StudyObj != null) DICOMCommon.DCXFunctions.ReleaseComObject(StudyObj);
+            if (objDDIR != null) DICOMCommon.DCXFunctions.ReleaseComObject(objDDIR);
             return ret;
         }
 
@@ -1448,7 +1448,7 @@ namespace DICOMViewerDAL
             }
             finally
             {
-                if (objImg != null) Marshal.ReleaseComObject(objImg);
+                if (objImg != null) DICOMCommon.DCXFunctions.ReleaseComObject(objImg);
             }
         }
         /// <summary>
@@ -1518,7 +1518,7 @@ namespace DICOMViewerDAL
                 }
                 ItImg.Next();
             }
-            Marshal.ReleaseComObject(ItImg);
+            DICOMCommon.DCXFunctions.ReleaseComObject(ItImg);
         }
         private bool IsImageJPEG(DCXOBJ ObjImg)
         {

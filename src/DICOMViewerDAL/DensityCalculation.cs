@@ -162,7 +162,7 @@ namespace DICOMViewerDAL
                 result = false;
             }
             if (DcmObject != null)
-                Marshal.ReleaseComObject(DcmObject);
+                DICOMCommon.DCXFunctions.ReleaseComObject(DcmObject);
             return result;
         }
         /// <summary>

@@ -223,7 +223,7 @@ namespace DICOMViewerDAL
             // The passed DICOM object is released here. The caller must not use it after this
             // constructor, and everything read from it, including the referenced images, must be
             // built before this line.
-            if (Obj != null) Marshal.ReleaseComObject(Obj);
+            if (Obj != null) DICOMCommon.DCXFunctions.ReleaseComObject(Obj);
         }
 
         /// <summary>

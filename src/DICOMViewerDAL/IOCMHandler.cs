@@ -165,7 +165,7 @@ namespace DICOMViewerDAL
         /// </summary>
         private static void InsertNewUIDValues(rzdcxLib.DCXOBJ obj, int NewSeriesNumber, out string newSeriesUID, out string newSopInstanceUID)
         {
-            rzdcxLib.DCXUID pUID = (rzdcxLib.DCXUID)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("C8EFE542-0501-46FD-8098-2756F0258ED5")));
+            rzdcxLib.DCXUID pUID = new rzdcxLib.DCXUID();
             newSeriesUID = pUID.CreateUID(rzdcxLib.UID_TYPE.UID_TYPE_SERIES);
             InsertNewUIDValues(obj, NewSeriesNumber, newSeriesUID, out newSopInstanceUID);
         }
@@ -175,7 +175,7 @@ namespace DICOMViewerDAL
         /// </summary>
         private static void InsertNewUIDValues(rzdcxLib.DCXOBJ obj, int NewSeriesNumber, string newSeriesUID, out string newSopInstanceUID)
         {
-            rzdcxLib.DCXUID pUID = (rzdcxLib.DCXUID)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("C8EFE542-0501-46FD-8098-2756F0258ED5")));
+            rzdcxLib.DCXUID pUID = new rzdcxLib.DCXUID();
             newSopInstanceUID = pUID.CreateUID(rzdcxLib.UID_TYPE.UID_TYPE_INSTANCE);
 
             DCXFunctions.InsertElement(obj, rzdcxLib.DICOM_TAGS_ENUM.seriesInstanceUID, false, newSeriesUID);
@@ -208,10 +208,10 @@ namespace DICOMViewerDAL
             }
 
             if( iter != null )
-                Marshal.ReleaseComObject(iter);
+                DICOMCommon.DCXFunctions.ReleaseComObject(iter);
 
             //need to add instance UID to SOP Class Reference Sequence
-            rzdcxLib.DCXOBJ item = (rzdcxLib.DCXOBJ)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("D0F02240-CB2C-468B-9DF5-E0FC4CA94839")));
+            rzdcxLib.DCXOBJ item = new rzdcxLib.DCXOBJ();
             DICOMCommon.DCXFunctions.InsertElement(item, rzdcxLib.DICOM_TAGS_ENUM.ReferencedSOPClassUID, false, sopClass);
             DICOMCommon.DCXFunctions.InsertElement(item, rzdcxLib.DICOM_TAGS_ENUM.ReferencedSOPInstanceUID, false, SopInstanceUID);
 
@@ -223,7 +223,7 @@ namespace DICOMViewerDAL
             }
             else
             {
-                itObj = (rzdcxLib.DCXOBJIterator)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("CAF5C7C4-46E0-4135-BB90-BF7A5C9AD497")));
+                itObj = new rzdcxLib.DCXOBJIterator();
             }
             itObj.Insert(item);
 

@@ -151,7 +151,7 @@ namespace DICOMViewerDAL
 
                             iter.Next();
                         }
-                        if (iter != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(iter);
+                        if (iter != null) DICOMCommon.DCXFunctions.ReleaseComObject(iter);
                         break;
                     }
                 }

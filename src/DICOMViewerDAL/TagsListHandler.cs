@@ -256,7 +256,7 @@ namespace DICOMViewerDAL
             _RowIndex++;
 
             if (newel != null)
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(newel);
+                DICOMCommon.DCXFunctions.ReleaseComObject(newel);
 
             return Convert.ToInt32(t1["RowIndex"]);
         }
@@ -425,7 +425,7 @@ namespace DICOMViewerDAL
         public void ResetToEmptyDICOM(string PathToOriginal)
         {
             if (origObj != null) 
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(origObj);
+                DICOMCommon.DCXFunctions.ReleaseComObject(origObj);
             origObj = new DCXOBJ();
             origObj.saveFile(PathToOriginal);
 
@@ -439,7 +439,7 @@ namespace DICOMViewerDAL
         public void LoadTemplate(string PathToFile, bool IsForViewer, bool ShowMeta, bool UseUnicode, bool ShowMessage = true)
         {
             if (origObj != null)
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(origObj);
+                DICOMCommon.DCXFunctions.ReleaseComObject(origObj);
             origObj = new DCXOBJ();
             try
             {
@@ -675,7 +675,7 @@ namespace DICOMViewerDAL
 
                         t1["Tag name"] = TagAtt + " (" + count + " items)";
 
-                        if (SeqObj != null) System.Runtime.InteropServices.Marshal.ReleaseComObject(SeqObj);
+                        if (SeqObj != null) DICOMCommon.DCXFunctions.ReleaseComObject(SeqObj);
                     }
                     else
                     {
@@ -697,7 +697,7 @@ namespace DICOMViewerDAL
             }
 
             if (it != null)
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(it);
+                DICOMCommon.DCXFunctions.ReleaseComObject(it);
         }
 
         private int LoadFromDCXIterator(DCXOBJIterator objIt, string Level, bool MetaInfo, string ParentName, bool UseUnicode)
@@ -714,7 +714,7 @@ namespace DICOMViewerDAL
             }
 
             if (nextObj != null)
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(nextObj);
+                DICOMCommon.DCXFunctions.ReleaseComObject(nextObj);
 
             return count;
         }

@@ -1,0 +1,89 @@
+// Stand-in for the DICOM toolkit's application object (rzdcxLib.DCXAPP): a per-instance log file
+// with a level, the process-wide network timeout, and version strings.
+using System;
+using System.IO;
+
+namespace rzdcxLib
+{
+    public class DCXAPP
+    {
+        static int connectionTimeout = 30;
+        LOG_LEVEL level = LOG_LEVEL.LOG_LEVEL_INFO;
+        StreamWriter log;
+
+        /// <summary>The network timeout, in seconds, of every association the process opens.</summary>
+        public int ConnectionTimeout { set { connectionTimeout = value; } }
+
+        internal static int Timeout { get { return connectionTimeout; } }
+
+        public LOG_LEVEL LogLevel { set { level = value; } }
+
+        public string Version { get { return typeof(DCXAPP).Assembly.GetName().Version.ToString(); } }
+
+        public string ProjectVersion { get { return "GDCM " + gdcm.Version.GetVersion(); } }
+
+        /// <summary>Appends the log to the file at path; anything but a full path starts no log.</summary>
+        public void StartLogging(string path)
+        {
+            StopLogging();
+            if (string.IsNullOrEmpty(path) || !Path.IsPathRooted(path))
+                return;
+            string folder = Path.GetDirectoryName(path);
+            if (!string.IsNullOrEmpty(folder))
+                Directory.CreateDirectory(folder);
+            log = new StreamWriter(path, true);
+        }
+
+        public void StopLogging()
+        {
+            if (log != null)
+                log.Dispose();
+            log = null;
+        }
+
+        public void FlushLog()
+        {
+            if (log != null)
+                log.Flush();
+        }
+
+        public void WriteToLog(LOG_LEVEL messageLevel, string message)
+        {
+            if (log != null && messageLevel != LOG_LEVEL.LOG_LEVEL_NONE && messageLevel <= level)
+                log.WriteLine("{0:yyyy-MM-dd HH:mm:ss.fff} {1} {2}", DateTime.Now, messageLevel.ToString().Replace("LOG_LEVEL_", ""), message);
+        }
+    }
+
+    /// <summary>Stand-in for the toolkit's UID generator, handing on to GDCM's.</summary>
+    public class DCXUID
+    {
+        public string CreateUID(UID_TYPE type)
+        {
+            using (gdcm.UIDGenerator generator = new gdcm.UIDGenerator())
+                return generator.Generate();
+        }
+    }
+
+    public class DCXUIDClass : DCXUID
+    {
+    }
+
+    public enum DCXSEC_CERT_STORE
+    {
+        DCXSEC_CERT_STORE_CURRENT_USER = 0,
+        DCXSEC_CERT_STORE_TRUSTED_PEOPLE = 1,
+        DCXSEC_CS_PERSONAL = 2,
+    }
+
+    public enum DCXSEC_VERIFICATION_METHOD
+    {
+        DCXSEC_VERIFICATION_METHOD_NONE = 0,
+        DCXSEC_VERIFICATION_METHOD_TRUST_CHAIN = 1,
+        DCXSEC_VF_CLIENT_AUTH_TLS = 2,
+    }
+
+    public enum APPLICATION_PROFILE
+    {
+        AP_GENERAL_PURPOSE = 0,
+    }
+}
