@@ -11,7 +11,7 @@ using System.Text;
 
 namespace rzdcxLib
 {
-    public class DCXOBJ
+    public partial class DCXOBJ
     {
         internal const string ExplicitLittleEndian = "1.2.840.10008.1.2.1";
         const string ExplicitBigEndian = "1.2.840.10008.1.2.2";
