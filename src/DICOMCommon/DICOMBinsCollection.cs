@@ -4,7 +4,6 @@ using System.Linq;
 using System.IO;
 using rzdcxLib;
 using System.Runtime.InteropServices;
-using Interfaces;
 
 namespace DICOMCommon
 {

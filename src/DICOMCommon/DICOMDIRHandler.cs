@@ -137,7 +137,7 @@ namespace DICOMCommon
                     // only skips that file.
                     try
                     {
-                        elm = obj.getElementByTag((uint)DcmTag.TAG_PATIENT_ID);
+                        elm = obj.getElementByTag((uint)DICOM_TAGS_ENUM.patientID);
                         pt = FindPatientInDestList(ListOfPatients, elm.Value.ToString(), DestFldr);
                         if (!Directory.Exists(pt.PatientPath))
                         {
@@ -145,7 +145,7 @@ namespace DICOMCommon
                         }
                         try
                         {
-                            elm = obj.getElementByTag((uint)DcmTag.TAG_STUDY_INSTANCE_UID);
+                            elm = obj.getElementByTag((uint)DICOM_TAGS_ENUM.studyInstanceUID);
                             st = pt.FindStudyInDestList(elm.Value.ToString(), pt.PatientPath);
 
                             if (!Directory.Exists(st.StudyPath))
@@ -232,7 +232,7 @@ namespace DICOMCommon
             for (; !it.AtEnd(); it.Next())
             {
                 elm = it.Get();
-                if (elm.Tag == (uint)DcmTag.TAG_SERIES_INSTANCE_UID)
+                if (elm.Tag == (uint)DICOM_TAGS_ENUM.seriesInstanceUID)
                 {
                     return elm.Value.ToString();
                 }

@@ -1,5 +1,3 @@
-using DICOMListener;
-using DICOMListener.wlm;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

@@ -5,14 +5,12 @@ using System.Runtime.InteropServices;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Xml.Serialization;
-using DICOMConfiguration;
 using System.Web.Services;
 using System.Diagnostics;
 using System.Net.Sockets;
 using System.Resources;
 using System.IO;
 using System.Security.Cryptography;
-using ModalizerPlus;
 
 namespace DICOMCommon
 {

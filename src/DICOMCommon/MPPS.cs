@@ -131,7 +131,7 @@ namespace DICOMCommon
                 // Referenced Non-Image Composite SOP Instance Sequence; a null series is left
                 // untagged.
                 if (seriesItem != null)
-                    seriesItem.MySequenceTag = (item.Type == MediaType.VIDEO) ? DICOM_TAGS_ENUM.ReferencedImageSequence : DICOM_TAGS_ENUM.ReferencedNonImageCompositeSOPInstanceSequence;
+                    seriesItem.MySequenceTag = (item.Type == MediaTypes.Video) ? DICOM_TAGS_ENUM.ReferencedImageSequence : DICOM_TAGS_ENUM.ReferencedNonImageCompositeSOPInstanceSequence;
             }
         }
 

@@ -7,7 +7,6 @@ using System.Runtime.InteropServices;
 using rzdcxLib;
 using System.Security;
 using System.Data.SQLite;
-using DataBurning;
 
 
 namespace DICOMCommon

@@ -1,7 +1,3 @@
-using DICOMListener;
-using MpgMetadata;
-using Mp4Metadata;
-using Mp4Metadata.Constants;
 using System.Data.SQLite;
 using System.Drawing;
 using System.Drawing.Imaging;

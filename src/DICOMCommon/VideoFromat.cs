@@ -1,7 +1,3 @@
-using AutoUpdaterDotNET;
-using MpgMetadata;
-using Mp4Metadata;
-using Mp4Metadata.Constants;
 using rzdcxLib;
 using System;
 using System.Data;

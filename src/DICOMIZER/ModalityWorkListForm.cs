@@ -574,7 +574,7 @@ namespace DICOMIZER
 
             foreach (var item in actionsList)
             {
-                if (item.StartFrom == SCPStartFromWorkList.ModWorkList)
+                if (item.StartFrom == (int)StartFromIndex.MWL)
                 {
                     //add a separator to make Custom btn items stand out
                     if (iSparator == 1)

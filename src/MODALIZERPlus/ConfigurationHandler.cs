@@ -458,7 +458,7 @@ namespace MODALIZERPlus
                 rae.VerificationMethod = (int)DCXSEC_VERIFICATION_METHOD.DCXSEC_VF_CLIENT_AUTH_TLS;
                 rae.RemoteCertificate = "";
                 rae.CertificatesStore = (int)DCXSEC_CERT_STORE.DCXSEC_CS_PERSONAL;
-                rae.RetrieveMethod = (int)RetrieveModes.Default;
+                rae.RetrieveMethod = (int)RetriveMethod.CMove;
                 rac.RemoteApplications.Add(rae);
 
                 shouldSave = true;

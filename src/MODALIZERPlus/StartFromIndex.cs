@@ -1,13 +1,6 @@
 using System.Windows.Forms;
 using DICOMCommon;
-using DICOMControlsLibraryVNext.DICOMTreeViewComponent;
-using DICOMControlsLibraryVNext.InfoPanelControl;
 using DICOMViewerDAL;
-using DICOMException;
-using System.Windows.Resources;
-using DICOMViewLibrary.IHEImageViewer.IHE_IOCM_Implementation_Summary;
-using DICOMViewLibrary.IHEImageViewer.IHE_IOCM_ActorTransactions;
-using System.Windows.Interop;
 using System.Security.Cryptography;
 using System.Management;
 

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using System.Diagnostics.Eventing.Reader;
-using MelvaLia;
 using rzdcxLib;
 
 namespace QuanoLia
