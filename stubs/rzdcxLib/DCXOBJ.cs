@@ -362,8 +362,7 @@ namespace rzdcxLib
                         frag.SetByteValue(f, new gdcm.VL((uint)f.Length));
                         sf.AddFragment(frag);
                     }
-                    de.SetValue(sf.__ref__());
-                    de.SetVLToUndefined();
+                    de.SetValue(sf.__ref__()); // fragments keep their undefined length; GDCM asserts on SetVLToUndefined for OB
                 }
                 else
                 {
