@@ -80,8 +80,8 @@ namespace MODALIZERPLUS.Tests
             string file = Dcmtk.Make(folder, "plain.dcm", "+te",
                 Lines("1.2.3.200.1.2", "1.2.3.200.1", 8, 16, 16, string.Join("\\", values.Select(v => v.ToString("x2")))));
             string jpeg = Path.Combine(folder, "jpeg.dcm");
-            Dcmtk.Run("dcmcjpeg", "\"" + file + "\" \"" + jpeg + "\"");
-            Assert.Contains("JPEG", Dcmtk.Run("dcmdump", "-M \"" + jpeg + "\""));
+            Dcmtk.Run("dcmcjpeg", "+eb \"" + file + "\" \"" + jpeg + "\"");
+            Assert.Contains("=JPEGBaseline", Dcmtk.Run("dcmdump", "\"" + jpeg + "\""));
 
             DCXIMG img = new DCXIMG();
             img.LoadFile(jpeg);
