@@ -94,6 +94,33 @@ namespace MODALIZERPLUS.Tests
         }
 
         [Fact]
+        public void J2kCodestreamBecomesTheEncapsulatedFrameWithItsHeaderProperties()
+        {
+            byte[] cs =
+            {
+                0xFF, 0x4F, 0xFF, 0x51, 0, 41, 0, 0, 0, 0, 0, 40, 0, 0, 0, 30, 0, 0, 0, 0, 0, 0, 0, 0, // SOC, SIZ: 40 x 30
+                0, 0, 0, 40, 0, 0, 0, 30, 0, 0, 0, 0, 0, 0, 0, 0, 0, 1, 11, 1, 1, // one tile, one 12-bit component
+                0xFF, 0x52, 0, 12, 0, 0, 0, 1, 0, 5, 4, 4, 0, 0, // COD: no MCT, 9-7 wavelet
+                0xFF, 0x90, 0, 10, 0, 0, 0, 0, 0, 0, 0, 1, 0xFF, 0xD9,
+            };
+            string path = Path.Combine(Dcmtk.NewFolder(), "a.j2k");
+            File.WriteAllBytes(path, cs);
+            DCXOBJ obj = new DCXOBJ();
+            obj.SetJ2kFrames(path, TRANSFER_SYNTAX.TS_JPEG_2000);
+            ENCAPSULATED_J2K_PROPS p = obj.J2KProps;
+            Assert.Equal(new uint[] { 30, 40, 1, 12, 16, 0 }, new[] { p.Rows, p.Columns, p.SamplesPerPixel, p.BitsStored, p.BitsAllocated, p.PixelRepresenation });
+            Assert.Equal(IMAGE_PHOTOMETRIC_INTERPRETATION.IPI_MONOCHROME2, p.PhotometricInterpretation);
+            Assert.Equal(DWT_TYPE.DWT_CDF_9_7, p.dwt);
+            Assert.Equal(1, p.lossyCompressed);
+            byte[] frame = new byte[obj.GetEncapsulatedFrameLength(0)];
+            System.IntPtr memory = Marshal.AllocHGlobal(frame.Length);
+            obj.GetEncapsulatedFrameData(0, (ulong)(long)memory, frame.Length);
+            Marshal.Copy(memory, frame, 0, frame.Length);
+            Marshal.FreeHGlobal(memory);
+            Assert.Equal(cs.Concat(new byte[] { 0 }), frame); // padded to an even length
+        }
+
+        [Fact]
         public void DicomdirCreatedOverAFolderListsItsFilesAgain()
         {
             string folder = Dcmtk.NewFolder();
