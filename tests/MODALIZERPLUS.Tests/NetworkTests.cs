@@ -79,6 +79,105 @@ namespace MODALIZERPLUS.Tests
             .Split(new[] { "# Dicom-Data-Set" }, StringSplitOptions.None)[1].Split('\n')
             .Where(l => l.Trim().StartsWith("(") && !l.Contains("(fffe,") && !l.Contains(" SQ ")));
 
+        static DCXOBJ Identifier(params object[] tagValues)
+        {
+            DCXOBJ obj = new DCXOBJ();
+            for (int i = 0; i < tagValues.Length; i += 2)
+            {
+                DCXELM e = new DCXELM();
+                e.Init((int)tagValues[i]);
+                if (tagValues[i + 1] is DCXOBJ item)
+                {
+                    DCXOBJIterator items = new DCXOBJIterator();
+                    items.Insert(item);
+                    e.Value = items;
+                }
+                else if ((string)tagValues[i + 1] != "")
+                    e.Value = tagValues[i + 1];
+                obj.insertElement(e);
+            }
+            return obj;
+        }
+
+        [Fact]
+        public void WorklistQueryReturnsTheItemsOfWlmscpfs()
+        {
+            string wl = Path.Combine(folder, "WLM");
+            foreach (string n in new[] { "1", "2" })
+                Dcmtk.Make(wl, n + ".wl", "", "(0008,0005) CS [ISO_IR 100]", "(0008,0050) SH [ACC" + n + "]", "(0010,0010) PN [Doe^Jane" + n + "]",
+                    "(0010,0020) LO [PID" + n + "]", "(0020,000d) UI [1.2.3.5." + n + "]", "(0040,1001) SH [RP" + n + "]",
+                    "(0040,0100) SQ", "(fffe,e000) na", "(0008,0060) CS [OT]", "(0040,0001) AE [STATION]", "(0040,0002) DA [20240102]",
+                    "(0040,0003) TM [1000]", "(0040,0009) SH [SPS" + n + "]", "(0040,0006) PN [Doc]", "(0040,0007) LO [Scan]", "(0040,0010) SH [ST]",
+                    "(0040,0011) SH [Room]", "(fffe,e00d) na", "(fffe,e0dd) na", "(0010,0030) DA [19700101]", "(0010,0040) CS [F]",
+                    "(0008,0090) PN [Ref]", "(0032,1060) LO [Scan]", "(0040,1003) SH [LOW]", "(0038,0050) LO [None]", "(0038,0300) LO [Ward]");
+            File.WriteAllText(Path.Combine(wl, "lockfile"), "");
+            ushort port = Start("wlmscpfs", p => "-dfp \"" + folder + "\" " + p);
+            DCXOBJ step = Identifier(0x00080060, "OT", 0x00400001, "", 0x00400002, "", 0x00400009, "");
+            DCXOBJ id = Identifier(0x00100010, "", 0x00100020, "", 0x00080050, "", 0x00400100, step);
+            var found = new List<string>();
+            DCXREQ req = new DCXREQ();
+            req.OnQueryResponseRecieved += obj => found.Add(obj.getElementByTag(0x00100020).Value + " " + obj.getElementByTag(0x00080050).Value);
+            req.Query("TEST", "WLM", Host, port, DCXREQ.WorklistFind, id);
+            Assert.Equal(new[] { "PID1 ACC1", "PID2 ACC2" }, found.OrderBy(f => f));
+        }
+
+        /// <summary>Starts dcmqrscp (AE QRSCP) holding the file, with MOVEDEST at destinationPort as its move destination.</summary>
+        ushort StartArchive(string file, ushort destinationPort)
+        {
+            string db = Path.Combine(folder, "db");
+            Directory.CreateDirectory(db);
+            string config = Path.Combine(folder, "dcmqrscp.cfg");
+            File.WriteAllText(config, "NetworkTCPPort = 104\nMaxPDUSize = 16384\nMaxAssociations = 16\n"
+                + "HostTable BEGIN\nmovedest = (MOVEDEST, " + Host + ", " + destinationPort + ")\nHostTable END\n"
+                + "VendorTable BEGIN\nVendorTable END\nAETable BEGIN\nQRSCP " + db + " RW (10, 1024mb) ANY\nAETable END\n");
+            Dcmtk.Run("dcmqridx", db + " \"" + file + "\"");
+            return Start("dcmqrscp", p => "-c \"" + config + "\" " + p);
+        }
+
+        [Fact]
+        public void StudyQueryFindsTheStudyOfDcmqrscp()
+        {
+            ushort port = StartArchive(Image(folder, "a.dcm", "1.2.3.4.1.3"), FreePort());
+            var found = new List<string>();
+            DCXREQ req = new DCXREQ();
+            req.OnQueryResponseRecieved += obj => found.Add(obj.getElementByTag(0x0020000D).Value + " " + obj.getElementByTag(0x00100010).Value);
+            req.Query("TEST", "QRSCP", Host, port, DCXREQ.StudyRootFind, Identifier(0x00080052, "STUDY", 0x0020000D, "", 0x00100010, "", 0x00100020, "PID1"));
+            Assert.Equal(new[] { "1.2.3.4 Doe^Jane" }, found);
+        }
+
+        [Fact]
+        public void MoveFromDcmqrscpArrivesAtTheLocalStoragePort()
+        {
+            string file = Image(folder, "a.dcm", "1.2.3.4.1.4");
+            ushort local = FreePort();
+            ushort port = StartArchive(file, local);
+            string received = Path.Combine(folder, "moved.dcm"), done = null;
+            var progress = new List<string>();
+            DCXREQ req = new DCXREQ();
+            req.OnStoreSetup += (ref string name) => name = received;
+            req.OnStoreDone += (string name, bool ok, ref bool accept) => done = name + " " + ok;
+            req.OnMoveResponseRecievedEx += (status, remaining, completed, failed, warning) => progress.Add(status.ToString("X4") + " " + completed + " " + failed);
+            req.MoveAndStore("MOVEDEST", "QRSCP", Host, port, Identifier(0x00080052, "STUDY", 0x0020000D, "1.2.3.4"), local);
+            Assert.Equal(received + " True", done);
+            Assert.Equal("0000 1 0", progress.Last());
+            Assert.Equal(Dataset(file), Dataset(received));
+        }
+
+        [Fact]
+        public void GetFromDcmqrscpStoresOnTheSameAssociation()
+        {
+            string file = Image(folder, "a.dcm", "1.2.3.4.1.5");
+            ushort port = StartArchive(file, FreePort());
+            string received = Path.Combine(folder, "got.dcm");
+            var progress = new List<string>();
+            DCXREQ req = new DCXREQ();
+            req.OnStoreSetup += (ref string name) => name = received;
+            req.OnGetResponseRecieved += (status, remaining, completed, failed, warning) => progress.Add(status.ToString("X4") + " " + completed);
+            req.Get("TEST", "QRSCP", Host, port, Identifier(0x00080052, "STUDY", 0x0020000D, "1.2.3.4"));
+            Assert.Equal("0000 1", progress.Last());
+            Assert.Equal(Dataset(file), Dataset(received));
+        }
+
         [Fact]
         public void EchoReachesStorescp()
         {
