@@ -178,6 +178,46 @@ namespace MODALIZERPLUS.Tests
             Assert.Equal(Dataset(file), Dataset(received));
         }
 
+        /// <summary>Starts the stand-in MPPS and storage commitment server (AE SCP) with its files in the test folder.</summary>
+        ushort StartMppsCommitScp()
+        {
+            string exe = Path.Combine(Path.GetDirectoryName(typeof(NetworkTests).Assembly.Location), "MppsCommitScp.exe");
+            return Start("mono", p => "\"" + exe + "\" SCP " + p + " \"" + folder + "\" " + Host);
+        }
+
+        [Fact]
+        public void MppsCreateAndSetReachTheServer()
+        {
+            ushort port = StartMppsCommitScp();
+            DCXREQ req = new DCXREQ();
+            string uid = req.MPPS_Create("TEST", "SCP", Host, port, Identifier(0x00100010, "Doe^Jane", 0x00400252, "IN PROGRESS"));
+            string step = Path.Combine(folder, "mpps", uid + ".dcm");
+            Assert.Contains("[IN PROGRESS]", Dcmtk.Run("dcmdump", "\"" + step + "\""));
+            req.MPPS_Set("TEST", "SCP", Host, port, Identifier(0x00400252, "COMPLETED"), uid);
+            string dump = Dcmtk.Run("dcmdump", "\"" + step + "\"");
+            Assert.Contains("[COMPLETED]", dump);
+            Assert.Contains("[Doe^Jane]", dump);
+        }
+
+        [Fact]
+        public void CommitmentReportsTheFilesTheServerDoesNotHold()
+        {
+            ushort port = StartMppsCommitScp();
+            string held = Image(folder, "a.dcm", "1.2.3.4.1.6"), missing = Image(folder, "b.dcm", "1.2.3.4.1.7");
+            DCXREQ req = new DCXREQ();
+            Assert.True(req.Send("TEST", "SCP", Host, port, new[] { held }));
+            bool completed, success;
+            string remote, failed;
+            string transaction = req.CommitFilesAndWaitForResult("TEST", "SCP", Host, port, held + ";" + missing + ";", 10, out completed, out success, out remote, out failed);
+            Assert.NotEmpty(transaction);
+            Assert.True(completed);
+            Assert.False(success);
+            Assert.Equal(missing + ";", failed);
+            req.CommitFilesAndWaitForResult("TEST", "SCP", Host, port, held + ";", 10, out completed, out success, out remote, out failed);
+            Assert.True(completed && success);
+            Assert.Equal("", failed);
+        }
+
         [Fact]
         public void EchoReachesStorescp()
         {
