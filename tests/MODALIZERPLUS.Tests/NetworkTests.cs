@@ -1,0 +1,284 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Threading.Tasks;
+using rzdcxLib;
+using Xunit;
+
+namespace MODALIZERPLUS.Tests
+{
+    /// <summary>The toolkit stand-in's network classes against dcmtk's tools, all on 127.0.0.1.</summary>
+    public class NetworkTests : IDisposable
+    {
+        const string Host = "127.0.0.1";
+        readonly List<Process> peers = new List<Process>();
+        readonly string folder = Dcmtk.NewFolder();
+
+        public NetworkTests()
+        {
+            DCXACC.ListenAddress = Host;
+            new DCXAPP().ConnectionTimeout = 10;
+        }
+
+        public void Dispose()
+        {
+            foreach (Process p in peers)
+                if (!p.HasExited) { p.Kill(); p.WaitForExit(); }
+        }
+
+        internal static ushort FreePort()
+        {
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            ushort port = (ushort)((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        /// <summary>Starts a server program and waits until its port takes connections.</summary>
+        internal ushort Start(string program, Func<ushort, string> arguments, string workingDirectory = null)
+        {
+            ushort port = FreePort();
+            Process p = Process.Start(new ProcessStartInfo(program, arguments(port)) { UseShellExecute = false, WorkingDirectory = workingDirectory ?? folder });
+            peers.Add(p);
+            for (int i = 0; i < 100; i++, Thread.Sleep(100))
+                try { using (new TcpClient(Host, port)) return port; }
+                catch (SocketException) { Assert.False(p.HasExited, program + " exited"); }
+            throw new TimeoutException(program + " did not start");
+        }
+
+        internal static string Image(string folder, string name, string instance, string syntax = "+te") => Dcmtk.Make(folder, name, syntax,
+            "(0008,0016) UI =SecondaryCaptureImageStorage",
+            "(0008,0018) UI [" + instance + "]",
+            "(0008,0020) DA [20240102]",
+            "(0008,0060) CS [OT]",
+            "(0010,0010) PN [Doe^Jane]",
+            "(0010,0020) LO [PID1]",
+            "(0020,000d) UI [1.2.3.4]",
+            "(0020,000e) UI [1.2.3.4.1]",
+            "(0008,1140) SQ (Sequence with explicit length #=1)",
+            "  (fffe,e000) na (Item with explicit length #=1)",
+            "    (0008,1155) UI [1.2.3.9]",
+            "  (fffe,e00d) na (ItemDelimitationItem for re-encoding)",
+            "(fffe,e0dd) na (SequenceDelimitationItem for re-encoding)",
+            "(0028,0002) US 1", "(0028,0004) CS [MONOCHROME2]", "(0028,0010) US 2", "(0028,0011) US 2",
+            "(0028,0100) US 8", "(0028,0101) US 8", "(0028,0102) US 7", "(0028,0103) US 0",
+            "(7fe0,0010) OB 01\\02\\03\\04");
+
+        /// <summary>
+        /// The element lines of dcmdump's listing of the dataset (not the meta group), without the
+        /// sequence and item lines, whose lengths may be explicit or undefined.
+        /// </summary>
+        internal static string Dataset(string file) => string.Join("\n", Dcmtk.Run("dcmdump", "-q \"" + file + "\"")
+            .Split(new[] { "# Dicom-Data-Set" }, StringSplitOptions.None)[1].Split('\n')
+            .Where(l => l.Trim().StartsWith("(") && !l.Contains("(fffe,") && !l.Contains(" SQ ")));
+
+        static DCXOBJ Identifier(params object[] tagValues)
+        {
+            DCXOBJ obj = new DCXOBJ();
+            for (int i = 0; i < tagValues.Length; i += 2)
+            {
+                DCXELM e = new DCXELM();
+                e.Init((int)tagValues[i]);
+                if (tagValues[i + 1] is DCXOBJ item)
+                {
+                    DCXOBJIterator items = new DCXOBJIterator();
+                    items.Insert(item);
+                    e.Value = items;
+                }
+                else if ((string)tagValues[i + 1] != "")
+                    e.Value = tagValues[i + 1];
+                obj.insertElement(e);
+            }
+            return obj;
+        }
+
+        [Fact]
+        public void WorklistQueryReturnsTheItemsOfWlmscpfs()
+        {
+            string wl = Path.Combine(folder, "WLM");
+            foreach (string n in new[] { "1", "2" })
+                Dcmtk.Make(wl, n + ".wl", "", "(0008,0005) CS [ISO_IR 100]", "(0008,0050) SH [ACC" + n + "]", "(0010,0010) PN [Doe^Jane" + n + "]",
+                    "(0010,0020) LO [PID" + n + "]", "(0020,000d) UI [1.2.3.5." + n + "]", "(0040,1001) SH [RP" + n + "]",
+                    "(0040,0100) SQ", "(fffe,e000) na", "(0008,0060) CS [OT]", "(0040,0001) AE [STATION]", "(0040,0002) DA [20240102]",
+                    "(0040,0003) TM [1000]", "(0040,0009) SH [SPS" + n + "]", "(0040,0006) PN [Doc]", "(0040,0007) LO [Scan]", "(0040,0010) SH [ST]",
+                    "(0040,0011) SH [Room]", "(fffe,e00d) na", "(fffe,e0dd) na", "(0010,0030) DA [19700101]", "(0010,0040) CS [F]",
+                    "(0008,0090) PN [Ref]", "(0032,1060) LO [Scan]", "(0040,1003) SH [LOW]", "(0038,0050) LO [None]", "(0038,0300) LO [Ward]");
+            File.WriteAllText(Path.Combine(wl, "lockfile"), "");
+            ushort port = Start("wlmscpfs", p => "-dfp \"" + folder + "\" " + p);
+            DCXOBJ step = Identifier(0x00080060, "OT", 0x00400001, "", 0x00400002, "", 0x00400009, "");
+            DCXOBJ id = Identifier(0x00100010, "", 0x00100020, "", 0x00080050, "", 0x00400100, step);
+            var found = new List<string>();
+            DCXREQ req = new DCXREQ();
+            req.OnQueryResponseRecieved += obj => found.Add(obj.getElementByTag(0x00100020).Value + " " + obj.getElementByTag(0x00080050).Value);
+            req.Query("TEST", "WLM", Host, port, DCXREQ.WorklistFind, id);
+            Assert.Equal(new[] { "PID1 ACC1", "PID2 ACC2" }, found.OrderBy(f => f));
+        }
+
+        /// <summary>Starts dcmqrscp (AE QRSCP) holding the file, with MOVEDEST at destinationPort as its move destination.</summary>
+        ushort StartArchive(string file, ushort destinationPort)
+        {
+            string db = Path.Combine(folder, "db");
+            Directory.CreateDirectory(db);
+            string config = Path.Combine(folder, "dcmqrscp.cfg");
+            File.WriteAllText(config, "NetworkTCPPort = 104\nMaxPDUSize = 16384\nMaxAssociations = 16\n"
+                + "HostTable BEGIN\nmovedest = (MOVEDEST, " + Host + ", " + destinationPort + ")\nHostTable END\n"
+                + "VendorTable BEGIN\nVendorTable END\nAETable BEGIN\nQRSCP " + db + " RW (10, 1024mb) ANY\nAETable END\n");
+            Dcmtk.Run("dcmqridx", db + " \"" + file + "\"");
+            return Start("dcmqrscp", p => "-c \"" + config + "\" " + p);
+        }
+
+        [Fact]
+        public void StudyQueryFindsTheStudyOfDcmqrscp()
+        {
+            ushort port = StartArchive(Image(folder, "a.dcm", "1.2.3.4.1.3"), FreePort());
+            var found = new List<string>();
+            DCXREQ req = new DCXREQ();
+            req.OnQueryResponseRecieved += obj => found.Add(obj.getElementByTag(0x0020000D).Value + " " + obj.getElementByTag(0x00100010).Value);
+            req.Query("TEST", "QRSCP", Host, port, DCXREQ.StudyRootFind, Identifier(0x00080052, "STUDY", 0x0020000D, "", 0x00100010, "", 0x00100020, "PID1"));
+            Assert.Equal(new[] { "1.2.3.4 Doe^Jane" }, found);
+        }
+
+        [Fact]
+        public void MoveFromDcmqrscpArrivesAtTheLocalStoragePort()
+        {
+            string file = Image(folder, "a.dcm", "1.2.3.4.1.4");
+            ushort local = FreePort();
+            ushort port = StartArchive(file, local);
+            string received = Path.Combine(folder, "moved.dcm"), done = null;
+            var progress = new List<string>();
+            DCXREQ req = new DCXREQ();
+            req.OnStoreSetup += (ref string name) => name = received;
+            req.OnStoreDone += (string name, bool ok, ref bool accept) => done = name + " " + ok;
+            req.OnMoveResponseRecievedEx += (status, remaining, completed, failed, warning) => progress.Add(status.ToString("X4") + " " + completed + " " + failed);
+            req.MoveAndStore("MOVEDEST", "QRSCP", Host, port, Identifier(0x00080052, "STUDY", 0x0020000D, "1.2.3.4"), local);
+            Assert.Equal(received + " True", done);
+            Assert.Equal("0000 1 0", progress.Last());
+            Assert.Equal(Dataset(file), Dataset(received));
+        }
+
+        [Fact]
+        public void GetFromDcmqrscpStoresOnTheSameAssociation()
+        {
+            string file = Image(folder, "a.dcm", "1.2.3.4.1.5");
+            ushort port = StartArchive(file, FreePort());
+            string received = Path.Combine(folder, "got.dcm");
+            var progress = new List<string>();
+            DCXREQ req = new DCXREQ();
+            req.OnStoreSetup += (ref string name) => name = received;
+            req.OnGetResponseRecieved += (status, remaining, completed, failed, warning) => progress.Add(status.ToString("X4") + " " + completed);
+            req.Get("TEST", "QRSCP", Host, port, Identifier(0x00080052, "STUDY", 0x0020000D, "1.2.3.4"));
+            Assert.Equal("0000 1", progress.Last());
+            Assert.Equal(Dataset(file), Dataset(received));
+        }
+
+        /// <summary>Starts the stand-in MPPS and storage commitment server (AE SCP) with its files in the test folder.</summary>
+        ushort StartMppsCommitScp()
+        {
+            string exe = Path.Combine(Path.GetDirectoryName(typeof(NetworkTests).Assembly.Location), "MppsCommitScp.exe");
+            return Start("mono", p => "\"" + exe + "\" SCP " + p + " \"" + folder + "\" " + Host);
+        }
+
+        [Fact]
+        public void MppsCreateAndSetReachTheServer()
+        {
+            ushort port = StartMppsCommitScp();
+            DCXREQ req = new DCXREQ();
+            string uid = req.MPPS_Create("TEST", "SCP", Host, port, Identifier(0x00100010, "Doe^Jane", 0x00400252, "IN PROGRESS"));
+            string step = Path.Combine(folder, "mpps", uid + ".dcm");
+            Assert.Contains("[IN PROGRESS]", Dcmtk.Run("dcmdump", "\"" + step + "\""));
+            req.MPPS_Set("TEST", "SCP", Host, port, Identifier(0x00400252, "COMPLETED"), uid);
+            string dump = Dcmtk.Run("dcmdump", "\"" + step + "\"");
+            Assert.Contains("[COMPLETED]", dump);
+            Assert.Contains("[Doe^Jane]", dump);
+        }
+
+        [Fact]
+        public void CommitmentReportsTheFilesTheServerDoesNotHold()
+        {
+            ushort port = StartMppsCommitScp();
+            string held = Image(folder, "a.dcm", "1.2.3.4.1.6"), missing = Image(folder, "b.dcm", "1.2.3.4.1.7");
+            DCXREQ req = new DCXREQ();
+            Assert.True(req.Send("TEST", "SCP", Host, port, new[] { held }));
+            bool completed, success;
+            string remote, failed;
+            string transaction = req.CommitFilesAndWaitForResult("TEST", "SCP", Host, port, held + ";" + missing + ";", 10, out completed, out success, out remote, out failed);
+            Assert.NotEmpty(transaction);
+            Assert.True(completed);
+            Assert.False(success);
+            Assert.Equal(missing + ";", failed);
+            req.CommitFilesAndWaitForResult("TEST", "SCP", Host, port, held + ";", 10, out completed, out success, out remote, out failed);
+            Assert.True(completed && success);
+            Assert.Equal("", failed);
+        }
+
+        [Fact]
+        public void EchoReachesStorescp()
+        {
+            ushort port = Start("storescp", p => "-aet STORESCP " + p);
+            new DCXREQ().Echo("TEST", "STORESCP", Host, port);
+        }
+
+        [Fact]
+        public void EchoToAClosedPortThrows()
+        {
+            Assert.Throws<COMException>(() => new DCXREQ().Echo("TEST", "NOBODY", Host, FreePort()));
+        }
+
+        [Fact]
+        public void StoredFileArrivesWithTheSameDataset()
+        {
+            string output = Path.Combine(folder, "out");
+            Directory.CreateDirectory(output);
+            string file = Image(folder, "a.dcm", "1.2.3.4.1.1");
+            ushort port = Start("storescp", p => "-aet STORESCP -od \"" + output + "\" " + p);
+            DCXREQ req = new DCXREQ();
+            var sent = new List<string>();
+            req.OnFileSent += (ok, name) => sent.Add(ok + " " + name);
+            Assert.True(req.Send("TEST", "STORESCP", Host, port, new[] { file }));
+            Assert.Equal(new[] { "True " + file }, sent);
+            Assert.Equal(Dataset(file), Dataset(Directory.GetFiles(output).Single()));
+        }
+
+        [Fact]
+        public void ListenerReceivesAFileFromStorescu()
+        {
+            string file = Image(folder, "a.dcm", "1.2.3.4.1.2", "+ti");
+            string received = Path.Combine(folder, "received.dcm");
+            ushort port = FreePort();
+            DCXACC acc = new DCXACC();
+            string calling = null, done = null;
+            acc.OnConnection += (string callingAE, string calledAE, string host, ref bool accept) => calling = callingAE + ">" + calledAE;
+            acc.OnStoreSetup += (ref string name) => name = received;
+            acc.OnStoreDone += (string name, bool ok, ref bool accept) => done = name + " " + ok;
+            try
+            {
+                Task<bool> served = Task.Run(() => acc.WaitForConnection("LISTENER", port, 20));
+                Thread.Sleep(300);
+                Dcmtk.Run("storescu", "-aet SCU -aec LISTENER " + Host + " " + port + " \"" + file + "\"");
+                Assert.True(served.Result);
+            }
+            finally { acc.Stop(); }
+            Assert.Equal("SCU>LISTENER", calling);
+            Assert.Equal(received + " True", done);
+            Assert.Equal(Dataset(file), Dataset(received));
+        }
+
+        [Fact]
+        public void ListenerTimesOutWhenIdle()
+        {
+            DCXACC acc = new DCXACC();
+            bool timedOut = false;
+            acc.OnTimeout += () => timedOut = true;
+            try { Assert.False(acc.WaitForConnection("LISTENER", FreePort(), 1)); }
+            finally { acc.Stop(); }
+            Assert.True(timedOut);
+        }
+    }
+}
