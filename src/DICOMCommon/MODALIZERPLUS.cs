@@ -120,6 +120,52 @@ namespace DICOMCommon
             }
         }
 
+        /// <summary>
+        /// Serves associations one after the other until Stop, waking every second to see the
+        /// flag. A port that cannot be opened ends the listener; a failed association is reported
+        /// and the next one is served.
+        /// </summary>
+        private void WorkerMethod()
+        {
+            acc = new rzdcxLib.DCXACC();
+            acc.OnConnection += OnConnectionEventHandler;
+            acc.OnStoreSetup += OnStoreSetupEventHandler;
+            acc.OnStoreDone += OnStoreDoneEventHandler;
+            acc.OnTimeout += OnTimeoutEventHandler;
+            acc.OnCommitResult += OnCommitResultEventHandler;
+            bool listening = false;
+            try
+            {
+                if (_UseTLS)
+                    acc.SecurityContext = _DicomSecurity.GetListenerSecurityContext();
+                while (_IsRunning)
+                {
+                    try
+                    {
+                        acc.WaitForConnection(AETitle, Port, 1);
+                        listening = true;
+                    }
+                    catch (Exception ex)
+                    {
+                        if (!listening)
+                            throw;
+                        if (OnErrorHandler != null)
+                            OnErrorHandler(ex);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                _IsRunning = false;
+                if (OnErrorHandler != null)
+                    OnErrorHandler(ex);
+            }
+            finally
+            {
+                acc.Stop();
+            }
+        }
+
         public void AbortActiveAssociations()
         {
             AbortActive = true;
@@ -343,6 +389,45 @@ namespace DICOMCommon
         public void Cancel()
         {
             _Canceled = true;
+        }
+
+        /// <summary>
+        /// Retrieves the study: by C-GET, or by C-MOVE to this application. In external
+        /// application mode (no running listener) the move receives its own C-STOREs on
+        /// storageLocalPort; otherwise the listener receives them. Errors end in ErrMessage.
+        /// </summary>
+        public void Run(int TimeOut, string LocalAE, string TargetAE, string Host, ushort Port, ushort StorageLocalPort, string LogPath, bool ExtAppMode, bool UseTLS, DicomSecurity ds, int RetrieveMethod)
+        {
+            _RetriveMethod = (RetriveMethod)RetrieveMethod;
+            rzdcxLib.DCXAPP app = new rzdcxLib.DCXAPP();
+            app.LogLevel = GlobalObjects.LogLevel;
+            app.StartLogging(System.IO.Path.Combine(LogPath, "LastRetrieve.log"));
+            app.ConnectionTimeout = TimeOut;
+            rzdcxLib.DCXREQ request = new rzdcxLib.DCXREQ();
+            try
+            {
+                if (UseTLS)
+                    request.SecurityContext = ds.GetClientSecurityContext(SecurityType.StorageClient, TargetAE, Host, Port.ToString());
+                request.OnMoveResponseRecievedEx += OnMoveResponseRecievedEx;
+                request.OnGetResponseRecieved += OnMoveResponseRecievedEx;
+                request.OnStoreSetup += OnStoreSetupEventHandler;
+                request.OnStoreDone += OnStoreDoneEventHandler;
+                if (_RetriveMethod == RetriveMethod.CGet)
+                    request.Get(LocalAE, TargetAE, Host, Port, CreateRetriveQuery());
+                else if (ExtAppMode)
+                    request.MoveAndStore(LocalAE, TargetAE, Host, Port, CreateRetriveQuery(), StorageLocalPort);
+                else
+                    request.Move(LocalAE, TargetAE, Host, Port, LocalAE, CreateRetriveQuery());
+            }
+            catch (Exception ex)
+            {
+                _errMsg = _Canceled ? "" : ex.Message;
+            }
+            finally
+            {
+                app.FlushLog();
+                app.StopLogging();
+            }
         }
 
         private rzdcxLib.DCXOBJ CreateRetriveQuery()
@@ -767,6 +852,11 @@ namespace DICOMCommon
         {
             PerformQuery(BuildRetrieveQuery(), TimeOut, LocalAE, TargetAE, Host, Port, LogName, useTLS, ds);
         }
+        void PerformQuery(rzdcxLib.DCXOBJ query, int TimeOut, string LocalAE, string TargetAE, string Host, ushort Port, string LogName, bool useTLS, DicomSecurity ds)
+        {
+            PACSInteraction.Find(query, StudyRootInformationModelFIND, OnStudyQueryResponseRecieved, TimeOut, LocalAE, TargetAE, Host, Port, LogName, useTLS, ds, SecurityType.StorageClient);
+        }
+
         rzdcxLib.DCXOBJ BuildRetrieveQuery()
         {
             rzdcxLib.DCXOBJ queryDS = DicomQueryEntry.CreateQueryObject();

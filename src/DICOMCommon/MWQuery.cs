@@ -172,6 +172,11 @@ namespace DICOMCommon
             PerformQuery(BuildQueryIdentifier(), TimeOut, LocalAE, TargetAE, Host, Port, LogName, useTLS, ds);
         }
 
+        void PerformQuery(rzdcxLib.DCXOBJ query, int TimeOut, string LocalAE, string TargetAE, string Host, ushort Port, string LogName, bool useTLS, DicomSecurity ds)
+        {
+            PACSInteraction.Find(query, rzdcxLib.DCXREQ.WorklistFind, OnQueryResponseRecieved, TimeOut, LocalAE, TargetAE, Host, Port, LogName, useTLS, ds, SecurityType.MWLClient);
+        }
+
         /// <summary>
         /// Called for each worklist item received from the server.
         /// Passes the new entry to the subscribers and aborts the query if it was canceled.

@@ -4,6 +4,58 @@ namespace DICOMCommon
 {
     public class PACSInteraction
     {
+        /// <summary>
+        /// Sends the files on one association, each in its own transfer syntax, and tells cb of
+        /// each file. True when every file was stored; a failed association throws.
+        /// </summary>
+        public static bool SendToPACS(string[] files, string LocalAE, string TargetAE, string Host, ushort Port, int TimeOut, bool UseTLS, DicomSecurity ds, string LogPath, OnFileSentEventHandler cb)
+        {
+            DCXAPP app = new DCXAPP();
+            app.LogLevel = GlobalObjects.LogLevel;
+            app.StartLogging(System.IO.Path.Combine(LogPath, "LastSend.log"));
+            app.ConnectionTimeout = TimeOut;
+            DCXREQ request = new DCXREQ();
+            try
+            {
+                if (UseTLS)
+                    request.SecurityContext = ds.GetClientSecurityContext(SecurityType.StorageClient, TargetAE, Host, Port.ToString());
+                if (cb != null)
+                    request.OnFileSent += (succeeded, filename) => cb(succeeded, filename);
+                return request.Send(LocalAE, TargetAE, Host, Port, files);
+            }
+            finally
+            {
+                app.FlushLog();
+                app.StopLogging();
+            }
+        }
+
+        /// <summary>
+        /// Runs a C-FIND of the information model with the query identifier, handing each match to
+        /// onResponse on this thread; a failure, or a cancel thrown by onResponse, is thrown.
+        /// </summary>
+        internal static void Find(DCXOBJ query, string informationModel, IDCXREQEvents_OnQueryResponseRecievedEventHandler onResponse, int TimeOut,
+            string LocalAE, string TargetAE, string Host, ushort Port, string LogName, bool UseTLS, DicomSecurity ds, SecurityType clientType)
+        {
+            DCXAPP app = new DCXAPP();
+            app.LogLevel = GlobalObjects.LogLevel;
+            app.StartLogging(LogName);
+            app.ConnectionTimeout = TimeOut;
+            DCXREQ request = new DCXREQ();
+            try
+            {
+                if (UseTLS)
+                    request.SecurityContext = ds.GetClientSecurityContext(clientType, TargetAE, Host, Port.ToString());
+                request.OnQueryResponseRecieved += onResponse;
+                request.Query(LocalAE, TargetAE, Host, Port, informationModel, query);
+            }
+            finally
+            {
+                app.FlushLog();
+                app.StopLogging();
+            }
+        }
+
         // Instance level storage commitment
 
         public static bool Commit(string[] files, string LocalAE, string TargetAE, string Host, ushort Port, int TimeOut, bool UseTLS, DicomSecurity ds, ref string Mess)

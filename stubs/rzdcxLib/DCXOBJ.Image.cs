@@ -73,9 +73,7 @@ namespace rzdcxLib
             DCXELM pixel = Put(this, 0x7FE00010, null);
             pixel.Set(0x7FE00010, "OB");
             pixel.fragments = new List<byte[]> { cs.Length % 2 == 0 ? cs : cs.Concat(new byte[] { 0 }).ToArray() };
-            if (meta == null)
-                meta = new DCXOBJ();
-            Put(meta, 0x00020010, ts == TRANSFER_SYNTAX.TS_JPEG_2000_LOSSLESS_ONLY ? "1.2.840.10008.1.2.4.90" : "1.2.840.10008.1.2.4.91");
+            SetTransferSyntax(TransferSyntaxUIDOf(ts == TRANSFER_SYNTAX.TS_JPEG_2000_LOSSLESS_ONLY ? ts : TRANSFER_SYNTAX.TS_JPEG_2000));
         }
 
         public int GetEncapsulatedFrameLength(int frame)
