@@ -91,7 +91,8 @@ namespace DICOMCommon
         /// </summary>
         internal static void GrantDirAccesToOtherUsers(string dirPath)
         {
-            if (Directory.Exists(dirPath))
+            // Access control lists are Windows' own; Mono has none elsewhere.
+            if (Directory.Exists(dirPath) && Environment.OSVersion.Platform == PlatformID.Win32NT)
             {
                 DirectorySecurity ds = Directory.GetAccessControl(dirPath);
 
@@ -122,7 +123,7 @@ namespace DICOMCommon
         /// </summary>
         internal static void GrantFileAccesToOtherUsers(string filePath)
         {
-            if (File.Exists(filePath))
+            if (File.Exists(filePath) && Environment.OSVersion.Platform == PlatformID.Win32NT)
             {
                 FileSecurity fs = File.GetAccessControl(filePath);
 

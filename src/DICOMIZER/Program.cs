@@ -137,9 +137,9 @@ namespace DICOMIZER
                 if (config.IsKeyExists("LocalAEEdit"))
                     if (config.GetStringValue("LocalAEEdit").Trim() == "")
                     config.ResetOneSettingValue("LocalAEEdit", Environment.MachineName);
-                if (config.IsKeyExists("MWLocalAE"))
-                    if (config.GetStringValue("MWLocalAE").Trim() == "")
-                        config.ResetOneSettingValue("MWLocalAE", Environment.MachineName);
+                if (config.IsKeyExists("MWLocalAEEdit"))
+                    if (config.GetStringValue("MWLocalAEEdit").Trim() == "")
+                        config.ResetOneSettingValue("MWLocalAEEdit", Environment.MachineName);
 
                 // The listener folder is reset when the key is missing or empty.
                 bool ResetPath = true;
@@ -400,7 +400,7 @@ namespace DICOMIZER
                                                     oneServer.TargetAE,
                                                     oneServer.TargetHostName,
                                                     oneServer.TargetPort.ToString(),
-                                                    oneServer.ClientCertificate,
+                                                    oneServer.ClientThumbprint,
                                                     oneServer.VerificationMethod,
                                                     oneServer.RemoteCertificate,
                                                     oneServer.CertificatesStore);
@@ -414,7 +414,7 @@ namespace DICOMIZER
                                                     oneServer.TargetAE,
                                                     oneServer.TargetHostName,
                                                     oneServer.TargetPort.ToString(),
-                                                    oneServer.ClientCertificate,
+                                                    oneServer.ClientThumbprint,
                                                     oneServer.VerificationMethod,
                                                     oneServer.RemoteCertificate,
                                                     oneServer.CertificatesStore);

@@ -175,7 +175,7 @@ namespace MODALIZERPlus
         /// </summary>
         public void Save()
         {
-            currentConfig.Save(ConfigurationSaveMode.Modified);
+            currentConfig.Save(SaveMode(ConfigurationSaveMode.Modified));
         }
 
         /// <summary>
@@ -224,7 +224,7 @@ namespace MODALIZERPlus
                     recoveryConfig = ConfigurationManager.OpenExeConfiguration(DICOMCommon.GlobalObjects.specialPaths.Executable);
                     // Writes the installed settings to the target path, which is then opened the
                     // same way as a valid file.
-                    recoveryConfig.SaveAs(execPath);
+                    recoveryConfig.SaveAs(execPath, SaveMode(ConfigurationSaveMode.Minimal));
                     if (UserLevel)
                         userConfig = ConfigurationManager.OpenMappedExeConfiguration(map,
                             ConfigurationUserLevel.None);
@@ -258,7 +258,16 @@ namespace MODALIZERPlus
             FillEmptyAE(config, "LocalAEEdit");
             FillEmptyAE(config, "MWLocalAEEdit");
 
-            config.Save();
+            config.Save(SaveMode(ConfigurationSaveMode.Minimal));
+        }
+
+        /// <summary>
+        /// The mode for a save that Windows does in windowsMode. Mono leaves out of the file the
+        /// sections that were read and not changed unless every property is written.
+        /// </summary>
+        private static ConfigurationSaveMode SaveMode(ConfigurationSaveMode windowsMode)
+        {
+            return Environment.OSVersion.Platform == PlatformID.Win32NT ? windowsMode : ConfigurationSaveMode.Full;
         }
         /// <summary>
         /// A blank or whitespace-only value is replaced by the machine name.
@@ -518,7 +527,7 @@ namespace MODALIZERPlus
             if (FRAbsent)
             {
                 FormattedReportsConfigurationHandler fr = new FormattedReportsConfigurationHandler();
-                fr.SectionInformation.Type = "MODALIZERPLUS.FormattedReportsConfigurationHandler,MODALIZERPLUS";
+                fr.SectionInformation.Type = "MODALIZERPlus.FormattedReportsConfigurationHandler,MODALIZERPLUS";
                 config.Sections.Add("FormattedReports", fr);
 
                 //default report template
@@ -534,7 +543,7 @@ namespace MODALIZERPlus
             if (CAAbsent)
             {
                 CustomActionsConfigurationHandler ca = new CustomActionsConfigurationHandler();
-                ca.SectionInformation.Type = "MODALIZERPLUS.CustomActionsConfigurationHandler,MODALIZERPLUS";
+                ca.SectionInformation.Type = "MODALIZERPlus.CustomActionsConfigurationHandler,MODALIZERPLUS";
                 // A new custom actions section starts with no entries.
                 config.Sections.Add("CustomActions", ca);
 
@@ -547,7 +556,7 @@ namespace MODALIZERPlus
                 {
                     // On failure the file on disk is unchanged and the message names it. The
                     // additions remain only in memory.
-                    config.Save(ConfigurationSaveMode.Modified);
+                    config.Save(SaveMode(ConfigurationSaveMode.Modified));
                 }
                 catch (Exception)
                 {
@@ -630,7 +639,7 @@ namespace MODALIZERPlus
             for (int i = 0; i < RemoteApplicationsConfigurationSection.RemoteApplications.Count; i++)
             {
                 RemoteApplicationElement remAppl = RemoteApplicationsConfigurationSection.RemoteApplications[i];
-                remAppls.Add(new ServerInfo(remAppl.TargetAE, remAppl.TargetHostName, remAppl.TargetPort, remAppl.Description, remAppl.UseTLS, remAppl.ClientCertificate, remAppl.VerifyCertificate, remAppl.RemoteCertificate, (DCXSEC_CERT_STORE)remAppl.CertificatesStore, remAppl.RetrieveMethod, remAppl.VerificationMethod));
+                remAppls.Add(new ServerInfo(remAppl.TargetAE, remAppl.TargetHostName, remAppl.TargetPort, remAppl.Description, remAppl.UseTLS, remAppl.CertSignature, remAppl.VerifyCertificate, remAppl.RemoteCertificate, (DCXSEC_CERT_STORE)remAppl.CertificatesStore, remAppl.RetrieveMethod, remAppl.VerificationMethod));
                 if (RemoteApplicationsConfigurationSection.RemoteApplications[i].IsDefault)
                 {
                     DefaultIndex = i;
@@ -736,7 +745,7 @@ namespace MODALIZERPlus
         public ServerInfo FindRemoteServerByAETitle(string pAETitle)
         {
             RemoteApplicationElement remAppl = FindApplicationByAETitle(pAETitle);
-            if (remAppl != null) return new ServerInfo(remAppl.TargetAE, remAppl.TargetHostName, remAppl.TargetPort, remAppl.Description, remAppl.UseTLS, remAppl.ClientCertificate, remAppl.VerifyCertificate, remAppl.RemoteCertificate, (DCXSEC_CERT_STORE)remAppl.CertificatesStore, remAppl.RetrieveMethod, remAppl.VerificationMethod);
+            if (remAppl != null) return new ServerInfo(remAppl.TargetAE, remAppl.TargetHostName, remAppl.TargetPort, remAppl.Description, remAppl.UseTLS, remAppl.CertSignature, remAppl.VerifyCertificate, remAppl.RemoteCertificate, (DCXSEC_CERT_STORE)remAppl.CertificatesStore, remAppl.RetrieveMethod, remAppl.VerificationMethod);
             return null;
         }
 
@@ -794,7 +803,7 @@ namespace MODALIZERPlus
             {
                 WorklistServerElement wlSer = WorklistServersConfigurationSection.WorklistServers[i];
                 remAppls.Add(new MWLServerInfo(wlSer.TargetAE, wlSer.TargetHostName, wlSer.TargetPort, wlSer.Description, wlSer.StorageServerTitle, wlSer.AutomaticMPPS,
-                                               wlSer.UseTLS, wlSer.ClientCertificate, wlSer.VerifyCertificate, wlSer.RemoteCertificate, (DCXSEC_CERT_STORE)wlSer.CertificatesStore, wlSer.VerificationMethod));
+                                               wlSer.UseTLS, wlSer.certSignature, wlSer.VerifyCertificate, wlSer.RemoteCertificate, (DCXSEC_CERT_STORE)wlSer.CertificatesStore, wlSer.VerificationMethod));
                 if (WorklistServersConfigurationSection.WorklistServers[i].IsDefault)
                 {
                     DefaultIndex = i;
@@ -866,7 +875,7 @@ namespace MODALIZERPlus
         public MWLServerInfo FindMWLServerByAETitle(string pAETitle)
         {
             WorklistServerElement remAppl = FindWorkListServerByAETitle(pAETitle);
-            if (remAppl != null) return new MWLServerInfo(remAppl.TargetAE, remAppl.TargetHostName, remAppl.TargetPort, remAppl.Description, remAppl.StorageServerTitle, remAppl.AutomaticMPPS, remAppl.UseTLS, remAppl.ClientCertificate, remAppl.VerifyCertificate, remAppl.RemoteCertificate, (DCXSEC_CERT_STORE)remAppl.CertificatesStore, remAppl.VerificationMethod);
+            if (remAppl != null) return new MWLServerInfo(remAppl.TargetAE, remAppl.TargetHostName, remAppl.TargetPort, remAppl.Description, remAppl.StorageServerTitle, remAppl.AutomaticMPPS, remAppl.UseTLS, remAppl.certSignature, remAppl.VerifyCertificate, remAppl.RemoteCertificate, (DCXSEC_CERT_STORE)remAppl.CertificatesStore, remAppl.VerificationMethod);
             return null;
         }
 

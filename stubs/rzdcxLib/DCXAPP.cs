@@ -72,7 +72,8 @@ namespace rzdcxLib
     {
         DCXSEC_CERT_STORE_CURRENT_USER = 0,
         DCXSEC_CERT_STORE_TRUSTED_PEOPLE = 1,
-        DCXSEC_CS_PERSONAL = 2,
+        /// <summary>The personal ("My") store of the current user, the same store as CURRENT_USER.</summary>
+        DCXSEC_CS_PERSONAL = 0,
     }
 
     public enum DCXSEC_VERIFICATION_METHOD
