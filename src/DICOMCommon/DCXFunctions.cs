@@ -43,6 +43,11 @@ namespace DICOMCommon
             return GetElementValueAsString(obj, (int)tag, charset);
         }
 
+        public static string GetElementValueAsString(DCXOBJ obj, DICOM_TAGS_ENUM tag, string charset = "")
+        {
+            return GetElementValueAsString(obj, (int)tag, charset);
+        }
+
         public static string GetValueWithEncodingIfNeed(DCXELM el, bool decode, string charset)
         {
             object value = el.Value;

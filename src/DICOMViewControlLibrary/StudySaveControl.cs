@@ -173,7 +173,10 @@ namespace DICOMViewControlLibrary
                     // the local archive.
                     bool deleteOldGSPSes = rbAdd.Checked || (rbSave.Checked && _study.StudySource == StudySources.LocalArchive) 
                                                 || _study.IsLocalArchivePath;
-                    gsps = _study.SaveMeasurementsAsPresentationModule(dirToSave, true, _UseUnicode, deleteOldGSPSes);
+                    gsps = _study.SaveMeasurementsAsPresentationModule(dirToSave, true, _UseUnicode);
+                    if (deleteOldGSPSes)
+                        foreach (DICOMPresentationModule oldGSPS in _study.DICOMPresentationModules)
+                            File.Delete(oldGSPS.FilePath);
 
                     //Updating index of local archive...
                     if (_UseLocal && rbAdd.Checked && _importFileHandler != null)

@@ -123,7 +123,7 @@ namespace DICOMViewControlLibrary
             // dDisplayChildren is called without a null check, so it must be set before selection
             // events arrive.
             ResetAllObjects();
-            dDisplayChildren((info.AdditionalInfo as IThumbnail), false, info.PatientDisplayString, true);
+            dDisplayChildren((info.AdditionalInfo as IThumbnail), false, _PathToLogs, true);
         }
 
         /// <summary>

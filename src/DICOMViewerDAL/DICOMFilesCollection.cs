@@ -73,6 +73,14 @@ namespace DICOMViewerDAL
         {
             get { return _OpenedFolder; }
         }
+        /// <summary>
+        /// The history set (IHistoryInterface.AddSet) that the items of the next load belong to.
+        /// </summary>
+        public int SetId
+        {
+            get { return _setId; }
+            set { _setId = value; }
+        }
         public List<DICOMPresentationModule> DICOMPresentationModules
         {
             get { return _DICOMPresentationModules; }
@@ -257,7 +265,7 @@ namespace DICOMViewerDAL
             {
                 int count = 1;
                 int FilesCounter = 0;
-                ReadFilesToDataSet("", Files, ref res, ref loadedItems, ref count, ref FilesCounter);
+                ReadFilesToDataSet("", Files, ref res, ref loadedItems, ref FilesCounter, ref count);
                 // Presentation modules are attached only after the whole batch is read. This way a
                 // presentation file can apply to studies read before or after it in the same
                 // batch.
@@ -427,7 +435,7 @@ namespace DICOMViewerDAL
                                 , null
                                 , nonDICOMStudy.StudyID
                                 , null
-                                , series.SeriesNumber
+                                , int.Parse(series.SeriesNumber)
                                 , series.SeriesInstanceUID
                                 , series.SeriesDescription
                                 , dateTimeNow
@@ -1719,7 +1727,7 @@ namespace DICOMViewerDAL
             if (RepFrameNum != string.Empty)
             {
                 int instcount = 0;
-                int.TryParse(newRow.InstanceNumber, out instcount);
+                int.TryParse(RepFrameNum, out instcount);
                 newRow.RepresentativeFrameNumber = instcount;
             }
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
-using ClassificationEngine001;
 using DICOMIZERInterfaces;
 
 namespace DICOMViewerDAL

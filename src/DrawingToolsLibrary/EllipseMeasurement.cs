@@ -432,6 +432,4 @@ namespace DrawingToolsLibrary
         }
         #endregion
     }
-
-    public enum SelectedOvalPart { AllShapes, Left, Right, Top, Bottom }
 }

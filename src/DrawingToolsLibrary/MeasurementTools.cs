@@ -1,7 +1,5 @@
 using DICOMCommon;
 using DICOMViewerDAL;
-using SOLVINIX.GUIObjects;
-using SOLVINIX.LibrayUtility.UIResource;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -63,7 +63,7 @@ namespace DrawingToolsLibrary
 
         }
 
-        private Microsoft.VisualBasic.PowerPacks.ShapeContainer _shapeContainer;
+        private Microsoft.VisualBasic.PowerPacks.ShapeContainer _shapeContainer = new Microsoft.VisualBasic.PowerPacks.ShapeContainer();
         private Panel _panel;
         private PictureBox _pictureBox;
 

@@ -1,19 +1,37 @@
 using System;
 using System.Collections.Generic;
-using DICOMViewerDAL;
 
-namespace DICOMViewControlLibrary
+namespace DICOMViewerDAL
 {
-    public class HistoryDSEntry
+    /// <summary>
+    /// One opening (files, folder, DICOMDIR or local archive) in the history, with the items it
+    /// opened. The study details shown come from the first item added.
+    /// </summary>
+    public class HistorySet
     {
         #region location        
 
+        private int _SetId;
+
+        public int SetId
+        {
+            get { return _SetId; }
+            set { _SetId = value; }
+        }
+
         private HistoryActionType _From;
 
-        public HistoryActionType From
+        public HistoryActionType ActionType
         {
             get { return _From; }
             set { _From = value; }
+        }
+
+        private List<HistoryItem> _Items = new List<HistoryItem>();
+
+        public List<HistoryItem> Items
+        {
+            get { return _Items; }
         }
 
         private List<string> _Paths = new List<string>();
@@ -31,7 +49,7 @@ namespace DICOMViewControlLibrary
         /// <summary>
         /// Could store a folder or a zip file
         /// </summary>
-        public string OpenedPath
+        public string Path
         {
             get { return _openedPath; }
             set { _openedPath = value; }
@@ -115,26 +133,48 @@ namespace DICOMViewControlLibrary
 
 
         /// <summary>
-        /// Creates a new entry from a study
+        /// Creates a new entry
         /// </summary>
+        /// <param name="setId">The set's id in the history store</param>
         /// <param name="source">Where the study was opened from</param>
         /// <param name="openDate">Opening time</param>
         /// <param name="openPath">Folder or zip path</param>
-        public HistoryDSEntry(HistoryActionType source, DateTime openDate, string openPath, StudyHolder study)
+        public HistorySet(int setId, HistoryActionType source, DateTime openDate, string openPath)
         {
+            _SetId = setId;
             _From = source;
             _OpenDate = openDate;
             _openedPath = openPath;
-            //get info from study
-            _AccessionNumber = study.AccessionNumber;
-            _PatientId = study.PatientId;
-            _PatientName = study.PatientName;
-            _PatientSex = study.PatientSex;
-            _PatientDOB = study.PatientDOB;
-            _StudyDate = study.StudyDate;
+        }
 
-            // The study's item list replaces the empty list set at the field.
-            _Paths = study.GetItemPaths();
+        /// <summary>
+        /// Adds an opened item and its path; the first item gives the study details.
+        /// </summary>
+        public void AddItem(HistoryItem item)
+        {
+            if (_Items.Count == 0)
+            {
+                _AccessionNumber = item.AccessionNumber;
+                _PatientId = item.Patient_ID;
+                _PatientName = item.Patient_Name;
+                _PatientSex = item.Patient_Sex;
+                _PatientDOB = item.Patient_Birth_Date;
+                _StudyDate = item.Study_Date;
+            }
+            _Items.Add(item);
+            _Paths.Add(item.Path);
+        }
+
+        /// <summary>
+        /// Today ignores FromDate and ToDate. Any other period compares calendar days only, so both
+        /// ends are inclusive.
+        /// </summary>
+        public bool SuitForPeriod(HistoryPeriod period, DateTime FromDate, DateTime ToDate)
+        {
+            if (period == HistoryPeriod.Today)
+                return OpenDate.Date == DateTime.Now.Date;
+            else
+                return OpenDate.Date >= FromDate.Date && OpenDate.Date <= ToDate.Date;
         }
 
         /// <summary>
