@@ -182,7 +182,7 @@ namespace DICOMViewerDAL
         #region functions
 
         /// <summary>
-        /// Expects two values split by a backslash, e.g. "0.5\0.7" gives X = 0.5 and Y = 0.7. Fewer
+        /// Expects two values split by a backslash, e.g. "0.5\0.7" gives Y = 0.5 and X = 0.7. Fewer
         /// than two values leaves both at -1.0. A value that is present but does not parse becomes
         /// 0. A null argument gets past the empty check and fails at Split.
         /// </summary>
@@ -195,8 +195,9 @@ namespace DICOMViewerDAL
             string[] splitStr = PixelSpacing.Split(new string[] { "\\" }, System.StringSplitOptions.RemoveEmptyEntries);
             if (splitStr.Length < 2)
                 return;
-            double.TryParse(splitStr[0], out PixelSpacingX);
-            double.TryParse(splitStr[1], out PixelSpacingY);
+            // Pixel Spacing gives the row spacing (vertical) first, then the column spacing.
+            double.TryParse(splitStr[1], out PixelSpacingX);
+            double.TryParse(splitStr[0], out PixelSpacingY);
         }
         
         //This function determines the image orientation
