@@ -7,6 +7,7 @@ using System.Linq;
 using System.Net.Security;
 using System.Runtime.InteropServices;
 using System.Security.Authentication;
+using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 
 namespace rzdcxLib
@@ -30,20 +31,38 @@ namespace rzdcxLib
                 thumbprint = "";
                 if (t == "")
                     return;
-                X509Store store = new X509Store(StoreName.My, CertStore == DCXSEC_CERT_STORE.DCXSEC_CERT_STORE_TRUSTED_PEOPLE ? StoreLocation.LocalMachine : StoreLocation.CurrentUser);
+                bool machine = CertStore == DCXSEC_CERT_STORE.DCXSEC_CERT_STORE_TRUSTED_PEOPLE;
+                X509Store store = new X509Store(StoreName.My, machine ? StoreLocation.LocalMachine : StoreLocation.CurrentUser);
                 try
                 {
                     store.Open(OpenFlags.ReadOnly);
                     X509Certificate2Collection found = store.Certificates.Find(X509FindType.FindByThumbprint, t, false);
                     if (found.Count == 0)
                         throw new COMException("No certificate with thumbprint " + value + " in the certificate store");
-                    certificate = found[0];
+                    certificate = found[0].HasPrivateKey ? found[0] : WithKey(found[0], t, machine);
                     thumbprint = t;
                 }
                 finally
                 {
                     store.Close();
                 }
+            }
+        }
+
+        /// <summary>
+        /// Mono's X509Store keeps no private keys: the key is taken from the key container named by
+        /// the thumbprint (in upper case), if there is one.
+        /// </summary>
+        static X509Certificate2 WithKey(X509Certificate2 cert, string thumbprint, bool machine)
+        {
+            try
+            {
+                CspParameters csp = new CspParameters { KeyContainerName = thumbprint, Flags = CspProviderFlags.UseExistingKey | (machine ? CspProviderFlags.UseMachineKeyStore : 0) };
+                return cert.CopyWithPrivateKey(new RSACryptoServiceProvider(csp));
+            }
+            catch (CryptographicException)
+            {
+                return cert;
             }
         }
 

@@ -219,6 +219,46 @@ namespace MODALIZERPLUS.Tests
         }
 
         [Fact]
+        public async Task TlsEchoBetweenRequestorAndListener()
+        {
+            string key = Path.Combine(folder, "key.pem"), cert = Path.Combine(folder, "cert.pem"), p12 = Path.Combine(folder, "cert.p12");
+            Dcmtk.Run("openssl", "req -x509 -newkey rsa:2048 -nodes -days 1 -subj /CN=mptest -keyout " + key + " -out " + cert);
+            Dcmtk.Run("openssl", "pkcs12 -export -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1 -passout pass:test -in " + cert + " -inkey " + key + " -out " + p12);
+            var certificate = new System.Security.Cryptography.X509Certificates.X509Certificate2(p12, "test",
+                System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.PersistKeySet | System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.Exportable);
+            var store = new System.Security.Cryptography.X509Certificates.X509Store(System.Security.Cryptography.X509Certificates.StoreName.My,
+                System.Security.Cryptography.X509Certificates.StoreLocation.CurrentUser);
+            store.Open(System.Security.Cryptography.X509Certificates.OpenFlags.ReadWrite);
+            store.Add(certificate);
+            // Mono's store keeps no private key: it goes to the key container named by the thumbprint.
+            var rsaKey = new System.Security.Cryptography.RSACryptoServiceProvider(new System.Security.Cryptography.CspParameters { KeyContainerName = certificate.Thumbprint });
+            rsaKey.ImportParameters(((System.Security.Cryptography.RSA)certificate.PrivateKey).ExportParameters(true));
+            rsaKey.PersistKeyInCsp = true;
+            DCXACC acc = new DCXACC();
+            try
+            {
+                Assert.Throws<COMException>(() => new DCXSEC().CertThumbprint = "00112233445566778899AABBCCDDEEFF00112233");
+                DCXSEC server = new DCXSECClass { CertThumbprint = certificate.Thumbprint };
+                Assert.Equal("CN=mptest", server.CertSubjectName);
+                acc.SecurityContext = server;
+                ushort port = FreePort();
+                Task<bool> served = Task.Run(() => acc.WaitForConnection("LISTENER", port, 20));
+                Thread.Sleep(300);
+                DCXSEC client = new DCXSEC { VerificationMethod = DCXSEC_VERIFICATION_METHOD.DCXSEC_VF_CLIENT_AUTH_TLS, AcceptedThumbprints = certificate.Thumbprint };
+                new DCXREQ { SecurityContext = client }.Echo("TEST", "LISTENER", Host, port);
+                Assert.True(await served);
+            }
+            finally
+            {
+                acc.Stop();
+                rsaKey.PersistKeyInCsp = false;
+                rsaKey.Clear();
+                store.Remove(certificate);
+                store.Close();
+            }
+        }
+
+        [Fact]
         public void EchoReachesStorescp()
         {
             ushort port = Start("storescp", p => "-aet STORESCP " + p);
@@ -247,7 +287,7 @@ namespace MODALIZERPLUS.Tests
         }
 
         [Fact]
-        public void ListenerReceivesAFileFromStorescu()
+        public async Task ListenerReceivesAFileFromStorescu()
         {
             string file = Image(folder, "a.dcm", "1.2.3.4.1.2", "+ti");
             string received = Path.Combine(folder, "received.dcm");
@@ -262,7 +302,7 @@ namespace MODALIZERPLUS.Tests
                 Task<bool> served = Task.Run(() => acc.WaitForConnection("LISTENER", port, 20));
                 Thread.Sleep(300);
                 Dcmtk.Run("storescu", "-aet SCU -aec LISTENER " + Host + " " + port + " \"" + file + "\"");
-                Assert.True(served.Result);
+                Assert.True(await served);
             }
             finally { acc.Stop(); }
             Assert.Equal("SCU>LISTENER", calling);
