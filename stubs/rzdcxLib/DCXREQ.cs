@@ -125,7 +125,7 @@ namespace rzdcxLib
                 {
                     bool ok = false;
                     PresentationContext pc = a.Contexts.FirstOrDefault(c => c.AbstractSyntax == info.Item2 && c.TransferSyntax != null
-                        && (c.TransferSyntax == info.Item4 || !DatasetCodec.IsEncapsulated(c.TransferSyntax)));
+                        && (DatasetCodec.IsEncapsulated(info.Item4) ? c.TransferSyntax == info.Item4 : !DatasetCodec.IsEncapsulated(c.TransferSyntax)));
                     if (pc != null)
                     {
                         DCXOBJ obj = null;

@@ -72,12 +72,12 @@ namespace MODALIZERPLUS.Tests
             "(7fe0,0010) OB 01\\02\\03\\04");
 
         /// <summary>
-        /// The element lines of dcmdump's listing of the dataset (not the meta group), without the
-        /// sequence and item lines, whose lengths may be explicit or undefined.
+        /// The element lines of dcmdump's listing of the dataset (not the meta group), pixel data
+        /// fragments included, without the sequence and item lines (explicit or undefined length).
         /// </summary>
         internal static string Dataset(string file) => string.Join("\n", Dcmtk.Run("dcmdump", "-q \"" + file + "\"")
             .Split(new[] { "# Dicom-Data-Set" }, StringSplitOptions.None)[1].Split('\n')
-            .Where(l => l.Trim().StartsWith("(") && !l.Contains("(fffe,") && !l.Contains(" SQ ")));
+            .Where(l => l.Trim().StartsWith("(") && !l.Contains(") na ") && !l.Contains(" SQ ")));
 
         static DCXOBJ Identifier(params object[] tagValues)
         {
@@ -287,6 +287,33 @@ namespace MODALIZERPLUS.Tests
         }
 
         [Fact]
+        public void CompressedFileIsStoredInItsOwnTransferSyntax()
+        {
+            string output = Path.Combine(folder, "out");
+            Directory.CreateDirectory(output);
+            string file = Path.Combine(folder, "jpeg.dcm");
+            Dcmtk.Run("dcmcjpeg", "\"" + Image(folder, "a.dcm", "1.2.3.4.1.8") + "\" \"" + file + "\"");
+            ushort port = Start("storescp", p => "+xa -aet STORESCP -od \"" + output + "\" " + p);
+            Assert.True(new DCXREQ().Send("TEST", "STORESCP", Host, port, new[] { file }));
+            string stored = Directory.GetFiles(output).Single();
+            Assert.Contains("=JPEGLossless", Dcmtk.Run("dcmdump", "-M \"" + stored + "\""));
+            // The fragments arrive as they were; the basic offset table is sent empty.
+            Func<string, string> withoutTable = d => System.Text.RegularExpressions.Regex.Replace(d, @"(\(7fe0,0010\)[^\n]*\n)[^\n]*\n", "$1");
+            Assert.Equal(withoutTable(Dataset(file)), withoutTable(Dataset(stored)));
+        }
+
+        [Fact]
+        public void AnExceptionFromAHandlerAbortsAndReachesTheCaller()
+        {
+            ushort port = StartArchive(Image(folder, "a.dcm", "1.2.3.4.1.9"), FreePort());
+            DCXREQ req = new DCXREQ();
+            req.OnQueryResponseRecieved += obj => throw new COMException("Query canceled", unchecked((int)0x80004004));
+            COMException e = Assert.Throws<COMException>(() => req.Query("TEST", "QRSCP", Host, port, DCXREQ.StudyRootFind, Identifier(0x00080052, "STUDY", 0x0020000D, "")));
+            Assert.Equal(unchecked((int)0x80004004), e.ErrorCode);
+            req.Echo("TEST", "QRSCP", Host, port); // the archive still serves
+        }
+
+        [Fact]
         public async Task ListenerReceivesAFileFromStorescu()
         {
             string file = Image(folder, "a.dcm", "1.2.3.4.1.2", "+ti");
@@ -311,14 +338,18 @@ namespace MODALIZERPLUS.Tests
         }
 
         [Fact]
-        public void ListenerTimesOutWhenIdle()
+        public void ListenerTimesOutWhenIdleAndStopFreesThePort()
         {
             DCXACC acc = new DCXACC();
             bool timedOut = false;
             acc.OnTimeout += () => timedOut = true;
-            try { Assert.False(acc.WaitForConnection("LISTENER", FreePort(), 1)); }
+            ushort port = FreePort();
+            try { Assert.False(acc.WaitForConnection("LISTENER", port, 1)); }
             finally { acc.Stop(); }
             Assert.True(timedOut);
+            TcpListener again = new TcpListener(IPAddress.Parse(Host), port);
+            again.Start(); // Stop freed the port
+            again.Stop();
         }
     }
 }
