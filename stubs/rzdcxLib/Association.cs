@@ -41,7 +41,6 @@ namespace rzdcxLib
     internal class Association : IDisposable
     {
         const string AppContext = "1.2.840.10008.3.1.1.1";
-        internal const string ImplementationUID = "1.2.826.0.1.3680043.9.7133.1.1";
         const int OurMaxPdu = 65536;
 
         readonly TcpClient tcp;
@@ -213,13 +212,13 @@ namespace rzdcxLib
         {
             MemoryStream u = new MemoryStream();
             WriteItem(u, 0x51, BigEndian((uint)OurMaxPdu, 4));
-            WriteItem(u, 0x52, Ascii(ImplementationUID));
+            WriteItem(u, 0x52, Ascii(gdcm.FileMetaInformation.GetImplementationClassUID()));
             foreach (PresentationContext pc in scpRoles)
             {
                 byte[] uid = Ascii(pc.AbstractSyntax);
                 WriteItem(u, 0x54, BigEndian((uint)uid.Length, 2).Concat(uid).Concat(new byte[] { 0, 1 }).ToArray());
             }
-            WriteItem(u, 0x55, Ascii("RZDCX_STANDIN"));
+            WriteItem(u, 0x55, Ascii("MODALIZERPLUS"));
             return u.ToArray();
         }
 

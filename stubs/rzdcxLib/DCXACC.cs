@@ -31,7 +31,8 @@ namespace rzdcxLib
 
         /// <summary>
         /// Listens on the port (kept open between calls until Stop) and serves one association, if
-        /// one comes within timeoutSeconds; otherwise raises OnTimeout and returns false.
+        /// one comes within timeoutSeconds; otherwise raises OnTimeout and returns false. Associations
+        /// calling another AE title than aeTitle are taken too: OnConnection may refuse them.
         /// </summary>
         public bool WaitForConnection(string aeTitle, ushort port, int timeoutSeconds)
         {
