@@ -39,7 +39,7 @@ namespace rzdcxLib
                     X509Certificate2Collection found = store.Certificates.Find(X509FindType.FindByThumbprint, t, false);
                     if (found.Count == 0)
                         throw new COMException("No certificate with thumbprint " + value + " in the certificate store");
-                    certificate = found[0].HasPrivateKey ? found[0] : WithKey(found[0], t, machine);
+                    certificate = WithKey(found[0], t, machine);
                     thumbprint = t;
                 }
                 finally
@@ -50,15 +50,20 @@ namespace rzdcxLib
         }
 
         /// <summary>
-        /// Mono's X509Store keeps no private keys: the key is taken from the key container named by
-        /// the thumbprint (in upper case), if there is one.
+        /// Mono's X509Store keeps no private keys that its TLS can use: the key is taken from the key
+        /// container named by the thumbprint (in upper case), if there is one.
         /// </summary>
         static X509Certificate2 WithKey(X509Certificate2 cert, string thumbprint, bool machine)
         {
             try
             {
                 CspParameters csp = new CspParameters { KeyContainerName = thumbprint, Flags = CspProviderFlags.UseExistingKey | (machine ? CspProviderFlags.UseMachineKeyStore : 0) };
-                return cert.CopyWithPrivateKey(new RSACryptoServiceProvider(csp));
+                using (RSACryptoServiceProvider stored = new RSACryptoServiceProvider(csp))
+                {
+                    RSA key = RSA.Create();
+                    key.ImportParameters(stored.ExportParameters(true));
+                    return new X509Certificate2(cert.RawData).CopyWithPrivateKey(key);
+                }
             }
             catch (CryptographicException)
             {

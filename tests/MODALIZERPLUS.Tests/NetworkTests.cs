@@ -229,11 +229,11 @@ namespace MODALIZERPLUS.Tests
             var store = new System.Security.Cryptography.X509Certificates.X509Store(System.Security.Cryptography.X509Certificates.StoreName.My,
                 System.Security.Cryptography.X509Certificates.StoreLocation.CurrentUser);
             store.Open(System.Security.Cryptography.X509Certificates.OpenFlags.ReadWrite);
-            store.Add(certificate);
             // Mono's store keeps no private key: it goes to the key container named by the thumbprint.
             var rsaKey = new System.Security.Cryptography.RSACryptoServiceProvider(new System.Security.Cryptography.CspParameters { KeyContainerName = certificate.Thumbprint });
             rsaKey.ImportParameters(((System.Security.Cryptography.RSA)certificate.PrivateKey).ExportParameters(true));
             rsaKey.PersistKeyInCsp = true;
+            store.Add(certificate);
             DCXACC acc = new DCXACC();
             try
             {
