@@ -133,7 +133,7 @@ namespace rzdcxLib
                     a.ReadUserInfo(item.Value, roles);
             }
             foreach (PresentationContext pc in a.Contexts)
-                pc.ScpRole = roles.ContainsKey(pc.AbstractSyntax) && roles[pc.AbstractSyntax];
+                pc.ScpRole = pc.AbstractSyntax != null && roles.ContainsKey(pc.AbstractSyntax) && roles[pc.AbstractSyntax];
             return a;
         }
 
