@@ -72,12 +72,12 @@ namespace MODALIZERPLUS.Tests
             "(7fe0,0010) OB 01\\02\\03\\04");
 
         /// <summary>
-        /// The element lines of dcmdump's listing of the dataset (not the meta group), without the
-        /// sequence and item lines, whose lengths may be explicit or undefined.
+        /// The element lines of dcmdump's listing of the dataset (not the meta group), pixel data
+        /// fragments included, without the sequence and item lines (explicit or undefined length).
         /// </summary>
         internal static string Dataset(string file) => string.Join("\n", Dcmtk.Run("dcmdump", "-q \"" + file + "\"")
             .Split(new[] { "# Dicom-Data-Set" }, StringSplitOptions.None)[1].Split('\n')
-            .Where(l => l.Trim().StartsWith("(") && !l.Contains("(fffe,") && !l.Contains(" SQ ")));
+            .Where(l => l.Trim().StartsWith("(") && !l.Contains(") na ") && !l.Contains(" SQ ")));
 
         static DCXOBJ Identifier(params object[] tagValues)
         {
@@ -219,6 +219,46 @@ namespace MODALIZERPLUS.Tests
         }
 
         [Fact]
+        public async Task TlsEchoBetweenRequestorAndListener()
+        {
+            string key = Path.Combine(folder, "key.pem"), cert = Path.Combine(folder, "cert.pem"), p12 = Path.Combine(folder, "cert.p12");
+            Dcmtk.Run("openssl", "req -x509 -newkey rsa:2048 -nodes -days 1 -subj /CN=mptest -keyout " + key + " -out " + cert);
+            Dcmtk.Run("openssl", "pkcs12 -export -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1 -passout pass:test -in " + cert + " -inkey " + key + " -out " + p12);
+            var certificate = new System.Security.Cryptography.X509Certificates.X509Certificate2(p12, "test",
+                System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.PersistKeySet | System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.Exportable);
+            var store = new System.Security.Cryptography.X509Certificates.X509Store(System.Security.Cryptography.X509Certificates.StoreName.My,
+                System.Security.Cryptography.X509Certificates.StoreLocation.CurrentUser);
+            store.Open(System.Security.Cryptography.X509Certificates.OpenFlags.ReadWrite);
+            // Mono's store keeps no private key: it goes to the key container named by the thumbprint.
+            var rsaKey = new System.Security.Cryptography.RSACryptoServiceProvider(new System.Security.Cryptography.CspParameters { KeyContainerName = certificate.Thumbprint });
+            rsaKey.ImportParameters(((System.Security.Cryptography.RSA)certificate.PrivateKey).ExportParameters(true));
+            rsaKey.PersistKeyInCsp = true;
+            store.Add(certificate);
+            DCXACC acc = new DCXACC();
+            try
+            {
+                Assert.Throws<COMException>(() => new DCXSEC().CertThumbprint = "00112233445566778899AABBCCDDEEFF00112233");
+                DCXSEC server = new DCXSECClass { CertThumbprint = certificate.Thumbprint };
+                Assert.Equal("CN=mptest", server.CertSubjectName);
+                acc.SecurityContext = server;
+                ushort port = FreePort();
+                Task<bool> served = Task.Run(() => acc.WaitForConnection("LISTENER", port, 20));
+                Thread.Sleep(300);
+                DCXSEC client = new DCXSEC { VerificationMethod = DCXSEC_VERIFICATION_METHOD.DCXSEC_VF_CLIENT_AUTH_TLS, AcceptedThumbprints = certificate.Thumbprint };
+                new DCXREQ { SecurityContext = client }.Echo("TEST", "LISTENER", Host, port);
+                Assert.True(await served);
+            }
+            finally
+            {
+                acc.Stop();
+                rsaKey.PersistKeyInCsp = false;
+                rsaKey.Clear();
+                store.Remove(certificate);
+                store.Close();
+            }
+        }
+
+        [Fact]
         public void EchoReachesStorescp()
         {
             ushort port = Start("storescp", p => "-aet STORESCP " + p);
@@ -247,7 +287,34 @@ namespace MODALIZERPLUS.Tests
         }
 
         [Fact]
-        public void ListenerReceivesAFileFromStorescu()
+        public void CompressedFileIsStoredInItsOwnTransferSyntax()
+        {
+            string output = Path.Combine(folder, "out");
+            Directory.CreateDirectory(output);
+            string file = Path.Combine(folder, "jpeg.dcm");
+            Dcmtk.Run("dcmcjpeg", "\"" + Image(folder, "a.dcm", "1.2.3.4.1.8") + "\" \"" + file + "\"");
+            ushort port = Start("storescp", p => "+xa -aet STORESCP -od \"" + output + "\" " + p);
+            Assert.True(new DCXREQ().Send("TEST", "STORESCP", Host, port, new[] { file }));
+            string stored = Directory.GetFiles(output).Single();
+            Assert.Contains("=JPEGLossless", Dcmtk.Run("dcmdump", "-M \"" + stored + "\""));
+            // The fragments arrive as they were; the basic offset table is sent empty.
+            Func<string, string> withoutTable = d => System.Text.RegularExpressions.Regex.Replace(d, @"(\(7fe0,0010\)[^\n]*\n)[^\n]*\n", "$1");
+            Assert.Equal(withoutTable(Dataset(file)), withoutTable(Dataset(stored)));
+        }
+
+        [Fact]
+        public void AnExceptionFromAHandlerAbortsAndReachesTheCaller()
+        {
+            ushort port = StartArchive(Image(folder, "a.dcm", "1.2.3.4.1.9"), FreePort());
+            DCXREQ req = new DCXREQ();
+            req.OnQueryResponseRecieved += obj => throw new COMException("Query canceled", unchecked((int)0x80004004));
+            COMException e = Assert.Throws<COMException>(() => req.Query("TEST", "QRSCP", Host, port, DCXREQ.StudyRootFind, Identifier(0x00080052, "STUDY", 0x0020000D, "")));
+            Assert.Equal(unchecked((int)0x80004004), e.ErrorCode);
+            req.Echo("TEST", "QRSCP", Host, port); // the archive still serves
+        }
+
+        [Fact]
+        public async Task ListenerReceivesAFileFromStorescu()
         {
             string file = Image(folder, "a.dcm", "1.2.3.4.1.2", "+ti");
             string received = Path.Combine(folder, "received.dcm");
@@ -262,7 +329,7 @@ namespace MODALIZERPLUS.Tests
                 Task<bool> served = Task.Run(() => acc.WaitForConnection("LISTENER", port, 20));
                 Thread.Sleep(300);
                 Dcmtk.Run("storescu", "-aet SCU -aec LISTENER " + Host + " " + port + " \"" + file + "\"");
-                Assert.True(served.Result);
+                Assert.True(await served);
             }
             finally { acc.Stop(); }
             Assert.Equal("SCU>LISTENER", calling);
@@ -271,14 +338,18 @@ namespace MODALIZERPLUS.Tests
         }
 
         [Fact]
-        public void ListenerTimesOutWhenIdle()
+        public void ListenerTimesOutWhenIdleAndStopFreesThePort()
         {
             DCXACC acc = new DCXACC();
             bool timedOut = false;
             acc.OnTimeout += () => timedOut = true;
-            try { Assert.False(acc.WaitForConnection("LISTENER", FreePort(), 1)); }
+            ushort port = FreePort();
+            try { Assert.False(acc.WaitForConnection("LISTENER", port, 1)); }
             finally { acc.Stop(); }
             Assert.True(timedOut);
+            TcpListener again = new TcpListener(IPAddress.Parse(Host), port);
+            again.Start(); // Stop freed the port
+            again.Stop();
         }
     }
 }
