@@ -13,14 +13,14 @@ using Xunit;
 
 namespace MODALIZERPLUS.Tests
 {
-    /// <summary>The toolkit stand-in's network classes against dcmtk's tools, all on 127.0.0.1.</summary>
-    public class NetworkTests : IDisposable
+    /// <summary>Tests with dcmtk's servers as peers, started on 127.0.0.1 and free ports and stopped at the end.</summary>
+    public abstract class PeerTests : IDisposable
     {
-        const string Host = "127.0.0.1";
+        internal const string Host = "127.0.0.1";
         readonly List<Process> peers = new List<Process>();
-        readonly string folder = Dcmtk.NewFolder();
+        internal readonly string folder = Dcmtk.NewFolder();
 
-        public NetworkTests()
+        protected PeerTests()
         {
             DCXACC.ListenAddress = Host;
             new DCXAPP().ConnectionTimeout = 10;
@@ -53,6 +53,21 @@ namespace MODALIZERPLUS.Tests
             throw new TimeoutException(program + " did not start");
         }
 
+        /// <summary>Starts wlmscpfs (AE WLM) with two worklist items, PID1/ACC1/RP1 and PID2/ACC2/RP2.</summary>
+        internal ushort StartWorklist()
+        {
+            string wl = Path.Combine(folder, "WLM");
+            foreach (string n in new[] { "1", "2" })
+                Dcmtk.Make(wl, n + ".wl", "", "(0008,0005) CS [ISO_IR 100]", "(0008,0050) SH [ACC" + n + "]", "(0010,0010) PN [Doe^Jane" + n + "]",
+                    "(0010,0020) LO [PID" + n + "]", "(0020,000d) UI [1.2.3.5." + n + "]", "(0040,1001) SH [RP" + n + "]",
+                    "(0040,0100) SQ", "(fffe,e000) na", "(0008,0060) CS [OT]", "(0040,0001) AE [STATION]", "(0040,0002) DA [20240102]",
+                    "(0040,0003) TM [1000]", "(0040,0009) SH [SPS" + n + "]", "(0040,0006) PN [Doc]", "(0040,0007) LO [Scan]", "(0040,0010) SH [ST]",
+                    "(0040,0011) SH [Room]", "(fffe,e00d) na", "(fffe,e0dd) na", "(0010,0030) DA [19700101]", "(0010,0040) CS [F]",
+                    "(0008,0090) PN [Ref]", "(0032,1060) LO [Scan]", "(0040,1003) SH [LOW]", "(0038,0050) LO [None]", "(0038,0300) LO [Ward]");
+            File.WriteAllText(Path.Combine(wl, "lockfile"), "");
+            return Start("wlmscpfs", p => "-dfp \"" + folder + "\" " + p);
+        }
+
         internal static string Image(string folder, string name, string instance, string syntax = "+te") => Dcmtk.Make(folder, name, syntax,
             "(0008,0016) UI =SecondaryCaptureImageStorage",
             "(0008,0018) UI [" + instance + "]",
@@ -79,6 +94,11 @@ namespace MODALIZERPLUS.Tests
             .Split(new[] { "# Dicom-Data-Set" }, StringSplitOptions.None)[1].Split('\n')
             .Where(l => l.Trim().StartsWith("(") && !l.Contains(") na ") && !l.Contains(" SQ ")));
 
+    }
+
+    /// <summary>The toolkit stand-in's network classes against dcmtk's tools, all on 127.0.0.1.</summary>
+    public class NetworkTests : PeerTests
+    {
         static DCXOBJ Identifier(params object[] tagValues)
         {
             DCXOBJ obj = new DCXOBJ();
@@ -102,16 +122,7 @@ namespace MODALIZERPLUS.Tests
         [Fact]
         public void WorklistQueryReturnsTheItemsOfWlmscpfs()
         {
-            string wl = Path.Combine(folder, "WLM");
-            foreach (string n in new[] { "1", "2" })
-                Dcmtk.Make(wl, n + ".wl", "", "(0008,0005) CS [ISO_IR 100]", "(0008,0050) SH [ACC" + n + "]", "(0010,0010) PN [Doe^Jane" + n + "]",
-                    "(0010,0020) LO [PID" + n + "]", "(0020,000d) UI [1.2.3.5." + n + "]", "(0040,1001) SH [RP" + n + "]",
-                    "(0040,0100) SQ", "(fffe,e000) na", "(0008,0060) CS [OT]", "(0040,0001) AE [STATION]", "(0040,0002) DA [20240102]",
-                    "(0040,0003) TM [1000]", "(0040,0009) SH [SPS" + n + "]", "(0040,0006) PN [Doc]", "(0040,0007) LO [Scan]", "(0040,0010) SH [ST]",
-                    "(0040,0011) SH [Room]", "(fffe,e00d) na", "(fffe,e0dd) na", "(0010,0030) DA [19700101]", "(0010,0040) CS [F]",
-                    "(0008,0090) PN [Ref]", "(0032,1060) LO [Scan]", "(0040,1003) SH [LOW]", "(0038,0050) LO [None]", "(0038,0300) LO [Ward]");
-            File.WriteAllText(Path.Combine(wl, "lockfile"), "");
-            ushort port = Start("wlmscpfs", p => "-dfp \"" + folder + "\" " + p);
+            ushort port = StartWorklist();
             DCXOBJ step = Identifier(0x00080060, "OT", 0x00400001, "", 0x00400002, "", 0x00400009, "");
             DCXOBJ id = Identifier(0x00100010, "", 0x00100020, "", 0x00080050, "", 0x00400100, step);
             var found = new List<string>();
