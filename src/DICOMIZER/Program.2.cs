@@ -53,7 +53,8 @@ namespace DICOMIZER
                 // GetTypeFromCLSID returns a type even for an unregistered class; the failure
                 // shows up in CreateInstance, which the catch turns into false. The instance is
                 // only a probe and is discarded.
-                Type compressorType = Type.GetTypeFromCLSID(type);
+                // Mono has no COM class registry: the DirectShow stand-in gives its classes by CLSID.
+                Type compressorType = DsClass.GetTypeFromCLSID(type);
                 object obj = Activator.CreateInstance(compressorType);
                 return true;
             }
@@ -107,14 +108,57 @@ namespace DICOMIZER
                     videoWindow.put_Visible(OABool.False);
                     videoWindow.put_Owner(IntPtr.Zero);
                 }
-                Marshal.ReleaseComObject(mediaControl); mediaControl = null;
-                Marshal.ReleaseComObject(mediaEventEx); mediaEventEx = null;
-                Marshal.ReleaseComObject(videoWindow); videoWindow = null;
-                Marshal.ReleaseComObject(graphBuilder); graphBuilder = null;
-                Marshal.ReleaseComObject(captureGraphBuilder); captureGraphBuilder = null;
+                // The DirectShow stand-in's objects are managed, not COM objects to release.
+                mediaControl = null;
+                mediaEventEx = null;
+                videoWindow = null;
+                graphBuilder = null;
+                captureGraphBuilder = null;
             }
                  }
         #endregion StopCapture()
+
+        #region CaptureVideo()
+        /// <summary>
+        /// Builds and runs the capture graph: the camera's capture pin through the MPEG-2 encoder
+        /// into a file writer on the output file, and its preview pin into the video window, hosted
+        /// in videoCont. It runs until StopCapture.
+        /// </summary>
+        public void CaptureVideo(Control videoCont)
+        {
+            int hr = 0;
+            _videoCont = videoCont;
+            GetInterfaces();
+            hr = captureGraphBuilder.SetFiltergraph(graphBuilder);
+            DsError.ThrowExceptionForHR(hr);
+
+            // The named camera, or the first one when no device has that name.
+            IBaseFilter sourceFilter = FindCaptureDevice(_CameraName) ?? GetFirstCaptureDevice();
+            hr = graphBuilder.AddFilter(sourceFilter, "Video Capture");
+            DsError.ThrowExceptionForHR(hr);
+            // The encoder is the one CheckCodec probes for.
+            IBaseFilter compressor = (IBaseFilter)Activator.CreateInstance(DsClass.GetTypeFromCLSID(new Guid("5F5AFF4A-2F7F-4279-88C2-CD88EB39D144")));
+            hr = graphBuilder.AddFilter(compressor, "MPEG-2 Encoder");
+            DsError.ThrowExceptionForHR(hr);
+            IBaseFilter fileWriter = (IBaseFilter)new FileWriter();
+            hr = ((IFileSinkFilter)fileWriter).SetFileName(_OutputFile, null);
+            DsError.ThrowExceptionForHR(hr);
+            hr = graphBuilder.AddFilter(fileWriter, "File Writer");
+            DsError.ThrowExceptionForHR(hr);
+
+            hr = ConnectFilters(sourceFilter, compressor, PinCategory.Capture);
+            DsError.ThrowExceptionForHR(hr);
+            hr = ConnectFilters(compressor, fileWriter);
+            DsError.ThrowExceptionForHR(hr);
+            hr = captureGraphBuilder.RenderStream(PinCategory.Preview, MediaType.Video, sourceFilter, null, null);
+            DsError.ThrowExceptionForHR(hr);
+
+            SetupVideoWindow();
+            m_Rot = new DsROTEntry(graphBuilder);
+            hr = mediaControl.Run();
+            DsError.ThrowExceptionForHR(hr);
+        }
+        #endregion CaptureVideo()
 
         #region SetupVideoWindow()
         /// <summary>
