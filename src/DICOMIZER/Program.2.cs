@@ -108,12 +108,11 @@ namespace DICOMIZER
                     videoWindow.put_Visible(OABool.False);
                     videoWindow.put_Owner(IntPtr.Zero);
                 }
-                // The DirectShow stand-in's objects are managed, not COM objects to release.
-                mediaControl = null;
-                mediaEventEx = null;
-                videoWindow = null;
-                graphBuilder = null;
-                captureGraphBuilder = null;
+                DICOMCommon.DCXFunctions.ReleaseComObject(mediaControl); mediaControl = null;
+                DICOMCommon.DCXFunctions.ReleaseComObject(mediaEventEx); mediaEventEx = null;
+                DICOMCommon.DCXFunctions.ReleaseComObject(videoWindow); videoWindow = null;
+                DICOMCommon.DCXFunctions.ReleaseComObject(graphBuilder); graphBuilder = null;
+                DICOMCommon.DCXFunctions.ReleaseComObject(captureGraphBuilder); captureGraphBuilder = null;
             }
                  }
         #endregion StopCapture()

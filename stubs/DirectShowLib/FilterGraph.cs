@@ -207,6 +207,7 @@ namespace DirectShowLib
         string _fileName;
         FileStream _file;
         System.Threading.Timer _timer;
+        System.Diagnostics.Stopwatch _clock;
         int _frames;
 
         public FileWriter() { AddPin(PinDirection.Input, "in"); }
@@ -223,9 +224,10 @@ namespace DirectShowLib
                 return;
             _file = new FileStream(_fileName, FileMode.Create, FileAccess.Write);
             _frames = 0;
+            _clock = System.Diagnostics.Stopwatch.StartNew();
             Write(Mpeg2Encoder.SequenceHeader());
-            Write(Mpeg2Encoder.Frame(_frames++));
-            _timer = new System.Threading.Timer(s => { lock (this) Write(Mpeg2Encoder.Frame(_frames++)); }, null, 40, 40);
+            WriteFrames();
+            _timer = new System.Threading.Timer(s => WriteFrames(), null, 40, 40);
         }
 
         internal override void Stop()
@@ -235,10 +237,19 @@ namespace DirectShowLib
             _timer.Dispose();
             lock (this)
             {
+                WriteFrames();
                 _file.Write(Mpeg2Encoder.SequenceEnd(), 0, 4);
                 _file.Dispose();
                 _file = null;
             }
+        }
+
+        /// <summary>The frames due by the time the graph has run, one each 40 ms.</summary>
+        void WriteFrames()
+        {
+            lock (this)
+                while (_file != null && _frames <= _clock.ElapsedMilliseconds / 40)
+                    Write(Mpeg2Encoder.Frame(_frames++));
         }
 
         void Write(byte[] data)
