@@ -1,5 +1,4 @@
 using DICOMCommon;
-using DICOMIZER.Properties;
 using rzdcxLib;
 using System;
 using System.Drawing;
@@ -13,7 +12,7 @@ namespace DICOMIZER
     public enum MessageAction { None, Yes, No, Cancel }
     public enum MessageButtons { OK, YesNo, YesNoCancel, None, OKCancel }
     public enum TemplateTypes { Common, Image, PDF, Video, SR }
-    public enum StudyStatus { New, Stored_Remotely, Committed, Retrieved }
+    public enum StudyStatus { New, Stored_Remotely, Committed, Retrieved, Stored_Locally }
 
     public enum PlayState
     {

@@ -12,9 +12,17 @@ namespace QuanoLia
         public static string GetVolumeSerial(string strDriveLetter)
         {
             if (strDriveLetter == "" || strDriveLetter == null) strDriveLetter = "C";
-            System.Management.ManagementObject disk = new System.Management.ManagementObject("win32_logicaldisk.deviceid=\"" + strDriveLetter + ":\"");
-            disk.Get();
-            return disk["VolumeSerialNumber"].ToString();
+            try
+            {
+                System.Management.ManagementObject disk = new System.Management.ManagementObject("win32_logicaldisk.deviceid=\"" + strDriveLetter + ":\"");
+                disk.Get();
+                return disk["VolumeSerialNumber"].ToString();
+            }
+            catch (Exception)
+            {
+                // Mono has no WMI: like GetCPUId, the machine data falls back to a fixed value.
+                return "";
+            }
         }
 
         public static string GetMACAddress()

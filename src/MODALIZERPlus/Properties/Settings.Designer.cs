@@ -498,5 +498,19 @@ namespace MODALIZERPlus.Properties {
                 this["LastImagesDevice"] = value;
             }
         }
+        
+        /// <summary>
+        /// The address of the activation web service; by default the stand-in on this machine
+        /// (stubs/LicenseServiceStandIn).
+        /// </summary>
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:18731/ActivationWS.asmx")]
+        public string DICOMIZER_ActivationWS_ActivationWS {
+            get {
+                return ((string)(this["DICOMIZER_ActivationWS_ActivationWS"]));
+            }
+        }
     }
 }
