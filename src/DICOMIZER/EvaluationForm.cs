@@ -1,6 +1,5 @@
 using DICOMIZER.ActivationWS;
 using QuanoLia;
-using SOLVINIX.UIUtils;
 using System;
 using System.ComponentModel;
 using System.Drawing;

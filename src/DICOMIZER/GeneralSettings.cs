@@ -3,23 +3,90 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-using MODALIZERPlus.Properties;
-using DCMTKDigitalSignature.CLI;
-using ECGConversion.Common;
-using ECGConversion.Formats;
-using DICMTKAE;
-using ECGConversion;
-using MWLServersSelection;
+using System.Threading.Tasks;
 
-using C4CInteropDICOM;
+using MODALIZERPlus.Properties;
 using rzdcxLib;
 using DICOMCommon;
-using Dicom.Ecg;
 
 namespace DICOMIZER
 {
     public partial class GeneralSettings : Form, IWizardForm
     {
+        #region Members
+        private StartForm _parForm = null;
+        private DCXSEC listener_sCotxt = new DCXSEC();
+        private DCXSEC_CERT_STORE _CurrentCertStore = DCXSEC_CERT_STORE.DCXSEC_CERT_STORE_CURRENT_USER;
+        private TemplateTypes _CurrentTemplateType = TemplateTypes.Common;
+        private string _CommonTemplatePath = "";
+        private string _ImageTemplatePath = "";
+        private string _PDFTemplatePath = "";
+        private string _VideoTemplatePath = "";
+        private string _SRTemplatePath = "";
+        private bool deleteRetrievedchanged = false;
+        private MODALIZERPlus.FormattedReportsConfigurationHandler FormattedReportsConfigurationSection = null;
+        private MODALIZERPlus.CustomActionsConfigurationHandler CustomActionsConfigurationSection = null;
+
+        /// <summary>
+        /// Set once the archive was imported into or rebuilt, so that StartForm closes the archive
+        /// page it shows under the settings.
+        /// </summary>
+        public bool NeedToCloseArchive { get; set; }
+        #endregion Members
+
+        #region Public Methods
+        public GeneralSettings(StartForm parForm)
+        {
+            _parForm = parForm;
+            this.DoubleBuffered = true;
+            this.SetStyle(ControlStyles.UserPaint, true);
+            this.SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
+            this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
+            InitializeComponent();
+            SetDoubleBuff();
+            // The sections open as the user left them; the configuration is loaded on Shown.
+            LoadExpandersState();
+            RebuildSectionsLayout();
+        }
+
+        public void Next()
+        {
+        }
+
+        public void Back()
+        {
+            // Closing the page saves the configuration (GeneralSettings_FormClosed).
+            if (_parForm != null)
+                _parForm.ClearContainer(false);
+            else
+                this.Close();
+        }
+
+        public string GetMainCaption(ref bool ShowCancel)
+        {
+            ShowCancel = true;
+            return "MODALIZER+ | Settings";
+        }
+
+        /// <summary>
+        /// Fits the tag template editor into its section.
+        /// </summary>
+        public void OnResize()
+        {
+            dicObjectEdit.SetBounds(dicObjectEdit.Left, dicObjectEdit.Top, Math.Max(0, pnlEditTemplate.Width - 2 * dicObjectEdit.Left), Math.Max(0, pnlEditTemplate.Height - dicObjectEdit.Top - 10));
+        }
+
+        /// <summary>
+        /// The start/stop button names what it will do; an echo needs a running listener.
+        /// </summary>
+        public void SetListenerControlsState()
+        {
+            bool started = _parForm.ListenerStatus == "STARTED";
+            btnStartStopListener.Text = started ? "Stop" : "Start";
+            btnListenerEcho.Enabled = started;
+        }
+        #endregion Public Methods
+
         #region Private Methods
         private void LoadConfiguration()
         {
@@ -804,6 +871,56 @@ namespace DICOMIZER
                 e.Effect = DragDropEffects.Copy;
             else
                 e.Effect = DragDropEffects.None;
+        }
+
+        /// <summary>
+        /// Fills the reports grid from the configuration; its rows follow the section's order.
+        /// </summary>
+        private void LoadReports()
+        {
+            dgvReports.AutoGenerateColumns = false;
+            dgvReports.DataSource = Program.config.Load_Formatted_Reports_List(out FormattedReportsConfigurationSection);
+        }
+        private void LoadActions()
+        {
+            dgvActions.AutoGenerateColumns = false;
+            dgvActions.DataSource = Program.config.Load_Custom_Actions_List(out CustomActionsConfigurationSection);
+        }
+        /// <summary>
+        /// Shows the template's tags in the editor; false when the file does not open. Silent
+        /// loads (from the configuration) show no message.
+        /// </summary>
+        private bool LoadTemplate(string TemplatePath, bool Silent)
+        {
+            return dicObjectEdit.LoadTemplate(TemplatePath, chbUseUnicode.Checked, !Silent);
+        }
+        /// <summary>
+        /// Puts the echo button back to its look before any echo.
+        /// </summary>
+        private void ResetEchoButtonLayout()
+        {
+            btnListenerEcho.BackColor = SystemColors.Control;
+            btnListenerEcho.UseVisualStyleBackColor = true;
+        }
+        /// <summary>
+        /// Runs a C-ECHO off the UI thread; the button turns green on success and red on failure,
+        /// which also shows the error with a link to the log.
+        /// </summary>
+        private void SendEcho(string LogName, string LocalAE, string TargetAE, string Host, ushort Port, int TimeOut, Button echoBtn, bool UseTLS, SecurityType ClientType)
+        {
+            echoBtn.Enabled = false;
+            Task<string> echo = Task.Factory.StartNew(() => Echo.SendEcho(LogName, LocalAE, TargetAE, Host, Port, TimeOut, UseTLS, Program._DicomSecurity, ClientType));
+            echo.ContinueWith(t =>
+            {
+                string ErrMess = t.IsFaulted ? t.Exception.InnerException.Message : t.Result;
+                echoBtn.Enabled = true;
+                echoBtn.BackColor = ErrMess == string.Empty ? Color.LightGreen : Color.Salmon;
+                if (ErrMess != string.Empty)
+                {
+                    MessageForm mf = new MessageForm("C-ECHO failed.\r\n" + ErrMess, MessageType.Error, MessageButtons.OK, LogName);
+                    mf.ShowDialog(this);
+                }
+            }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         #endregion private methods

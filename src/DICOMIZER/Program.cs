@@ -8,7 +8,6 @@ using System.Runtime.InteropServices;
 using System.Management;
 
 using DICOMCommon;
-using DICOMControls;
 
 using QuanoLia;
 using rzdcxLib;

@@ -933,7 +933,7 @@ namespace DICOMIZER
         /// Stacks on an open page or starts a new wizard. Viewer-only mode gets no Back button and
         /// no settings link.
         /// </summary>
-        public void OpenView(string[] FNames, bool FromLocalArchive, bool FromQR = false, DICOMCommon.ServerInfo servInfo = null, bool showSettings = true)
+        public void OpenView(string[] FNames, bool FromLocalArchive = false, bool FromQR = false, DICOMCommon.ServerInfo servInfo = null, bool showSettings = true)
         {
             ViewForm frm = new ViewForm(this, FNames, FromLocalArchive, FromQR, servInfo, HandleAttachToStudy, showSettings);
             if (_SomethingOpened)
@@ -1590,7 +1590,7 @@ namespace DICOMIZER
             
             switch (activationRes.Status)
             {
-                case DICOMIZER.ActivationWS.ActivationResultCode.ActivatedOk:
+                case DICOMIZER.ActivationWS.ActivationResultCode.Success:
                     SaveNewLicense(aRequest.RegistrationCode, activationRes.ActivationCode);
                     Program._license = new QuanoLia.License();
                     DICOMCommon.GlobalObjects.HasLicense = true;
@@ -1859,7 +1859,7 @@ namespace DICOMIZER
                 // Saved measurements changed files on disk, so the archive database is rebuilt
                 // from them.
                 if (res != "None" && res != "Discarded")
-                    _DataLayer.RebuildFromFiles();
+                    _DataLayer.RebuildFromFiles(null);
             }
 
             if (CheckForCancelDISCONTINUED(true))
