@@ -183,7 +183,7 @@ namespace DICOMIZER
                 Program.config.ResetOneSettingValue("TargetAEEdit", _remAppl.TargetAE);
                 Program.config.ResetOneSettingValue("HostEdit", _remAppl.TargetHostName);
                 Program.config.ResetOneSettingValue("PortEdit", _remAppl.TargetPort.ToString());
-                Settings.Default.PACSFromConvert = _remAppl.TargetAE;
+                MODALIZERPlus.Properties.Settings.Default.PACSFromConvert = _remAppl.TargetAE;
             }
 
             DialogResult = DialogResult.OK;

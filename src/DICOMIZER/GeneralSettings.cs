@@ -3,8 +3,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-using System.Threading.Tasks;
-
 using MODALIZERPlus.Properties;
 using rzdcxLib;
 using DICOMCommon;
@@ -909,7 +907,7 @@ namespace DICOMIZER
         private void SendEcho(string LogName, string LocalAE, string TargetAE, string Host, ushort Port, int TimeOut, Button echoBtn, bool UseTLS, SecurityType ClientType)
         {
             echoBtn.Enabled = false;
-            Task<string> echo = Task.Factory.StartNew(() => Echo.SendEcho(LogName, LocalAE, TargetAE, Host, Port, TimeOut, UseTLS, Program._DicomSecurity, ClientType));
+            System.Threading.Tasks.Task<string> echo = System.Threading.Tasks.Task.Factory.StartNew(() => Echo.SendEcho(LogName, LocalAE, TargetAE, Host, Port, TimeOut, UseTLS, Program._DicomSecurity, ClientType));
             echo.ContinueWith(t =>
             {
                 string ErrMess = t.IsFaulted ? t.Exception.InnerException.Message : t.Result;
@@ -920,7 +918,7 @@ namespace DICOMIZER
                     MessageForm mf = new MessageForm("C-ECHO failed.\r\n" + ErrMess, MessageType.Error, MessageButtons.OK, LogName);
                     mf.ShowDialog(this);
                 }
-            }, TaskScheduler.FromCurrentSynchronizationContext());
+            }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         #endregion private methods

@@ -10,6 +10,7 @@ using Xunit;
 namespace MODALIZERPLUS.Tests
 {
     /// <summary>The activation client against the stand-in licence service (stubs/LicenseServiceStandIn).</summary>
+    [Collection("stand-in licence service")]
     public class LicenceTests : IDisposable
     {
         Process standIn;
@@ -22,7 +23,7 @@ namespace MODALIZERPLUS.Tests
         /// <summary>Starts the stand-in on the port of the address the client takes from the settings.</summary>
         internal ActivationWS StartStandIn()
         {
-            GlobalObjects.specialPaths = new SpecialPaths("DALVONEX", "MODALIZER_PLUS_v7", "MODALIZERPLUS");
+            GlobalObjects.specialPaths = new SpecialPaths("DALVONEX", "MODALIZER_PLUS_v7", "MODALIZERPLUS_TESTS");
             ActivationWS ws = new ActivationWS();
             Uri url = new Uri(ws.Url);
             Assert.Equal("127.0.0.1", url.Host);
