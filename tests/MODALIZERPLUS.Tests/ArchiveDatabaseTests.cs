@@ -7,6 +7,7 @@ using Xunit;
 namespace MODALIZERPLUS.Tests
 {
     /// <summary>The local archive: DAL over SQLiteDBService on a copy of the seed database.</summary>
+    [Collection("GlobalObjects.specialPaths")]
     public class ArchiveDatabaseTests
     {
         [Fact]

@@ -7,6 +7,7 @@ using Xunit;
 
 namespace MODALIZERPLUS.Tests
 {
+    [Collection("GlobalObjects.specialPaths")]
     public class ConfigurationTests
     {
         /// <summary>The configuration installed with the program, as the build puts it beside the assembly.</summary>

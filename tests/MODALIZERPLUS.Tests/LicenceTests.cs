@@ -10,7 +10,7 @@ using Xunit;
 namespace MODALIZERPLUS.Tests
 {
     /// <summary>The activation client against the stand-in licence service (stubs/LicenseServiceStandIn).</summary>
-    [Collection("stand-in licence service")]
+    [Collection("GlobalObjects.specialPaths")]
     public class LicenceTests : IDisposable
     {
         Process standIn;

@@ -9,7 +9,7 @@ using Xunit;
 namespace MODALIZERPLUS.Tests
 {
     /// <summary>The trial pages, EvaluationForm and TrialActivation, against the stand-in licence service.</summary>
-    [Collection("stand-in licence service")]
+    [Collection("GlobalObjects.specialPaths")]
     public class TrialActivationTests
     {
         /// <summary>Runs a page action and closes each MessageForm it shows, returning their texts.</summary>
