@@ -1348,7 +1348,7 @@ namespace DICOMIZER
             this.lblStorageTimeout.AutoSize = true;
             this.lblStorageTimeout.Font = new System.Drawing.Font("Arial", 11.25F);
             this.lblStorageTimeout.ForeColor = System.Drawing.Color.Black;
-            this.lblStorageTimeout.Location = new System.Drawing.Point(760, 18);
+            this.lblStorageTimeout.Location = new System.Drawing.Point(880, 18);
             this.lblStorageTimeout.Name = "lblStorageTimeout";
             this.lblStorageTimeout.Size = new System.Drawing.Size(100, 22);
             this.lblStorageTimeout.TabIndex = 1;
@@ -1357,7 +1357,7 @@ namespace DICOMIZER
             // txtStorageTimeout
             // 
             this.txtStorageTimeout.Font = new System.Drawing.Font("Arial", 11.25F);
-            this.txtStorageTimeout.Location = new System.Drawing.Point(870, 14);
+            this.txtStorageTimeout.Location = new System.Drawing.Point(990, 14);
             this.txtStorageTimeout.Name = "txtStorageTimeout";
             this.txtStorageTimeout.Size = new System.Drawing.Size(80, 29);
             this.txtStorageTimeout.TabIndex = 2;
@@ -1386,7 +1386,7 @@ namespace DICOMIZER
             this.lblMWLocalAE.AutoSize = true;
             this.lblMWLocalAE.Font = new System.Drawing.Font("Arial", 11.25F);
             this.lblMWLocalAE.ForeColor = System.Drawing.Color.Black;
-            this.lblMWLocalAE.Location = new System.Drawing.Point(760, 18);
+            this.lblMWLocalAE.Location = new System.Drawing.Point(880, 18);
             this.lblMWLocalAE.Name = "lblMWLocalAE";
             this.lblMWLocalAE.Size = new System.Drawing.Size(80, 22);
             this.lblMWLocalAE.TabIndex = 1;
@@ -1395,9 +1395,9 @@ namespace DICOMIZER
             // txtMWLocalAE
             // 
             this.txtMWLocalAE.Font = new System.Drawing.Font("Arial", 11.25F);
-            this.txtMWLocalAE.Location = new System.Drawing.Point(870, 14);
+            this.txtMWLocalAE.Location = new System.Drawing.Point(990, 14);
             this.txtMWLocalAE.Name = "txtMWLocalAE";
-            this.txtMWLocalAE.Size = new System.Drawing.Size(200, 29);
+            this.txtMWLocalAE.Size = new System.Drawing.Size(140, 29);
             this.txtMWLocalAE.TabIndex = 2;
             // 
             // lblWorklistTimeout
@@ -1405,7 +1405,7 @@ namespace DICOMIZER
             this.lblWorklistTimeout.AutoSize = true;
             this.lblWorklistTimeout.Font = new System.Drawing.Font("Arial", 11.25F);
             this.lblWorklistTimeout.ForeColor = System.Drawing.Color.Black;
-            this.lblWorklistTimeout.Location = new System.Drawing.Point(760, 58);
+            this.lblWorklistTimeout.Location = new System.Drawing.Point(880, 58);
             this.lblWorklistTimeout.Name = "lblWorklistTimeout";
             this.lblWorklistTimeout.Size = new System.Drawing.Size(100, 22);
             this.lblWorklistTimeout.TabIndex = 3;
@@ -1414,7 +1414,7 @@ namespace DICOMIZER
             // txtWorklistTimeout
             // 
             this.txtWorklistTimeout.Font = new System.Drawing.Font("Arial", 11.25F);
-            this.txtWorklistTimeout.Location = new System.Drawing.Point(870, 54);
+            this.txtWorklistTimeout.Location = new System.Drawing.Point(990, 54);
             this.txtWorklistTimeout.Name = "txtWorklistTimeout";
             this.txtWorklistTimeout.Size = new System.Drawing.Size(80, 29);
             this.txtWorklistTimeout.TabIndex = 4;
