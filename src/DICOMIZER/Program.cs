@@ -263,14 +263,14 @@ namespace DICOMIZER
                 else
                 {
                     // The non-corporate licence check runs off the UI thread. ShowButtons is
-                    // called only if _startForm is already assigned when the check ends.
+                    // called once _startForm is assigned.
                     Task.Factory.StartNewBackground(() =>
                     {
                         _license = new QuanoLia.License();
                         GlobalObjects.HasLicense = _license.Check();
                         GlobalObjects.IsTrial = (_license.SerialNo == "");
 
-                        if (_startForm == null)
+                        while (_startForm == null)
                             Thread.Sleep(10);
                         if (_startForm != null)
                             _startForm.ShowButtons();

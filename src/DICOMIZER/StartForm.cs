@@ -2136,11 +2136,11 @@ namespace DICOMIZER
             { }
             if (_AutoListener)
             {
-                // Polls every 10 ms for as long as Program._license is null, then starts the
-                // listener from this background task.
+                // Polls every 10 ms for as long as Program._license is null (a corporate
+                // install makes none), then starts the listener from this background task.
                 DICOMCommon.Task.Factory.StartNewBackground(() =>
                 {
-                    while (Program._license == null)
+                    while (Program._license == null && !GlobalObjects.CorporateMode)
                         Thread.Sleep(10);
                     StartListener(String.Empty, String.Empty, 0, Program.config.GetBooleanValue("UseTLS"));
                 }, false);
