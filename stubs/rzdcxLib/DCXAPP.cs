@@ -22,7 +22,10 @@ namespace rzdcxLib
 
         public string ProjectVersion { get { return "GDCM " + gdcm.Version.GetVersion(); } }
 
-        /// <summary>Appends the log to the file at path; anything but a full path starts no log.</summary>
+        /// <summary>
+        /// Appends the log to the file at path; anything but a full path starts no log. The file is
+        /// shared, so a log that another instance left open does not stop a new one.
+        /// </summary>
         public void StartLogging(string path)
         {
             StopLogging();
@@ -31,7 +34,7 @@ namespace rzdcxLib
             string folder = Path.GetDirectoryName(path);
             if (!string.IsNullOrEmpty(folder))
                 Directory.CreateDirectory(folder);
-            log = new StreamWriter(path, true);
+            log = new StreamWriter(new FileStream(path, FileMode.Append, FileAccess.Write, FileShare.ReadWrite | FileShare.Delete));
         }
 
         public void StopLogging()

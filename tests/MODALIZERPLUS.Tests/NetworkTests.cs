@@ -68,6 +68,19 @@ namespace MODALIZERPLUS.Tests
             return Start("wlmscpfs", p => "-dfp \"" + folder + "\" " + p);
         }
 
+        /// <summary>Starts dcmqrscp (AE QRSCP) holding the file, with MOVEDEST at destinationPort as its move destination.</summary>
+        internal ushort StartArchive(string file, ushort destinationPort)
+        {
+            string db = Path.Combine(folder, "db");
+            Directory.CreateDirectory(db);
+            string config = Path.Combine(folder, "dcmqrscp.cfg");
+            File.WriteAllText(config, "NetworkTCPPort = 104\nMaxPDUSize = 16384\nMaxAssociations = 16\n"
+                + "HostTable BEGIN\nmovedest = (MOVEDEST, " + Host + ", " + destinationPort + ")\nHostTable END\n"
+                + "VendorTable BEGIN\nVendorTable END\nAETable BEGIN\nQRSCP " + db + " RW (10, 1024mb) ANY\nAETable END\n");
+            Dcmtk.Run("dcmqridx", db + " \"" + file + "\"");
+            return Start("dcmqrscp", p => "-c \"" + config + "\" " + p);
+        }
+
         internal static string Image(string folder, string name, string instance, string syntax = "+te") => Dcmtk.Make(folder, name, syntax,
             "(0008,0016) UI =SecondaryCaptureImageStorage",
             "(0008,0018) UI [" + instance + "]",
@@ -130,19 +143,6 @@ namespace MODALIZERPLUS.Tests
             req.OnQueryResponseRecieved += obj => found.Add(obj.getElementByTag(0x00100020).Value + " " + obj.getElementByTag(0x00080050).Value);
             req.Query("TEST", "WLM", Host, port, DCXREQ.WorklistFind, id);
             Assert.Equal(new[] { "PID1 ACC1", "PID2 ACC2" }, found.OrderBy(f => f));
-        }
-
-        /// <summary>Starts dcmqrscp (AE QRSCP) holding the file, with MOVEDEST at destinationPort as its move destination.</summary>
-        ushort StartArchive(string file, ushort destinationPort)
-        {
-            string db = Path.Combine(folder, "db");
-            Directory.CreateDirectory(db);
-            string config = Path.Combine(folder, "dcmqrscp.cfg");
-            File.WriteAllText(config, "NetworkTCPPort = 104\nMaxPDUSize = 16384\nMaxAssociations = 16\n"
-                + "HostTable BEGIN\nmovedest = (MOVEDEST, " + Host + ", " + destinationPort + ")\nHostTable END\n"
-                + "VendorTable BEGIN\nVendorTable END\nAETable BEGIN\nQRSCP " + db + " RW (10, 1024mb) ANY\nAETable END\n");
-            Dcmtk.Run("dcmqridx", db + " \"" + file + "\"");
-            return Start("dcmqrscp", p => "-c \"" + config + "\" " + p);
         }
 
         [Fact]
