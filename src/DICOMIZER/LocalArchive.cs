@@ -97,13 +97,17 @@ namespace DICOMIZER
 
         /// <summary>
         /// Reloads the studies from the database with the current filter. After the settings page
-        /// rebuilt or imported the archive (closeArchive), the page closes instead.
+        /// rebuilt or imported the archive (closeArchive), the page closes instead, once the
+        /// StartForm call that asked for it has returned.
         /// </summary>
         public void ReloadAllStudies(bool keepPage, bool closeArchive = false)
         {
             if (closeArchive)
             {
-                Back();
+                if (IsHandleCreated)
+                    BeginInvoke(new Action(Back));
+                else
+                    Back();
                 return;
             }
             int page = _DataHandler.CurrentPageNumber;

@@ -32,11 +32,19 @@ namespace MODALIZERPLUS.Tests
                     Assert.Equal("PID1", page.Controls.Find("PatIDEdit", true)[0].Text);
                     DicomQueryEntry study = Assert.Single((List<DicomQueryEntry>)grid.DataSource);
                     Assert.Equal("1.2.3.4 Doe^Jane 20240102", study.StudyUID + " " + study.PatientName + " " + study.StudyDate);
+
+                    // The retrieve hands the viewer the study and the folder through GlobalObjects.
+                    grid.Rows[0].Selected = true;
+                    page.Next();
+                    Assert.Equal("1.2.3.4", GlobalObjects.MoveQuery.StudyUID);
+                    Assert.Equal(GlobalObjects.specialPaths.DefaultRetrieve, GlobalObjects.MoveDestinationFolder);
+                    Assert.False(GlobalObjects.UseListener);
                 }
             }
             finally
             {
                 GlobalObjects.StartQueryParameters = null;
+                GlobalObjects.MoveQuery = null;
                 typeof(DAL).Assembly.GetType("DICOMIZER.Program").GetField("config").SetValue(null, null);
             }
         }
