@@ -1,4 +1,3 @@
-using DICOMCore;
 using DICOMViewerDAL;
 using System;
 using System.Drawing;

@@ -210,7 +210,7 @@ namespace DICOMViewControlLibrary
             // The level decides how widely the record applies. StudyLevel stores (study, null,
             // null), SeriesLevel stores (study, series, null) and InstanceLevel stores all three
             // UIDs.
-            TagEditRecord rec = new TagEditRecord(TagEditType.Delete, node, null
+            TagEditRecord rec = new TagEditRecord(TagEditType.DeleteTag, node, null
                 , CurrentStudyUID, level != TagEditLevel.StudyLevel ? CurrentSeriesUID : null
                 , level == TagEditLevel.InstanceLevel ? CurrentInstanceUID : null);
 
@@ -789,7 +789,7 @@ namespace DICOMViewControlLibrary
                         }
                     }
 
-                    TagEditRecord rec = new TagEditRecord(TagEditType.Add, newNode,
+                    TagEditRecord rec = new TagEditRecord(TagEditType.NewTag, newNode,
                         newNode.Name == "Sequence" ? null : newNode.InnerText
                         , CurrentStudyUID
                         , level != TagEditLevel.StudyLevel ? CurrentSeriesUID : null
@@ -863,7 +863,7 @@ namespace DICOMViewControlLibrary
                     }
                 }
 
-                TagEditRecord rec = new TagEditRecord(TagEditType.Add, newNode,
+                TagEditRecord rec = new TagEditRecord(TagEditType.NewTag, newNode,
                     newNode.Name == "Sequence" ? null : newNode.InnerText
                     , CurrentStudyUID
                     , level != TagEditLevel.StudyLevel ? CurrentSeriesUID : null
@@ -933,7 +933,7 @@ namespace DICOMViewControlLibrary
                             treeNode.Text = this.BuildNodeText(subNode, ParentPrefix, out nameText, out valueText, out tip);
                             treeNode.ToolTipText = nameText.Contains("...") || valueText.Contains("...") ? tip : "";
 
-                            TagEditRecord rec = new TagEditRecord(TagEditType.Edit, subNode, valueText, CurrentStudyUID
+                            TagEditRecord rec = new TagEditRecord(TagEditType.EditTag, subNode, subNode.ChildNodes[0].InnerText, CurrentStudyUID
                                 , level != TagEditLevel.StudyLevel ? CurrentSeriesUID : null
                                 , level == TagEditLevel.InstanceLevel ? CurrentInstanceUID : null);
                             this.TagEditTable.Add(rec);
@@ -1158,7 +1158,7 @@ namespace DICOMViewControlLibrary
             original.ParentNode.AppendChild(copiedNode);
             DICOMStructure.MarkParentsAsChildEdited(copiedNode.ParentNode);
 
-            TagEditRecordCollection recs = TagEditRecordCollection.FromXml(TagEditType.Add, copiedNode
+            TagEditRecordCollection recs = TagEditRecordCollection.FromXml(TagEditType.NewTag, copiedNode
                 , CurrentStudyUID
                 , level != TagEditLevel.StudyLevel ? CurrentSeriesUID : null
                 , level == TagEditLevel.InstanceLevel ? CurrentInstanceUID : null);

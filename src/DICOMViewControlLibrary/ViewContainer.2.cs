@@ -9,7 +9,6 @@ using System.Threading;
 using DICOMViewLibrary;
 using DICOMViewerDAL;
 using System.Resources;
-using DataBurning;
 
 namespace DICOMViewControlLibrary
 {
@@ -29,7 +28,7 @@ namespace DICOMViewControlLibrary
                         this.pb1.Visible = false;
                         this.Refresh();
                     }
-                    MessageType mt = SendSucc ? MessageType.Info : MessageType.Error;
+                    MessageType mt = SendSucc ? MessageType.Success : MessageType.Error;
                     // ErrMess is appended on its own line only when it is not empty. The dialog is
                     // also given LastSend.log under PathToLogs.
                     string messText = SendSucc ? "Files were stored by the PACS." :

@@ -5,7 +5,6 @@ using System.Data.SQLite;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
-using ECGConversion;
 using DICOMCommon;
 using DICOMViewLibrary;
 
