@@ -1,0 +1,191 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using DICOMViewControlLibrary;
+using DICOMViewerDAL;
+using Xunit;
+
+namespace MODALIZERPLUS.Tests
+{
+    /// <summary>The viewer's controls in a form (run under xvfb-run).</summary>
+    public class ViewerScreenTests
+    {
+        /// <summary>The program's folders, as Program.Main sets them before any viewer opens.</summary>
+        static ViewerScreenTests()
+        {
+            if (DICOMCommon.GlobalObjects.specialPaths == null)
+                DICOMCommon.GlobalObjects.specialPaths = new DICOMCommon.SpecialPaths("DALVONEX", "MODALIZER_PLUS_v7", "MODALIZERPLUS");
+        }
+
+        /// <summary>An 8-bit 4 x 4 monochrome image with a ramp of pixel values.</summary>
+        static string Image(string folder, string name, string seriesUID, string seriesNumber) =>
+            Dcmtk.Make(folder, name, "+te", new[]
+            {
+                "(0008,0016) UI =SecondaryCaptureImageStorage",
+                "(0008,0018) UI [" + seriesUID + ".1]",
+                "(0008,0060) CS [OT]",
+                "(0010,0010) PN [Screen^Test]",
+                "(0010,0020) LO [S1]",
+                "(0020,000d) UI [1.2.77]",
+                "(0020,000e) UI [" + seriesUID + "]",
+                "(0020,0011) IS [" + seriesNumber + "]",
+                "(0020,0013) IS [1]",
+                "(0028,0002) US 1",
+                "(0028,0004) CS [MONOCHROME2]",
+                "(0028,0010) US 4",
+                "(0028,0011) US 4",
+                "(0028,0100) US 8",
+                "(0028,0101) US 8",
+                "(0028,0102) US 7",
+                "(0028,0103) US 0",
+                "(0028,1050) DS [128]",
+                "(0028,1051) DS [256]",
+                "(7fe0,0010) OB 00\\10\\20\\30\\40\\50\\60\\70\\80\\90\\a0\\b0\\c0\\d0\\e0\\f0",
+            });
+
+        /// <summary>Runs the body on its own UI thread, as the program runs its forms.</summary>
+        static void OnUiThread(Action body)
+        {
+            Exception failure = null;
+            Thread th = new Thread(() => { try { body(); } catch (Exception e) { failure = e; } });
+            th.SetApartmentState(ApartmentState.STA);
+            th.Start();
+            th.Join();
+            if (failure != null) throw new Exception(failure.Message, failure);
+        }
+
+        static void WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 300 && !condition(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            Application.DoEvents();
+        }
+
+        static IEnumerable<T> Find<T>(Control parent) where T : Control =>
+            parent.Controls.Cast<Control>().SelectMany(c => (c is T ? new[] { (T)c } : new T[0]).Concat(Find<T>(c)));
+
+        static Color[] Pixels(PictureBox pb)
+        {
+            Bitmap bmp = (Bitmap)pb.Image;
+            return Enumerable.Range(0, 40).Select(i => bmp.GetPixel(bmp.Width / 2 - 20 + i, bmp.Height / 2)).ToArray();
+        }
+
+        /// <summary>An ImageView in a form, showing the file's image as its series' thumbnail row hands it over.</summary>
+        static ImageView ShowInView(Form form, string file)
+        {
+            var files = new DICOMFilesCollection();
+            var loaded = new List<HistoryItem>();
+            Study study = files.LoadFiles(true, new[] { file }, ref loaded)[0];
+            var view = new ImageView { Dock = DockStyle.Fill };
+            form.Controls.Add(view);
+            form.Show();
+            Application.DoEvents();
+            view.ShowObject(files.GetSeriesByStudy(study)[0].GetChildren()[0]);
+            return view;
+        }
+
+        [Fact]
+        public void AViewContainerLoadsTwoSeriesAndShowsAThumbnailForEach()
+        {
+            string folder = Dcmtk.NewFolder();
+            string[] paths = { Image(folder, "one", "1.2.77.1", "1"), Image(folder, "two", "1.2.77.2", "2") };
+            OnUiThread(() =>
+            {
+                using (Form form = new Form { Size = new Size(1200, 900) })
+                {
+                    var container = new ViewContainer { Dock = DockStyle.Fill };
+                    form.Controls.Add(container);
+                    form.Show();
+                    container.LoadFromDragDrop(paths, false, false, null);
+                    SeriesView series = Find<SeriesView>(container).Single();
+                    WaitFor(() => Find<DICOMThumbnail>(series).Count() == 2);
+
+                    DICOMThumbnail[] thumbs = Find<DICOMThumbnail>(series).ToArray();
+                    Assert.Equal(new[] { "1.2.77.1", "1.2.77.2" }, thumbs.Select(t => ((Series)t.ObjectInfo).SeriesInstanceUID).OrderBy(u => u));
+                    Assert.All(thumbs, t => Assert.True(t.IsThumbnailImageLoaded() && t.Visible));
+                    Assert.Single(thumbs, t => t.IsSelected);
+                    ImageView main = Find<ImageView>(container).Single(v => v.IsActive);
+                    WaitFor(() => main.ImageManipulator.HasImage);
+                    Assert.Equal(((Series)thumbs.Single(t => t.IsSelected).ObjectInfo).SeriesInstanceUID, main.ImageManipulator.ImageInfo.SeriesUID);
+                }
+            });
+        }
+
+        [Fact]
+        public void AWindowChangeOnAnImageViewChangesTheRenderedPixels()
+        {
+            string file = Image(Dcmtk.NewFolder(), "window", "1.2.77.3", "1");
+            OnUiThread(() =>
+            {
+                using (Form form = new Form { Size = new Size(400, 400) })
+                {
+                    ImageView view = ShowInView(form, file);
+                    PictureBox pb = Find<PictureBox>(view).First();
+                    Color[] before = Pixels(pb);
+                    Assert.Contains(before, c => c.R != 0);
+
+                    view.SelectPreset(40, 200);
+                    Color[] after = Pixels(pb);
+
+                    Assert.Equal(40, view.ImageManipulator.CurrentDisplayParameters.WindowWidth);
+                    Assert.NotEqual(before, after);
+                    Assert.True(after.Count(c => c.R == 0) > before.Count(c => c.R == 0));
+                }
+            });
+        }
+
+        [Fact]
+        public void ATagEditedInTheTagViewerAndUndoneInTheReviewIsRestored()
+        {
+            string file = Image(Dcmtk.NewFolder(), "tags", "1.2.77.4", "1");
+            OnUiThread(() =>
+            {
+                using (Form form = new Form { Size = new Size(1200, 600) })
+                {
+                    ImageView view = ShowInView(form, file);
+                    Find<PictureBox>(view).First().ContextMenuStrip.Items[0].PerformClick();
+                    TagViewer tags = Find<TagViewer>(view).Single();
+                    TreeView tree = Find<TreeView>(tags).First();
+                    Func<TreeNode> nameRow = () => tree.Nodes.Cast<TreeNode>().First(n => n.Tag is XmlNode x && x.Attributes["Tag"]?.Value == "1048592");
+                    Assert.Contains("Screen^Test", nameRow().Text);
+
+                    // The user answers the edit form: a new name, then Save.
+                    var answer = new System.Windows.Forms.Timer { Interval = 200 };
+                    answer.Tick += (s, e) =>
+                    {
+                        Form edit = Application.OpenForms.OfType<EditTagForm>().FirstOrDefault();
+                        if (edit == null) return;
+                        answer.Stop();
+                        ((TextBox)typeof(EditTagForm).GetField("txtValue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(edit)).Text = "Edited^Name";
+                        ((Button)typeof(EditTagForm).GetField("btnSaveRemoteApplication", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(edit)).PerformClick();
+                    };
+                    answer.Start();
+                    typeof(TagViewer).GetMethod("EditTag", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tags, new object[] { nameRow(), Point.Empty });
+
+                    TagEditRecord record = TagEditRecordCollection.TagEditTable.GetEditsByUIDs("1.2.77", "1.2.77.4", "1.2.77.4.1").All.Single();
+                    Assert.Equal("Edited^Name", record.NewValue);
+                    Assert.Contains("Edited^Name", nameRow().Text);
+
+                    // The review lists the edit; removing it undoes it.
+                    Find<ToolStrip>(view).First(t => t.Items.ContainsKey("tsReviewChanges")).Items["tsReviewChanges"].PerformClick();
+                    ReviewChangesControl review = Find<ReviewChangesControl>(tags).Single();
+                    Application.DoEvents();
+                    DataGridView grid = Find<DataGridView>(review).Single();
+                    grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToInt32(r.Cells[0].Value) == record.EditId).Cells[1].Selected = true;
+                    grid.ContextMenuStrip.Items["tsRemove"].PerformClick();
+
+                    Assert.Empty(TagEditRecordCollection.TagEditTable.GetEditsByUIDs("1.2.77", "1.2.77.4", "1.2.77.4.1").All);
+                    Assert.Contains("Screen^Test", nameRow().Text);
+                }
+            });
+        }
+    }
+}
