@@ -266,19 +266,22 @@ namespace DICOMViewControlLibrary
                 iv.ToolsHandler.CheckNextButton = CheckNextButton;
                 iv.ImageManipulator.cbStopToolAndUIOnEnd = () => RefreshEdited();
             }
+            // The thumbnail panes hold one column (series) or one row (sequences) of tiles and
+            // their scroll bar.
+            ScrolledWidth = CurrentSerWidth = pnlSeries.Padding.Horizontal + serView.Padding.Horizontal + ThumbnailsView.ThumbTotalWidth + SystemInformation.VerticalScrollBarWidth;
+            ScrolledHeight = CurrentSeqHeight = pnlSequences.Padding.Vertical + childrenThumbView.Padding.Vertical + ThumbnailsView.ThumbTotalHeight + SystemInformation.HorizontalScrollBarHeight;
+            PatientsHeight = pnlPatients.Height;
             ResetToolsByImageMode();
         }
 
         /// <summary>
-        /// Handles the Load event: the panel sizes that the layout keeps.
+        /// Handles the Load event: one image pane, no cine bar.
         /// </summary>
         private void ViewContainer_Load(object sender, EventArgs e)
         {
-            ScrolledWidth = pnlSeries.Width;
-            ScrolledHeight = pnlSequences.Height;
-            CurrentSerWidth = pnlSeries.Width;
-            CurrentSeqHeight = pnlSequences.Height;
-            PatientsHeight = pnlPatients.Height;
+            spSecondLevel1.Panel2Collapsed = true;
+            spSecondLevel2.Panel2Collapsed = true;
+            spFirstLevel.Panel2Collapsed = true;
             tsCineTools.Visible = false;
             SetThumbnailPanesLayout();
         }
@@ -628,12 +631,15 @@ namespace DICOMViewControlLibrary
         #endregion
 
         /// <summary>
-        /// Turns double buffering on for a control whose DoubleBuffered property is protected.
+        /// DoubleBuffered is a protected property of Control, so reflection is the only way to set
+        /// it from here. The lookup finds it on Control, so Label and PictureBox targets work too.
         /// </summary>
-        public static void SetDoubleBurrefingOnControl(object control)
+        public static void SetDoubleBurrefingOnControl(object Pnl)
         {
-            typeof(Control).InvokeMember("DoubleBuffered", System.Reflection.BindingFlags.SetProperty | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic,
-                null, control, new object[] { true });
+            typeof(Panel).InvokeMember("DoubleBuffered", 
+                System.Reflection.BindingFlags.NonPublic |
+                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.SetProperty,
+                        null, Pnl, new object[] { true });
         }
     }
 }

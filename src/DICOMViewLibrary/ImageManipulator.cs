@@ -205,7 +205,7 @@ namespace DICOMViewLibrary
             if (_ViewWidth <= 0 || _ViewHeight <= 0) return;
             if (BitmapToDraw == null || BitmapToDraw.Width != _ViewWidth || BitmapToDraw.Height != _ViewHeight)
             {
-                BitmapToDraw = new Bitmap(_ViewWidth, _ViewHeight, PixelFormat.Format24bppRgb);
+                BitmapToDraw = new Bitmap(_ViewWidth, _ViewHeight);
             }
             using (Graphics g = Graphics.FromImage(BitmapToDraw))
             {
