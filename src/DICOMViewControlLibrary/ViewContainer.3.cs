@@ -318,7 +318,6 @@ namespace DICOMViewControlLibrary
             patView.SetPACSParameters(localAE, servers, timeout, pathToLogs, dicomSecurity);
             serView.SetPACSParameters(localAE, servers, timeout, pathToLogs, dicomSecurity);
             childrenThumbView.SetPACSParameters(localAE, servers, timeout, pathToLogs, dicomSecurity);
-            tsOpenHistory.Enabled = historyHandler != null;
         }
 
         /// <summary>
@@ -373,7 +372,7 @@ namespace DICOMViewControlLibrary
             {
                 tsOpenFiles.Enabled = enabled;
                 tsOpenFolder.Enabled = enabled;
-                tsOpenHistory.Enabled = enabled && _HistoryHandler != null;
+                tsOpenHistory.Enabled = enabled;
                 pbDoing.Visible = !enabled;
             });
         }
