@@ -28,6 +28,7 @@ namespace DICOMViewControlLibrary
         private ToolsHandler _ToolsHandler;
         private List<ImageFile> _Images = new List<ImageFile>();
         private List<DICOMPresentationModule> _dpm = null;
+        private IThumbnail _CurrentObject = null;
         private int _CurrentImageIdx = 0;
         private int _CurrentFrame = 0;
         private int _Columns = 1;
@@ -84,6 +85,7 @@ namespace DICOMViewControlLibrary
             {
                 OnCinePauseAction?.Invoke(false);
             }
+            _CurrentObject = obj;
             _Images = obj.GetImages() ?? new List<ImageFile>();
             _dpm = dpm;
             _CurrentImageIdx = 0;
@@ -92,8 +94,22 @@ namespace DICOMViewControlLibrary
             ShowCurrentImage();
         }
 
+        /// <summary>
+        /// Reads the images of the shown sequence again, as frames of it arrive while loading; the
+        /// shown image stays the current one.
+        /// </summary>
+        public void ReloadSequenceImages()
+        {
+            if (!(_CurrentObject is Sequence)) return;
+            string sop = _Images.Count > 0 ? _Images[_CurrentImageIdx].SOPInstanceUID : null;
+            _Images = _CurrentObject.GetImages() ?? new List<ImageFile>();
+            _CurrentImageIdx = Math.Max(0, _Images.FindIndex(i => i.SOPInstanceUID == sop));
+            ImageManipulator.OnePartAnnotations.SetFilesCount(_Images.Count);
+        }
+
         public override void ClearImage()
         {
+            _CurrentObject = null;
             _Images = new List<ImageFile>();
             _ToolsHandler.ClearAll();
             tagViewer.ClearList();

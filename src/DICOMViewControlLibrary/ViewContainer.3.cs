@@ -229,6 +229,13 @@ namespace DICOMViewControlLibrary
             ViewerModel model = new ViewerModel();
             model.ReadFileHandler = (info, action) => fColl.ViewerInteractionsHandler.NotifyObservers(info, action);
             fColl.ViewerInteractionsHandler.RegisterObserver(model);
+            // Frames of a sequence that is already shown are added to its pane.
+            ViewerInteractions frames = new ViewerInteractions();
+            frames.AddSequenceFrameHandler = info => DoUiStuff(() =>
+            {
+                foreach (ImageView iv in new ImageView[] { imgView, imgViewAdd1, imgViewAdd2, imgViewAdd3 }) iv.ReloadSequenceImages();
+            });
+            fColl.ViewerInteractionsHandler.RegisterObserver(frames);
             patView.CreateObserver(fColl);
             serView.CreateObserver(fColl);
             childrenThumbView.CreateObserver(fColl);
