@@ -76,6 +76,7 @@ namespace DICOMViewControlLibrary
             lblText.Text = obj.GetDisplayText();
             CommonGUIFunctions.AddServersToContextMenu(sendToPACSToolStripMenuItem, _Servers, sendToPACSToolStripMenuItem_Click);
             imgThumb.OnImageClick = (s, e) => OnObjectSelected(false);
+            lblText.Click += (s, e) => OnObjectSelected(false);
             List<ImageFile> list = images ?? obj.GetImages();
             if (list != null && list.Count > 0)
             {

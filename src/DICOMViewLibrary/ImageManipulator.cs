@@ -95,10 +95,6 @@ namespace DICOMViewLibrary
         {
             get { return _ImageInfo != null && _ImageInfo.NumberOfFrames > 0 ? _ImageInfo.NumberOfFrames : 1; }
         }
-        public int CurrentFrame
-        {
-            get { return _CurrentFrame; }
-        }
         public bool HasImage
         {
             get { return _ImageFromFile != null && _ImageFromFile.IsImageLoaded(); }
