@@ -11,9 +11,9 @@ namespace MODALIZERPLUS.Tests
     public class ConfigurationTests
     {
         /// <summary>The configuration installed with the program, as the build puts it beside the assembly.</summary>
-        static string Installed => Path.Combine(Path.GetDirectoryName(typeof(ConfigurationTests).Assembly.Location), "InstalledApp.config");
+        internal static string Installed => Path.Combine(Path.GetDirectoryName(typeof(ConfigurationTests).Assembly.Location), "InstalledApp.config");
 
-        static ConfigurationHandler Load(XDocument installed)
+        internal static ConfigurationHandler Load(XDocument installed)
         {
             GlobalObjects.specialPaths = new SpecialPaths("DALVONEX", "MODALIZER_PLUS_v7", "MODALIZERPLUS");
             foreach (string file in new[] { GlobalObjects.specialPaths.ConfigurationFileCommon, GlobalObjects.specialPaths.ConfigurationFilePerUser })
