@@ -2140,7 +2140,7 @@ namespace DICOMIZER
                 // install makes none), then starts the listener from this background task.
                 DICOMCommon.Task.Factory.StartNewBackground(() =>
                 {
-                    while (Program._license == null && !GlobalObjects.CorporateMode)
+                    while (Program._license == null && !DICOMCommon.GlobalObjects.CorporateMode)
                         Thread.Sleep(10);
                     StartListener(String.Empty, String.Empty, 0, Program.config.GetBooleanValue("UseTLS"));
                 }, false);
