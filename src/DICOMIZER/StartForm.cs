@@ -25,9 +25,10 @@ namespace DICOMIZER
         private static extern uint RegisterWindowMessage(string lpString);
         /// <summary>
         /// RegisterWindowMessage returns the same ID in every process for the same string, so
-        /// another instance can post it and WndProc restores this window.
+        /// another instance can post it and WndProc restores this window. Mono has no such
+        /// messages between processes elsewhere than on Windows: there no message matches.
         /// </summary>
-        uint _messageId = RegisterWindowMessage("OpenFromTray");
+        uint _messageId = Environment.OSVersion.Platform == PlatformID.Win32NT ? RegisterWindowMessage("OpenFromTray") : uint.MaxValue;
         NotifyIcon _notifyicon;
         bool _SomethingOpened = false;
         DICOMCommon.IListener _DICOMListener = null;
