@@ -28,7 +28,7 @@ namespace MODALIZERPLUS.Tests
             foreach (string file in new[] { GlobalObjects.specialPaths.ConfigurationFileCommon, GlobalObjects.specialPaths.ConfigurationFilePerUser })
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
-                File.Copy(Path.Combine(bin, "InstalledApp.config"), file, true);
+                File.Copy(Path.Combine(bin, "MODALIZERPLUS.exe.config"), file, true);
             }
             ConfigurationHandler config = new ConfigurationHandler(GlobalObjects.specialPaths.Executable, out string res);
             Assert.Equal("", res);

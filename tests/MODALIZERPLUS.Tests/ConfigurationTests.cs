@@ -11,7 +11,7 @@ namespace MODALIZERPLUS.Tests
     public class ConfigurationTests
     {
         /// <summary>The configuration installed with the program, as the build puts it beside the assembly.</summary>
-        internal static string Installed => Path.Combine(Path.GetDirectoryName(typeof(ConfigurationTests).Assembly.Location), "InstalledApp.config");
+        internal static string Installed => Path.Combine(Path.GetDirectoryName(typeof(ConfigurationTests).Assembly.Location), "MODALIZERPLUS.exe.config");
 
         internal static ConfigurationHandler Load(XDocument installed)
         {
