@@ -2112,7 +2112,9 @@ namespace DICOMIZER
 
             SetMainButtons();
 
-            if (DICOMCommon.GlobalObjects.IsStartFromQueryVersion)
+            // The licence check may still run here: an unchecked copy opens the query page only
+            // once ShowButtons knows that the licence allows it.
+            if (DICOMCommon.GlobalObjects.IsStartFromQueryVersion && DICOMCommon.GlobalObjects.HasLicense)
             {
                 QueryRetrieveForm frm = new QueryRetrieveForm(this);
                 StartWizard(frm, "Back", "Next", true);
@@ -2511,6 +2513,11 @@ namespace DICOMIZER
                 HandleLayoutByLicense(false);
                 pnlButtons.Enabled = true;
                 HandleMainPanelCursors();
+                if (DICOMCommon.GlobalObjects.IsStartFromQueryVersion && DICOMCommon.GlobalObjects.HasLicense && !(_LastOpenedForm is QueryRetrieveForm))
+                {
+                    StartWizard(new QueryRetrieveForm(this), "Back", "Next", true);
+                    KeyPreview = true;
+                }
             });
         }
 
