@@ -38,7 +38,8 @@ namespace DICOMIZER
         internal bool IsCorporate { get; private set; } = false;
 
         private RSA rsaPublicKey;
-        private string _exePath => Process.GetCurrentProcess().MainModule.FileName;
+        // Under Mono the main module is the runtime, so elsewhere than Windows the program's own file is taken.
+        private string _exePath => Environment.OSVersion.Platform == PlatformID.Win32NT ? Process.GetCurrentProcess().MainModule.FileName : Assembly.GetEntryAssembly().Location;
         private byte[] _publicKey => Convert.FromBase64String(_publicKeyBase64);
         private byte[] _sslcomIssuedPublicKey => Convert.FromBase64String(_sslcomIssuedPublicKeyBase64);
 

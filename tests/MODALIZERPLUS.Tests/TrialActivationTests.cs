@@ -57,5 +57,23 @@ namespace MODALIZERPLUS.Tests
                 Assert.False(new License().Check());
             }
         }
+
+        [Fact]
+        public void ARefusedActivationLeavesHasLicenseFalse()
+        {
+            using (LicenceTests service = new LicenceTests())
+            {
+                service.StartStandIn();
+                DICOMCommon.GlobalObjects.HasLicense = false;
+                using (Register register = new Register(new License(), false, null))
+                {
+                    Type(register, "txtSerial", "SN-17-0042");
+                    Type(register, "txtEMail", "tester@example.org");
+                    Assert.Contains("Refused", Assert.Single(Answering(register.Next)));
+                }
+                Assert.False(DICOMCommon.GlobalObjects.HasLicense);
+                Assert.False(new License().Check());
+            }
+        }
     }
 }
