@@ -350,7 +350,7 @@ namespace DICOMCommon
         #endregion
         private DicomQueryEntry _qe;
         private RetriveMethod _RetriveMethod;
-        private string _errMsg;
+        private string _errMsg = "";
         public string DestinationFolder
         {
             get { return  fSaver.m_storagePath; }

@@ -55,7 +55,7 @@ namespace rzdcxLib
                 using (gdcm.ImageChangeTransferSyntax change = new gdcm.ImageChangeTransferSyntax())
                 using (gdcm.ImageWriter writer = new gdcm.ImageWriter())
                 {
-                    reader.SetFileName(input);
+                    reader.SetFileName(DCXOBJ.NativePath(input));
                     if (!reader.Read())
                         throw new COMException("The pixel data cannot be read for encoding");
                     change.SetTransferSyntax(new gdcm.TransferSyntax(gdcm.TransferSyntax.GetTSType(TransferSyntaxUIDOf(ts))));
@@ -64,7 +64,7 @@ namespace rzdcxLib
                         throw new COMException("The pixel data cannot be encoded as " + ts);
                     writer.SetFile(reader.GetFile());
                     writer.SetImage(change.GetOutput());
-                    writer.SetFileName(output);
+                    writer.SetFileName(DCXOBJ.NativePath(output));
                     if (!writer.Write())
                         throw new COMException("The encoded image cannot be written");
                 }

@@ -28,7 +28,7 @@ namespace rzdcxLib
                 return;
             using (gdcm.Reader reader = new gdcm.Reader())
             {
-                reader.SetFileName(path);
+                reader.SetFileName(NativePath(path));
                 if (!reader.Read())
                     throw new COMException("Failed to read DICOM file " + path);
                 gdcm.File file = reader.GetFile();
@@ -70,11 +70,16 @@ namespace rzdcxLib
                     Put(m, 0x00020012, gdcm.FileMetaInformation.GetImplementationClassUID());
                     ToGdcm(header, m);
                 }
-                writer.SetFileName(path);
+                writer.SetFileName(NativePath(path));
                 if (!writer.Write())
                     throw new COMException("Failed to write DICOM file " + path);
             }
         }
+
+        /// <summary>
+        /// GDCM opens files natively, where MONO_IOMAP does not map the program's backslashes.
+        /// </summary>
+        internal static string NativePath(string path) => Path.DirectorySeparatorChar == '\\' ? path : path.Replace('\\', '/');
 
         /// <summary>
         /// GDCM aborts the process on some malformed input, so it is handed only files that start
