@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using DICOMCommon;
+using Xunit;
+
+namespace MODALIZERPLUS.Tests
+{
+    /// <summary>The retrieve as ViewForm runs it, and the storage listener as StartForm starts it.</summary>
+    public class RetrieveListenerTests : PeerTests
+    {
+        [Theory]
+        [InlineData(0)]
+        [InlineData(1)]
+        public void TheRetrieveFilesTheStudyByStudyAndSeries(int retrieveMethod)
+        {
+            ushort local = FreePort();
+            ushort port = StartArchive(Image(folder, "a.dcm", "1.2.3.4.1.3"), local);
+            List<string> loaded = new List<string>();
+            DicomMove move = new DicomMove(null, loaded.Add, new DicomQueryEntry { StudyUID = "1.2.3.4", PatientID = "PID1" }, folder + "\\retrieve");
+            move.Run(10, "MOVEDEST", "QRSCP", Host, port, local, folder, true, false, null, retrieveMethod);
+            Assert.Equal("", move.ErrMessage);
+            string file = Path.Combine(folder, "retrieve", "1.2.3.4", "1.2.3.4.1", "1.2.3.4.1.3.dcm");
+            Assert.Equal(Dataset(Path.Combine(folder, "a.dcm")), Dataset(file));
+            Assert.Equal(file, Assert.Single(loaded).Replace('\\', '/'));
+        }
+
+        [Fact]
+        public void TheListenerFilesWhatItReceivesAndFreesItsPort()
+        {
+            ushort port = FreePort();
+            List<ArchiveItem> rows = new List<ArchiveItem>();
+            IListener listener = ListenerFactory.CreateListener(folder + "\\listen", "LISTEN", port, (row, name) => rows.Add(row), null, null, false);
+            listener.Start(false);
+            Dcmtk.Run("storescu", "-aec LISTEN " + Host + " " + port + " \"" + Image(folder, "a.dcm", "1.2.3.4.1.3") + "\" \"" + Image(folder, "b.dcm", "1.2.3.4.1.4") + "\"");
+            Dcmtk.Run("echoscu", "-aec LISTEN " + Host + " " + port);
+            listener.Stop();
+            Assert.Equal(new[] { "1.2.3.4.1.3.dcm", "1.2.3.4.1.4.dcm" }, Directory.GetFiles(Path.Combine(folder, "listen", "1.2.3.4", "1.2.3.4.1"), "*.dcm").Select(Path.GetFileName).OrderBy(n => n));
+            Assert.All(rows, r => Assert.Equal("PID1 1.2.3.4", r.Patient_ID + " " + r.Study_Instance_UID));
+            Assert.Equal(2, rows.Count);
+            System.Threading.Thread.Sleep(1500);
+            Assert.Throws<SocketException>(() => new TcpClient(Host, port));
+        }
+    }
+}
