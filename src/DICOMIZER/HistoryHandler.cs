@@ -144,6 +144,7 @@ namespace DICOMIZER
             {
                 _DataLayer.InsertNewHistoryItem(item);
                 _AllHistoryItems.Insert(0, item);
+                GetTodaySetByID(item.SetId)?.AddItem(item);
             }
         }
 

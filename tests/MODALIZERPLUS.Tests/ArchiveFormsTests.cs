@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
@@ -6,6 +8,8 @@ using System.Threading;
 using System.Windows.Forms;
 using DICOMCommon;
 using DICOMIZER;
+using DICOMViewControlLibrary;
+using DICOMViewerDAL;
 using MODALIZERPlus;
 using Xunit;
 
@@ -102,6 +106,63 @@ namespace MODALIZERPLUS.Tests
             }
             Assert.True(File.Exists(Path.Combine(folder, "archive", "1.2.3.6", "1.2.3.6.1", "1.2.3.6.1.1.dcm")));
             Assert.Equal("Roe^Ann", new DAL().FindStudyByUID("1.2.3.6").Patient_Name);
+        }
+
+        [Fact]
+        public void TheCleanUpAtStartDeletesTheCommittedStudiesOnly()
+        {
+            ConfigurationHandler config = Configure(folder);
+            config.ResetOneSettingValue("DeleteAfter", ((int)DeleteAfterMode.Immediately).ToString());
+            config.ResetOneSettingValue("DeleteIf", ((int)DeleteIfMode.Commited).ToString());
+            DAL dal = new DAL();
+            foreach (string uid in new[] { "1.2.3.4", "1.2.3.5" })
+            {
+                dal.InsertNewStudy(new ArchiveItem(0, "PID-7", "Doe^Jane", "F", "19700102", uid, "20240305", "", DateTime.MinValue,
+                    "", "", "", -1, "", 1, 1, "", "OT", ""));
+                Directory.CreateDirectory(Path.Combine(folder, "archive", uid, uid + ".1"));
+            }
+            dal.UpdateStatus("PID-7", "1.2.3.4", StudyStatus.Committed);
+
+            typeof(DAL).Assembly.GetType("DICOMIZER.Program").GetMethod("CleanLocalArchive", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Invoke(null, null);
+            Assert.Null(dal.FindStudyByUID("1.2.3.4"));
+            Assert.False(Directory.Exists(Path.Combine(folder, "archive", "1.2.3.4")));
+            Assert.Equal(StudyStatus.Stored_Locally.ToString(), dal.FindStudyByUID("1.2.3.5").Status);
+            Assert.True(Directory.Exists(Path.Combine(folder, "archive", "1.2.3.5")));
+        }
+
+        [Fact]
+        public void FilesOpenedInTheViewerAreListedInTodaysHistoryAndReopened()
+        {
+            Configure(folder);
+            HistoryHandler history = new HistoryHandler();
+            history.OnCreation();
+            string file = PeerTests.Image(folder, "a.dcm", "1.2.3.4.1.1");
+            // As the viewer's LoadFilesToView records an opening: the set, then its items.
+            int id = history.AddSet(new HistorySet(0, HistoryActionType.File, DateTime.Now, folder));
+            history.AddItems(new List<HistoryItem> { new HistoryItem(-1, HistoryActionType.File, DateTime.Now, file, id,
+                "PID1", "Doe^Jane", "", "", "1.2.3.4", "", "20240102", "", "OT", "", "1.2.3.4.1", "", "1.2.3.4.1.1", "1") });
+
+            foreach (HistoryHandler handler in new[] { history, Restarted() })
+            {
+                string[] opened = null;
+                using (HistoryForm form = new HistoryForm(handler, (paths, la, serv) => opened = paths, Rectangle.Empty, null))
+                {
+                    form.Show();
+                    ((ComboBox)form.Controls.Find("cbPeriod", true)[0]).SelectedItem = HistoryPeriod.Today;
+                    ListBox sets = (ListBox)form.Controls.Find("lbSets", true)[0];
+                    Assert.StartsWith("Patient Name - Doe^Jane", Assert.Single(sets.Items).ToString());
+                    sets.SelectedIndex = 0;
+                    ((Button)form.Controls.Find("btnOpen", true)[0]).PerformClick();
+                }
+                Assert.Equal(new[] { file }, opened);
+            }
+        }
+
+        static HistoryHandler Restarted()
+        {
+            HistoryHandler history = new HistoryHandler();
+            history.OnCreation();
+            return history;
         }
     }
 }

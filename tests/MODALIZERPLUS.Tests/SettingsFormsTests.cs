@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using DICOMCommon;
@@ -9,7 +10,7 @@ namespace MODALIZERPLUS.Tests
 {
     /// <summary>The settings' edit forms, through the program's configuration.</summary>
     [Collection("GlobalObjects.specialPaths")]
-    public class SettingsFormsTests
+    public class SettingsFormsTests : PeerTests
     {
         static void Type(Form form, string box, string text) => form.Controls.Find(box, true)[0].Text = text;
 
@@ -35,6 +36,41 @@ namespace MODALIZERPLUS.Tests
             Assert.Equal("Patient notes", saved.Title);
             Assert.Equal("notes-$PatientID$.txt", saved.Command);
             Assert.True(saved.ReplaceParameters);
+        }
+
+        [Fact]
+        public void ANewStorageServerEchoesThroughItsFormAndIsSavedAsTheDefault()
+        {
+            ushort port = Start("storescp", p => "-aet STORE16 " + p);
+            ConfigurationHandler config = ArchiveFormsTests.Configure(folder);
+            config.Load_Remote_Applications_List(out RemoteApplicationsConfigurationHandler servers, out int index);
+            using (EditRemoteApplicationForm form = new EditRemoteApplicationForm(false, new RemoteApplicationElement(), servers, -1))
+            using (Timer ok = new Timer { Interval = 100 })
+            {
+                // The failed echo's message is closed as a user would.
+                ok.Tick += (s, e) => { foreach (Form open in Application.OpenForms.OfType<MessageForm>().ToList()) open.Close(); };
+                ok.Start();
+                form.Show();
+                Type(form, "txtOneRemoteApplicationName", "STORE16");
+                Type(form, "txtOneRemoteApplicationHost", Host);
+                Button echo = (Button)form.Controls.Find("btnEcho", true)[0];
+                foreach (var peer in new[] { (FreePort(), 1), (port, 0) })
+                {
+                    Type(form, "txtOneRemoteApplicationPort", peer.Item1.ToString());
+                    echo.ImageIndex = -1;
+                    echo.PerformClick();
+                    ArchiveFormsTests.Until(() => echo.ImageIndex != -1 && echo.Enabled);
+                    Assert.Equal(peer.Item2, echo.ImageIndex);
+                }
+                ((Button)form.Controls.Find("btnSaveRemoteApplication", true)[0]).PerformClick();
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+            config.Save();
+
+            ConfigurationHandler again = new ConfigurationHandler(GlobalObjects.specialPaths.Executable, out string res);
+            again.IsUserLevel = false;
+            RemoteApplicationElement saved = again.Load_Remote_Applications_List(out servers, out index)[index];
+            Assert.Equal("STORE16 127.0.0.1 " + port, saved.TargetAE + " " + saved.TargetHostName + " " + saved.TargetPort);
         }
     }
 }
