@@ -433,9 +433,16 @@ namespace DICOMIZER
         private void RunQuery(MWQuery query)
         {
             OnQueryStarted();
-            query.Run(Program.config.GetIntegerValue("MWTimeout"), Program.config.GetStringValue("MWLocalAEEdit"),
-            _SelectedWorkList.TargetAE, _SelectedWorkList.TargetHostName, _SelectedWorkList.TargetPort,
-            Path.Combine(GlobalObjects.PathToLogs, "LastWorklistQuery1.log"), _SelectedWorkList.UseTLS, Program._DicomSecurity);
+            try
+            {
+                query.Run(Program.config.GetIntegerValue("MWTimeout"), Program.config.GetStringValue("MWLocalAEEdit"),
+                _SelectedWorkList.TargetAE, _SelectedWorkList.TargetHostName, _SelectedWorkList.TargetPort,
+                Path.Combine(GlobalObjects.PathToLogs, "LastWorklistQuery1.log"), _SelectedWorkList.UseTLS, Program._DicomSecurity);
+            }
+            catch (Exception ex)
+            {
+                query_QueryResultUpdatingHandler(null, query.WasCanceled(), ex.Message);
+            }
 
             OnQueryEnded();
         }
