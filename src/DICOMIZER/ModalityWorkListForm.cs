@@ -635,6 +635,8 @@ namespace DICOMIZER
 
                         tmpPath = Path.Combine(tmpPath, DateTime.Now.ToString("yyyyMMddhhmmssttt") + extension);
 
+                        // The copy keeps the template's file mode (Unix: its execute bit) before its text is replaced.
+                        File.Copy(action.Command, tmpPath);
                         File.WriteAllText(tmpPath, result);
 
                         Process.Start(tmpPath);
