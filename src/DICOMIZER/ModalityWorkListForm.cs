@@ -636,7 +636,7 @@ namespace DICOMIZER
                         tmpPath = Path.Combine(tmpPath, DateTime.Now.ToString("yyyyMMddhhmmssttt") + extension);
 
                         // The copy keeps the template's file mode (Unix: its execute bit) before its text is replaced.
-                        File.Copy(action.Command, tmpPath);
+                        File.Copy(action.Command, tmpPath, true);
                         File.WriteAllText(tmpPath, result);
 
                         Process.Start(tmpPath);
