@@ -433,9 +433,16 @@ namespace DICOMIZER
         private void RunQuery(MWQuery query)
         {
             OnQueryStarted();
-            query.Run(Program.config.GetIntegerValue("MWTimeout"), Program.config.GetStringValue("MWLocalAEEdit"),
-            _SelectedWorkList.TargetAE, _SelectedWorkList.TargetHostName, _SelectedWorkList.TargetPort,
-            Path.Combine(GlobalObjects.PathToLogs, "LastWorklistQuery1.log"), _SelectedWorkList.UseTLS, Program._DicomSecurity);
+            try
+            {
+                query.Run(Program.config.GetIntegerValue("MWTimeout"), Program.config.GetStringValue("MWLocalAEEdit"),
+                _SelectedWorkList.TargetAE, _SelectedWorkList.TargetHostName, _SelectedWorkList.TargetPort,
+                Path.Combine(GlobalObjects.PathToLogs, "LastWorklistQuery1.log"), _SelectedWorkList.UseTLS, Program._DicomSecurity);
+            }
+            catch (Exception ex)
+            {
+                query_QueryResultUpdatingHandler(null, query.WasCanceled(), ex.Message);
+            }
 
             OnQueryEnded();
         }
@@ -628,6 +635,8 @@ namespace DICOMIZER
 
                         tmpPath = Path.Combine(tmpPath, DateTime.Now.ToString("yyyyMMddhhmmssttt") + extension);
 
+                        // The copy keeps the template's file mode (Unix: its execute bit) before its text is replaced.
+                        File.Copy(action.Command, tmpPath, true);
                         File.WriteAllText(tmpPath, result);
 
                         Process.Start(tmpPath);
