@@ -57,7 +57,7 @@ namespace rzdcxLib
             obj = o;
             using (gdcm.ImageReader reader = new gdcm.ImageReader())
             {
-                reader.SetFileName(path);
+                reader.SetFileName(path.Replace('\\', Path.DirectorySeparatorChar)); // GDCM sees no MONO_IOMAP
                 if (!reader.Read())
                     throw new COMException("Failed to read the image of " + path);
                 gdcm.Image image = reader.GetImage();

@@ -28,7 +28,7 @@ namespace rzdcxLib
                 return;
             using (gdcm.Reader reader = new gdcm.Reader())
             {
-                reader.SetFileName(path);
+                reader.SetFileName(path.Replace('\\', Path.DirectorySeparatorChar)); // GDCM sees no MONO_IOMAP
                 if (!reader.Read())
                     throw new COMException("Failed to read DICOM file " + path);
                 gdcm.File file = reader.GetFile();

@@ -120,6 +120,32 @@ namespace MODALIZERPLUS.Tests
         }
 
         [Fact]
+        public void AViewContainerOpensTheImagesADicomdirNames()
+        {
+            string folder = Dcmtk.NewFolder(), images = System.IO.Path.Combine(folder, "IMG"), dicomdir = System.IO.Path.Combine(folder, "DICOMDIR");
+            Image(images, "ONE", "1.2.77.5", "1");
+            Image(images, "TWO", "1.2.77.6", "2");
+            Dcmtk.Run("dcmmkdir", "+id \"" + folder + "\" +D \"" + dicomdir + "\" --invent IMG/ONE IMG/TWO");
+            OnUiThread(() =>
+            {
+                using (Form form = new Form { Size = new Size(1200, 900) })
+                {
+                    var container = new ViewContainer { Dock = DockStyle.Fill };
+                    form.Controls.Add(container);
+                    form.Show();
+                    container.LoadFromDragDrop(new[] { dicomdir }, false, false, null);
+                    SeriesView series = Find<SeriesView>(container).Single();
+                    WaitFor(() => Find<DICOMThumbnail>(series).Count() == 2);
+
+                    Assert.Equal(new[] { "1.2.77.5", "1.2.77.6" }, Find<DICOMThumbnail>(series).Select(t => ((Series)t.ObjectInfo).SeriesInstanceUID).OrderBy(u => u));
+                    ImageView main = Find<ImageView>(container).Single(v => v.IsActive);
+                    WaitFor(() => main.ImageManipulator.HasImage);
+                    Assert.StartsWith("1.2.77.", main.ImageManipulator.ImageInfo.SeriesUID);
+                }
+            });
+        }
+
+        [Fact]
         public void AWindowChangeOnAnImageViewChangesTheRenderedPixels()
         {
             string file = Image(Dcmtk.NewFolder(), "window", "1.2.77.3", "1");
