@@ -1423,8 +1423,9 @@ namespace DICOMViewerDAL
                                 repFrNum, imgCompDataPointer, imgCompLen);
                             MemoryStream stream = new MemoryStream(RawBytes);
                             // Building the bitmap checks that the bytes decode. If they do not,
-                            // the catch clears IsJPEG and only the header data is kept.
-                            System.Drawing.Bitmap tmpImg = new System.Drawing.Bitmap(stream, false);
+                            // the catch clears IsJPEG and only the header data is kept. Mono's
+                            // GDI+ fails only when the bitmap is first used, hence its Size.
+                            System.Drawing.Size tmpImg = new System.Drawing.Bitmap(stream, false).Size;
                             newRow.FrameImage = RawBytes;
                         }
                     }
