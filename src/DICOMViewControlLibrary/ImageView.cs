@@ -244,8 +244,25 @@ namespace DICOMViewControlLibrary
             SelectMe();
             if (ImageManipulator.CurrentUserTool != null)
                 ImageManipulator.CurrentUserTool.MouseDown(e.X, e.Y);
-            else if (_ToolsHandler.ToolStarted)
+            else if (_ToolsHandler.ToolStarted && !FinishSplineOnDoubleClick(e))
                 _ToolsHandler.MouseDown(e.Button == MouseButtons.Right, e.Location);
+        }
+
+        private DateTime _lastToolPress = DateTime.MinValue;
+
+        /// <summary>
+        /// A double click ends the polyline or curve being drawn, whose tools end only by Finish.
+        /// Its second press lands on the cross the first click placed, so no DoubleClick event
+        /// comes to the image: the time between the presses is compared instead.
+        /// </summary>
+        private bool FinishSplineOnDoubleClick(MouseEventArgs e)
+        {
+            bool second = e.Button == MouseButtons.Left && (DateTime.Now - _lastToolPress).TotalMilliseconds < SystemInformation.DoubleClickTime;
+            _lastToolPress = e.Button == MouseButtons.Left && !second ? DateTime.Now : DateTime.MinValue;
+            if (!second || !(_ToolsHandler.CurrentMesTool is UIToolBase tool) || !tool.IsDrawing) return false;
+            (tool as LinearSplineTool)?.Finish();
+            (tool as CubicSplineTool)?.Finish();
+            return tool is LinearSplineTool || tool is CubicSplineTool;
         }
 
         private void pbDICOMImage_MouseMove(object sender, MouseEventArgs e)
