@@ -229,7 +229,7 @@ namespace DICOMViewControlLibrary
                 // the chosen server is not the one the study came from. Otherwise that server
                 // already holds them, and only the new objects are sent.
                 if ((_SendOnly && rbDiscard.Checked) ||
-                 (_study.SourceServer != null && _study.SourceServer != si)) filesToSend.AddRange(originalFiles);
+                 (_study.SourceServer != si)) filesToSend.AddRange(originalFiles);
                 // Skips edited files already queued with the originals, so no file is sent twice.
                 filesToSend.AddRange(editedFiles.Where(f => !filesToSend.Contains(f)));
                 // gsps stays null when there were no measurements or the GSPS save failed.

@@ -606,7 +606,10 @@ namespace DICOMViewControlLibrary
                 f.CancelButton = btnCancel;
                 if (f.ShowDialog(this) != DialogResult.OK) return "Cancel";
             }
-            return ctrl.ExecuteSelectedAction(false);
+            string res = ctrl.ExecuteSelectedAction(false);
+            // A failed save or send is told, as the control's ErrorMessage reports it.
+            if (!ctrl.Succeed) new MessageForm(ctrl.ErrorMessage, MessageType.Error, MessageButtons.OK, Path.Combine(GlobalObjects.PathToLogs, "LastSend.log")).ShowDialog();
+            return res;
         }
 
         private void lblPatients_Click(object sender, EventArgs e)
