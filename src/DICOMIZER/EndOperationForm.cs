@@ -189,7 +189,10 @@ namespace DICOMIZER {
                 _parForm.ReturnToActivateStart(_IsFULLVersion);
             } else {
                 if (Directory.Exists(DirFolder)) {
-                    System.Diagnostics.Process.Start(DirFolder); // Open folder with currently archived files
+                    if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                        System.Diagnostics.Process.Start(DirFolder); // Open folder with currently archived files
+                    else
+                        System.Diagnostics.Process.Start("xdg-open", "\"" + DirFolder + "\"");
                 } else {
                     MessageForm frmE = new MessageForm($"Folder '{DirFolder}' doesn't exists", MessageType.Error, MessageButtons.OK);
                     frmE.ShowDialog(this);
@@ -667,7 +670,7 @@ namespace DICOMIZER {
             // File.Exists checks _LogName as given. Path.Combine returns _LogName unchanged when
             // it is rooted, so for a full path both refer to the same file.
             if (File.Exists(_LogName))
-                Process.Start("Notepad", Path.Combine(GlobalObjects.PathToLogs, this._LogName));
+                Process.Start(Environment.OSVersion.Platform == PlatformID.Win32NT ? "Notepad" : "xdg-open", Path.Combine(GlobalObjects.PathToLogs, this._LogName));
             else {
                 MessageForm frmE = new MessageForm("Log file doesn't exist", MessageType.Error, MessageButtons.OK);
                 frmE.ShowDialog(this);
