@@ -2170,7 +2170,7 @@ namespace DICOMIZER
         /// <param name="TemplatePath"></param>
         private void EditFormattedReport(String TemplatePath)
         {            
-            Process p = Process.Start(TemplatePath);
+            Process p = Environment.OSVersion.Platform == PlatformID.Win32NT ? Process.Start(TemplatePath) : Process.Start("xdg-open", "\"" + TemplatePath + "\"");
             if (p != null)
             {
                 p.WaitForExit();
