@@ -62,8 +62,13 @@ namespace rzdcxLib
                     change.SetInput(reader.GetImage());
                     if (!change.Change())
                         throw new COMException("The pixel data cannot be encoded as " + ts);
+                    gdcm.Image encoded = change.GetOutput();
+                    // GDCM's lossy JPEG codes three samples as YCbCr and keeps RGB: PS3.5 8.2.1 names that YBR_FULL_422.
+                    if ((TransferSyntaxUIDOf(ts) == "1.2.840.10008.1.2.4.50" || TransferSyntaxUIDOf(ts) == "1.2.840.10008.1.2.4.51")
+                        && encoded.GetPhotometricInterpretation().GetType() == gdcm.PhotometricInterpretation.PIType.RGB)
+                        encoded.SetPhotometricInterpretation(new gdcm.PhotometricInterpretation(gdcm.PhotometricInterpretation.PIType.YBR_FULL_422));
                     writer.SetFile(reader.GetFile());
-                    writer.SetImage(change.GetOutput());
+                    writer.SetImage(encoded);
                     writer.SetFileName(output);
                     if (!writer.Write())
                         throw new COMException("The encoded image cannot be written");
