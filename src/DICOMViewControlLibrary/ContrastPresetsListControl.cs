@@ -5,12 +5,14 @@ namespace DICOMViewControlLibrary
 {
     /// <summary>
     /// The drop-down list of contrast presets: one ContrastPresetControl per saved preset, and a
-    /// row that saves the current window as a new preset. Closing without a choice passes
-    /// 1000000000 for both values, which the container ignores.
+    /// row that saves the current window as a new preset, and beside them the image's own VOI LUTs
+    /// when it has any. Closing without a choice passes 1000000000 for both values, which the
+    /// container ignores.
     /// </summary>
     public class ContrastPresetsListControl : UserControl
     {
         private FlowLayoutPanel pnlPresets;
+        private ListBox lstLUTs;
         private Panel pnlCurrent;
         private Label lblCurrent;
         private TextBox txtName;
@@ -30,10 +32,13 @@ namespace DICOMViewControlLibrary
         }
 
         /// <summary>
-        /// Shows the window of the current image and reloads the saved presets.
+        /// Shows the window of the current image, reloads the saved presets and lists the LUTs.
         /// </summary>
-        public void SetValues(double wc, double ww)
+        public void SetValues(double wc, double ww, string[] luts = null)
         {
+            lstLUTs.Items.Clear();
+            if (luts != null) lstLUTs.Items.AddRange(luts);
+            lstLUTs.Visible = luts != null;
             _WC = wc;
             _WW = ww;
             lblCurrent.Text = "Current: " + ((int)wc).ToString() + "/" + ((int)ww).ToString();
@@ -77,6 +82,11 @@ namespace DICOMViewControlLibrary
             txtName.Text = "";
         }
 
+        private void lstLUTs_Click(object sender, EventArgs e)
+        {
+            if (lstLUTs.SelectedIndex >= 0) SelectLUTHandler?.Invoke(lstLUTs.SelectedIndex);
+        }
+
         private void btnClose_Click(object sender, EventArgs e)
         {
             SelectPresetHandler?.Invoke(1000000000, 1000000000);
@@ -85,6 +95,7 @@ namespace DICOMViewControlLibrary
         private void InitializeComponent()
         {
             this.pnlPresets = new System.Windows.Forms.FlowLayoutPanel();
+            this.lstLUTs = new System.Windows.Forms.ListBox();
             this.pnlCurrent = new System.Windows.Forms.Panel();
             this.lblCurrent = new System.Windows.Forms.Label();
             this.txtName = new System.Windows.Forms.TextBox();
@@ -101,6 +112,14 @@ namespace DICOMViewControlLibrary
             this.pnlPresets.Name = "pnlPresets";
             this.pnlPresets.WrapContents = false;
             // 
+            // lstLUTs
+            // 
+            this.lstLUTs.Dock = System.Windows.Forms.DockStyle.Right;
+            this.lstLUTs.Name = "lstLUTs";
+            this.lstLUTs.Size = new System.Drawing.Size(200, 244);
+            this.lstLUTs.Visible = false;
+            this.lstLUTs.Click += new System.EventHandler(this.lstLUTs_Click);
+            // 
             // pnlCurrent
             // 
             this.pnlCurrent.Controls.Add(this.lblCurrent);
@@ -109,7 +128,7 @@ namespace DICOMViewControlLibrary
             this.pnlCurrent.Controls.Add(this.btnClose);
             this.pnlCurrent.Dock = System.Windows.Forms.DockStyle.Top;
             this.pnlCurrent.Name = "pnlCurrent";
-            this.pnlCurrent.Size = new System.Drawing.Size(260, 56);
+            this.pnlCurrent.Size = new System.Drawing.Size(260, 62);
             // 
             // lblCurrent
             // 
@@ -127,7 +146,7 @@ namespace DICOMViewControlLibrary
             // 
             this.btnAdd.Location = new System.Drawing.Point(178, 27);
             this.btnAdd.Name = "btnAdd";
-            this.btnAdd.Size = new System.Drawing.Size(50, 24);
+            this.btnAdd.Size = new System.Drawing.Size(50, 30);
             this.btnAdd.Text = "Add";
             this.btnAdd.Click += new System.EventHandler(this.btnAdd_Click);
             // 
@@ -135,13 +154,14 @@ namespace DICOMViewControlLibrary
             // 
             this.btnClose.Location = new System.Drawing.Point(230, 1);
             this.btnClose.Name = "btnClose";
-            this.btnClose.Size = new System.Drawing.Size(26, 24);
+            this.btnClose.Size = new System.Drawing.Size(26, 28);
             this.btnClose.Text = "X";
             this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
             // 
             // ContrastPresetsListControl
             // 
             this.Controls.Add(this.pnlPresets);
+            this.Controls.Add(this.lstLUTs);
             this.Controls.Add(this.pnlCurrent);
             this.Name = "ContrastPresetsListControl";
             this.Size = new System.Drawing.Size(262, 300);

@@ -523,7 +523,8 @@ namespace DICOMViewControlLibrary
         {
             if (!ImageManipulator.HasImage) return;
             ImageManipulator.ImageFromFile.SelectLUT(LUTIndex);
-            ApplyWindow();
+            // Drawn again without ApplyWindow: setting the window would leave the LUT.
+            RedrawImage();
         }
 
         private void ApplyWindow()

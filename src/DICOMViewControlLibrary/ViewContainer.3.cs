@@ -539,10 +539,12 @@ namespace DICOMViewControlLibrary
 
         /// <summary>
         /// Gives each measurement button the id of the analysis function that suits the current
-        /// image (-1 when none does) and enables it by that.
+        /// image (-1 when none does) and enables it by that; presets, series layout and cine need an
+        /// image.
         /// </summary>
         private void ResetToolsByImageMode()
         {
+            tsContrastPresets.Enabled = tsSeriesLayout.Enabled = tsCine.Enabled = _CurrentImageView.ImageManipulator.HasImage;
             List<AnalysisFunction> available = _CurrentImageView.ImageManipulator.ImageInfo != null
                 ? _CurrentImageView.ToolsHandler.GetAvailableFunctions() : new List<AnalysisFunction>();
             Func<MeasurementTools, int> afId = tool =>

@@ -243,6 +243,9 @@ namespace DICOMViewControlLibrary
                         // Loop mode is applied after cine starts and before the handlers are
                         // reattached. Setting it therefore does not fire
                         // cbLoopMode_SelectedIndexChanged a second time.
+                        // Cine starts at the image's own frame rate.
+                        tbFrameRate.Value = Math.Min(tbFrameRate.Maximum, Math.Max(1, _CurrentImageView.ImageManipulator.ImageInfo?.FrameRate ?? 1));
+                        lblCurrentFrameRate.Text = tbFrameRate.Value.ToString();
                         _CurrentImageView.StartCine(tbFrameRate.Value);
                         SetLoopMode();
                         tbFrameRate.ValueChanged += tbFrameRate_ValueChanged;
@@ -738,7 +741,7 @@ namespace DICOMViewControlLibrary
                 ctrlContrastPresetsList.Left = tsContrastPresets.Bounds.Right - ctrlContrastPresetsList.Width;
                 if (ctrlContrastPresetsList.Left < 0) ctrlContrastPresetsList.Left = 0;
                 ctrlContrastPresetsList.Top = tsContrastPresets.Bounds.Bottom;
-                ctrlContrastPresetsList.SetValues(_CurrentImageView.ImageManipulator.CurrentDisplayParameters.WindowCenter, _CurrentImageView.ImageManipulator.CurrentDisplayParameters.WindowWidth);
+                ctrlContrastPresetsList.SetValues(_CurrentImageView.ImageManipulator.CurrentDisplayParameters.WindowCenter, _CurrentImageView.ImageManipulator.CurrentDisplayParameters.WindowWidth, _CurrentImageView.ImageManipulator.ImageFromFile?.GetLUTS());
                 ctrlContrastPresetsList.Visible = true;
                 ctrlContrastPresetsList.BringToFront();
             }

@@ -265,7 +265,11 @@ namespace DICOMViewLibrary
 			if (_InitImg != null)
 			{
 				if (_InitImg.VOILookupTables != null)
+				{
 					_InitImg.VOI_LUT = LUTIndex;
+					// The next GetFrameBitmap extracts the frame again through the chosen LUT.
+					_LastExtractedFrameNum = -1;
+				}
 			}
 		}
 	}

@@ -213,5 +213,53 @@ namespace MODALIZERPLUS.Tests
                 }
             });
         }
+        [Fact]
+        public void TheImagesLutIsChosenFromThePresetListAndCineStartsAtItsFrameRate()
+        {
+            // Three 4 x 4 frames with an inverting VOI LUT and a recommended frame rate of 5.
+            string file = Dcmtk.Make(Dcmtk.NewFolder(), "lutcine", "+te +l 100000",
+                "(0008,0016) UI =SecondaryCaptureImageStorage", "(0008,0018) UI [1.2.77.8.1]", "(0008,2144) IS [5]",
+                "(0010,0010) PN [Lut^Test]", "(0020,000d) UI [1.2.78]", "(0020,000e) UI [1.2.77.8]",
+                "(0028,0002) US 1", "(0028,0004) CS [MONOCHROME2]", "(0028,0008) IS [3]", "(0028,0010) US 4", "(0028,0011) US 4",
+                "(0028,0100) US 8", "(0028,0101) US 8", "(0028,0102) US 7", "(0028,0103) US 0", "(0028,1050) DS [128]", "(0028,1051) DS [256]",
+                "(0028,3010) SQ (Sequence with undefined length #=1)", "(fffe,e000) na (Item with undefined length #=3)",
+                "(0028,3002) US 256\\0\\8", "(0028,3003) LO [Inverse]",
+                "(0028,3006) US " + string.Join("\\", Enumerable.Range(0, 256).Select(i => 255 - i)),
+                "(fffe,e00d) na (ItemDelimitationItem)", "(fffe,e0dd) na (SequenceDelimitationItem)",
+                "(7fe0,0010) OB " + string.Join("\\", Enumerable.Range(0, 48).Select(i => (i * 5).ToString("x2"))));
+            OnUiThread(() =>
+            {
+                using (Form form = new Form { Size = new Size(1600, 1000) })
+                {
+                    var container = new ViewContainer { Dock = DockStyle.Fill };
+                    form.Controls.Add(container);
+                    form.Show();
+                    container.LoadFromDragDrop(new[] { file }, false, false, null);
+                    ImageView main = Find<ImageView>(container).Single(v => v.IsActive);
+                    WaitFor(() => main.ImageManipulator.HasImage);
+                    Func<string, object> field = name => typeof(ViewContainer).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(container);
+                    var presets = (ToolStripButton)field("tsContrastPresets");
+                    var cine = (ToolStripButton)field("tsCine");
+                    Assert.True(presets.Enabled && cine.Enabled);
+
+                    PictureBox pb = Find<PictureBox>(main).First();
+                    Color before = ((Bitmap)pb.Image).GetPixel(pb.Image.Width / 2, pb.Image.Height / 2);
+                    presets.PerformClick();
+                    var list = (ContrastPresetsListControl)field("ctrlContrastPresetsList");
+                    ListBox luts = Find<ListBox>(list).Single();
+                    Assert.True(list.Visible && luts.Visible);
+                    Assert.Equal(new object[] { "Inverse" }, luts.Items.Cast<object>());
+                    luts.SelectedIndex = 0;
+                    typeof(ContrastPresetsListControl).GetMethod("lstLUTs_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { luts, EventArgs.Empty });
+                    Color after = ((Bitmap)pb.Image).GetPixel(pb.Image.Width / 2, pb.Image.Height / 2);
+                    Assert.False(list.Visible);
+                    Assert.Equal(255 - before.R, after.R, 1.0);
+
+                    cine.PerformClick();
+                    Assert.Equal("5", ((Label)field("lblCurrentFrameRate")).Text);
+                    Assert.Equal(5, ((TrackBar)field("tbFrameRate")).Value);
+                }
+            });
+        }
     }
 }
