@@ -12,7 +12,8 @@ using Xunit;
 
 namespace MODALIZERPLUS.Tests
 {
-    /// <summary>The viewer's controls in a form (run under xvfb-run).</summary>
+    /// <summary>The viewer's controls in a form (run under xvfb-run); with the other form tests, as libgdiplus measures text on one thread at a time.</summary>
+    [Collection("GlobalObjects.specialPaths")]
     public class ViewerScreenTests
     {
         /// <summary>The program's folders, as Program.Main sets them before any viewer opens.</summary>
