@@ -340,6 +340,13 @@ namespace DICOMViewControlLibrary
             _FromQR = FromQR;
             _servInfo = servInfo;
             SetOpenButtonsEnabledStatus(false);
+            // Mono answers InvokeRequired only for a control whose own handle exists. The
+            // thumbnail views get theirs here, on the UI thread, so the tiles that the loader
+            // thread hands them are made on it too (tiles made on the loader were never painted).
+            foreach (Control view in new Control[] { patView, serView, childrenThumbView })
+            {
+                IntPtr handle = view.Handle;
+            }
             Thread th = new Thread(LoadFilesToView);
             th.IsBackground = true;
             th.Start(files);
