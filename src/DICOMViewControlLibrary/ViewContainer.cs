@@ -240,12 +240,12 @@ namespace DICOMViewControlLibrary
                         tsSnapShot.Enabled = false;
                         //in case that we are zoomed, return the original size
                         _CurrentImageView.ResetImageSize();
-                        // Loop mode is applied after cine starts and before the handlers are
-                        // reattached. Setting it therefore does not fire
-                        // cbLoopMode_SelectedIndexChanged a second time.
                         // Cine starts at the image's own frame rate.
                         tbFrameRate.Value = Math.Min(tbFrameRate.Maximum, Math.Max(1, _CurrentImageView.ImageManipulator.ImageInfo?.FrameRate ?? 1));
                         lblCurrentFrameRate.Text = tbFrameRate.Value.ToString();
+                        // Loop mode is applied after cine starts and before the handlers are
+                        // reattached. Setting it therefore does not fire
+                        // cbLoopMode_SelectedIndexChanged a second time.
                         _CurrentImageView.StartCine(tbFrameRate.Value);
                         SetLoopMode();
                         tbFrameRate.ValueChanged += tbFrameRate_ValueChanged;
