@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -300,8 +300,9 @@ namespace DICOMIZER
                 string blockingProcessName = "";
                 // Another instance holding the port can be asked to release it. A foreign process
                 // only gets an OK message, and NotifyPortUsage then returns Cancel, so no start is
-                // attempted.
-                if (this.IsPortInUse(Port, out isRunByOtherUsers, out blockingProcessName))
+                // attempted. The TCP table with owners is Windows' own (iphlpapi): elsewhere
+                // only whether something listens on the port is known.
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT ? this.IsPortInUse(Port, out isRunByOtherUsers, out blockingProcessName) : _IsPortInUse(Port))
                 {
                     streartListener = false;
                     MessageAction resAction = NotifyPortUsage(isRunByOtherUsers, blockingProcessName);

@@ -81,6 +81,28 @@ namespace MODALIZERPLUS.Tests
             return Start("dcmqrscp", p => "-c \"" + config + "\" " + p);
         }
 
+        /// <summary>
+        /// Makes a certificate with its key (openssl) and adds it to the user's "My" store. Mono's
+        /// store keeps no private key: it goes to the key container named by the thumbprint.
+        /// </summary>
+        internal System.Security.Cryptography.X509Certificates.X509Certificate2 StoreCertificate(string name,
+            out System.Security.Cryptography.X509Certificates.X509Store store, out System.Security.Cryptography.RSACryptoServiceProvider rsaKey)
+        {
+            string key = Path.Combine(folder, "key.pem"), cert = Path.Combine(folder, "cert.pem"), p12 = Path.Combine(folder, "cert.p12");
+            Dcmtk.Run("openssl", "req -x509 -newkey rsa:2048 -nodes -days 1 -subj /CN=" + name + " -keyout " + key + " -out " + cert);
+            Dcmtk.Run("openssl", "pkcs12 -export -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1 -passout pass:test -in " + cert + " -inkey " + key + " -out " + p12);
+            var certificate = new System.Security.Cryptography.X509Certificates.X509Certificate2(p12, "test",
+                System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.PersistKeySet | System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.Exportable);
+            store = new System.Security.Cryptography.X509Certificates.X509Store(System.Security.Cryptography.X509Certificates.StoreName.My,
+                System.Security.Cryptography.X509Certificates.StoreLocation.CurrentUser);
+            store.Open(System.Security.Cryptography.X509Certificates.OpenFlags.ReadWrite);
+            rsaKey = new System.Security.Cryptography.RSACryptoServiceProvider(new System.Security.Cryptography.CspParameters { KeyContainerName = certificate.Thumbprint });
+            rsaKey.ImportParameters(((System.Security.Cryptography.RSA)certificate.PrivateKey).ExportParameters(true));
+            rsaKey.PersistKeyInCsp = true;
+            store.Add(certificate);
+            return certificate;
+        }
+
         internal static string Image(string folder, string name, string instance, string syntax = "+te") => Dcmtk.Make(folder, name, syntax,
             "(0008,0016) UI =SecondaryCaptureImageStorage",
             "(0008,0018) UI [" + instance + "]",
@@ -232,19 +254,7 @@ namespace MODALIZERPLUS.Tests
         [Fact]
         public async Task TlsEchoBetweenRequestorAndListener()
         {
-            string key = Path.Combine(folder, "key.pem"), cert = Path.Combine(folder, "cert.pem"), p12 = Path.Combine(folder, "cert.p12");
-            Dcmtk.Run("openssl", "req -x509 -newkey rsa:2048 -nodes -days 1 -subj /CN=mptest -keyout " + key + " -out " + cert);
-            Dcmtk.Run("openssl", "pkcs12 -export -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1 -passout pass:test -in " + cert + " -inkey " + key + " -out " + p12);
-            var certificate = new System.Security.Cryptography.X509Certificates.X509Certificate2(p12, "test",
-                System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.PersistKeySet | System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.Exportable);
-            var store = new System.Security.Cryptography.X509Certificates.X509Store(System.Security.Cryptography.X509Certificates.StoreName.My,
-                System.Security.Cryptography.X509Certificates.StoreLocation.CurrentUser);
-            store.Open(System.Security.Cryptography.X509Certificates.OpenFlags.ReadWrite);
-            // Mono's store keeps no private key: it goes to the key container named by the thumbprint.
-            var rsaKey = new System.Security.Cryptography.RSACryptoServiceProvider(new System.Security.Cryptography.CspParameters { KeyContainerName = certificate.Thumbprint });
-            rsaKey.ImportParameters(((System.Security.Cryptography.RSA)certificate.PrivateKey).ExportParameters(true));
-            rsaKey.PersistKeyInCsp = true;
-            store.Add(certificate);
+            var certificate = StoreCertificate("mptest", out var store, out var rsaKey);
             DCXACC acc = new DCXACC();
             try
             {

@@ -1,9 +1,12 @@
+using System.IO;
 using System.Linq;
+using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using DICOMCommon;
 using DICOMIZER;
 using MODALIZERPlus;
+using rzdcxLib;
 using Xunit;
 
 namespace MODALIZERPLUS.Tests
@@ -71,6 +74,54 @@ namespace MODALIZERPLUS.Tests
             again.IsUserLevel = false;
             RemoteApplicationElement saved = again.Load_Remote_Applications_List(out servers, out index)[index];
             Assert.Equal("STORE16 127.0.0.1 " + port, saved.TargetAE + " " + saved.TargetHostName + " " + saved.TargetPort);
+        }
+
+        [Fact]
+        public void TheListenerStartedByTheStartFormFilesAReceivedStudyInTheArchive()
+        {
+            ArchiveFormsTests.Configure(folder);
+            ushort port = FreePort();
+            // The test begins behind the licence check, as an accepted activation leaves it.
+            GlobalObjects.HasLicense = true;
+            using (StartForm start = new StartForm(null))
+            using (Timer ok = new Timer { Interval = 100 })
+            {
+                ok.Tick += (s, e) => { foreach (Form open in Application.OpenForms.OfType<MessageForm>().ToList()) open.Close(); };
+                ok.Start();
+                try
+                {
+                    start.StartListener(Path.Combine(folder, "listen"), "LISTEN", port, false);
+                    Assert.Equal("STARTED", start.ListenerStatus);
+                    Dcmtk.Run("storescu", "-aec LISTEN " + Host + " " + port + " \"" + Image(folder, "a.dcm", "1.2.3.4.1.3") + "\"");
+                    ArchiveFormsTests.Until(() => new DAL().FindStudyByUID("1.2.3.4") != null);
+                }
+                finally
+                {
+                    start.StopListener();
+                    GlobalObjects.HasLicense = false;
+                }
+            }
+        }
+
+        [Fact]
+        public void TheCertificateChoiceListsTheStoreAndAnswersForThePick()
+        {
+            X509Certificate2 certificate = StoreCertificate("mpchoice", out X509Store store, out var rsaKey);
+            using (Timer pick = new Timer { Interval = 100 })
+            {
+                // The user picks the certificate and clicks OK.
+                pick.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Select certificate");
+                    if (dialog == null) return;
+                    pick.Stop();
+                    dialog.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>().Single(i => i.Text == "CN=mpchoice").Selected = true;
+                    dialog.AcceptButton.PerformClick();
+                };
+                pick.Start();
+                try { Assert.Equal(certificate.Thumbprint, Certificator.SelectCertificate(DCXSEC_CERT_STORE.DCXSEC_CERT_STORE_CURRENT_USER)); }
+                finally { rsaKey.PersistKeyInCsp = false; rsaKey.Clear(); store.Remove(certificate); store.Close(); }
+            }
         }
     }
 }
