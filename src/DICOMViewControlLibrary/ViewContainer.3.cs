@@ -446,16 +446,18 @@ namespace DICOMViewControlLibrary
         {
             string[] files = paths as string[];
             List<HistoryItem> items = new List<HistoryItem>();
-            if (_HistoryHandler != null)
+            if (_HistoryHandler != null && files.Length > 0)
             {
                 fColl.SetId = _HistoryHandler.AddSet(new HistorySet(0, files.Length == 1 ? HistoryActionType.File : HistoryActionType.Files, DateTime.Now,
                     _FromLocalArchive ? _LocalArchivePath : Path.GetDirectoryName(files[0])));
             }
-            List<Study> studies = fColl.LoadFiles(true, files, ref items);
+            // LoadFiles reads the first path: a history set that loaded nothing holds none.
+            List<Study> studies = files.Length > 0 ? fColl.LoadFiles(true, files, ref items) : null;
             MarkStudies(studies);
             if (_HistoryHandler != null) _HistoryHandler.AddItems(items);
             OnLoadEnded();
             SetOpenButtonsEnabledStatus(true);
+            ShowIfNothingLoaded(studies);
         }
 
         /// <summary>
@@ -474,6 +476,17 @@ namespace DICOMViewControlLibrary
             if (_HistoryHandler != null) _HistoryHandler.AddItems(items);
             OnLoadEnded();
             SetOpenButtonsEnabledStatus(true);
+            ShowIfNothingLoaded(studies);
+        }
+
+        /// <summary>
+        /// A load that found nothing to show (LoadDirectory answers null then) ends with the
+        /// viewer's message for files it cannot view.
+        /// </summary>
+        private void ShowIfNothingLoaded(List<Study> studies)
+        {
+            if (studies == null || studies.Count == 0)
+                DoUiStuff(() => new MessageForm("Check that you are trying to view valid DICOM file\r\nand you have permissions to open a file", MessageType.Error, MessageButtons.OK, "").ShowDialog(this));
         }
 
         /// <summary>
@@ -481,6 +494,7 @@ namespace DICOMViewControlLibrary
         /// </summary>
         private void MarkStudies(List<Study> studies)
         {
+            if (studies == null) return;
             foreach (Study st in studies)
             {
                 st.StudySource = _FromLocalArchive ? StudySources.LocalArchive : (_FromQR ? StudySources.QueryRetrive : StudySources.FileSystem);

@@ -262,5 +262,37 @@ namespace MODALIZERPLUS.Tests
                 }
             });
         }
+
+        [Fact]
+        public void ALoadThatFindsNothingEndsWithTheViewersMessageAndTheViewerStaysUsable()
+        {
+            string empty = Dcmtk.NewFolder();
+            OnUiThread(() =>
+            {
+                using (Form form = new Form { Size = new Size(1200, 900) })
+                using (var answer = new System.Windows.Forms.Timer { Interval = 100 })
+                {
+                    var container = new ViewContainer { Dock = DockStyle.Fill };
+                    form.Controls.Add(container);
+                    form.Show();
+                    var said = new List<string>();
+                    answer.Tick += (s, e) =>
+                    {
+                        foreach (MessageForm m in Application.OpenForms.OfType<MessageForm>().ToList())
+                        {
+                            said.Add(Find<Label>(m).First(l => !(l is LinkLabel)).Text);
+                            m.Close();
+                        }
+                    };
+                    answer.Start();
+                    // The loader thread's entries, for an empty folder and for a history set that loaded nothing.
+                    foreach (var load in new[] { ("LoadFolderToView", (object)empty), ("LoadFilesToView", new string[0]) })
+                        typeof(ViewContainer).GetMethod(load.Item1, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(container, new[] { load.Item2 });
+                    Assert.Equal(2, said.Count);
+                    Assert.All(said, text => Assert.StartsWith("Check that you are trying to view valid DICOM file", text));
+                    Assert.True(((ToolStripButton)typeof(ViewContainer).GetField("tsOpenFolder", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(container)).Enabled);
+                }
+            });
+        }
     }
 }
