@@ -393,7 +393,7 @@ namespace MODALIZERPlus.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("768")]
+        [global::System.Configuration.DefaultSettingValueAttribute("883")]
         public int WinHeight {
             get {
                 return ((int)(this["WinHeight"]));
@@ -405,7 +405,7 @@ namespace MODALIZERPlus.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("1024")]
+        [global::System.Configuration.DefaultSettingValueAttribute("1359")]
         public int WinWidth {
             get {
                 return ((int)(this["WinWidth"]));
