@@ -322,7 +322,7 @@ namespace rzdcxLib
         {
             PresentationContext pc = Contexts.FirstOrDefault(c => c.AbstractSyntax == abstractSyntax && c.TransferSyntax != null && (ts == null || c.TransferSyntax == ts));
             if (pc == null)
-                throw new NetException("The peer accepted no presentation context for " + abstractSyntax);
+                throw new NetException("The presentation context was not negotiated: the peer accepted none for " + abstractSyntax);
             return pc;
         }
 

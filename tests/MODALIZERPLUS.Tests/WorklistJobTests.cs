@@ -42,6 +42,9 @@ namespace MODALIZERPLUS.Tests
 
             // A worklist server that does not answer fails the query, which the form reports.
             Assert.ThrowsAny<System.Exception>(() => query.Run(5, "TEST", "WLM", Host, FreePort(), Path.Combine(folder, "none.log"), false, null));
+            // One without the worklist service: the form says "Service Not Supported by Peer" on these words.
+            Assert.Contains("presentation context was not negotiated", Assert.ThrowsAny<System.Exception>(() =>
+                query.Run(5, "TEST", "STORESCP", Host, Start("storescp", p => p.ToString()), Path.Combine(folder, "none.log"), false, null)).Message);
         }
     }
 }
