@@ -143,7 +143,10 @@ namespace rzdcxLib
             "1.2.840.10008.5.1.4.32", "1.2.840.10008.5.1.4.33", "1.2.840.10008.5.1.4.34.6", "1.2.840.10008.5.1.4.37", "1.2.840.10008.5.1.4.41",
         };
 
-        /// <summary>Accepts verification, the given services (in plain little endian) and storage in any syntax this code can read.</summary>
+        /// <summary>
+        /// Accepts verification and the given services in plain little endian, and storage in the first
+        /// syntax proposed that this code can read and GDCM can write.
+        /// </summary>
         internal static void Negotiate(Association a, params string[] services)
         {
             foreach (PresentationContext pc in a.Contexts)
@@ -151,8 +154,8 @@ namespace rzdcxLib
                 bool service = pc.AbstractSyntax == Dimse.Verification || services.Contains(pc.AbstractSyntax);
                 if (!service && (pc.AbstractSyntax == null || NotStorage.Any(p => pc.AbstractSyntax.StartsWith(p))))
                     continue;
-                pc.TransferSyntax = new[] { DatasetCodec.ExplicitLE, DatasetCodec.ImplicitLE }.FirstOrDefault(pc.Proposed.Contains)
-                    ?? (service ? null : pc.Proposed.FirstOrDefault(DatasetCodec.IsEncapsulated));
+                pc.TransferSyntax = pc.Proposed.FirstOrDefault(ts => ts == DatasetCodec.ExplicitLE || ts == DatasetCodec.ImplicitLE
+                    || !service && DatasetCodec.IsEncapsulated(ts) && gdcm.TransferSyntax.GetTSType(ts) != gdcm.TransferSyntax.TSType.TS_END);
             }
         }
 

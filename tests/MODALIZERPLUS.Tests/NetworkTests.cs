@@ -68,8 +68,8 @@ namespace MODALIZERPLUS.Tests
             return Start("wlmscpfs", p => "-dfp \"" + folder + "\" " + p);
         }
 
-        /// <summary>Starts dcmqrscp (AE QRSCP) holding the file, with MOVEDEST at destinationPort as its move destination.</summary>
-        internal ushort StartArchive(string file, ushort destinationPort)
+        /// <summary>Starts dcmqrscp (AE QRSCP) holding the file, with MOVEDEST at destinationPort as its move destination, and the options given.</summary>
+        internal ushort StartArchive(string file, ushort destinationPort, string options = "")
         {
             string db = Path.Combine(folder, "db");
             Directory.CreateDirectory(db);
@@ -78,7 +78,7 @@ namespace MODALIZERPLUS.Tests
                 + "HostTable BEGIN\nmovedest = (MOVEDEST, " + Host + ", " + destinationPort + ")\nHostTable END\n"
                 + "VendorTable BEGIN\nVendorTable END\nAETable BEGIN\nQRSCP " + db + " RW (10, 1024mb) ANY\nAETable END\n");
             Dcmtk.Run("dcmqridx", db + " \"" + file + "\"");
-            return Start("dcmqrscp", p => "-c \"" + config + "\" " + p);
+            return Start("dcmqrscp", p => options + " -c \"" + config + "\" " + p);
         }
 
         internal static string Image(string folder, string name, string instance, string syntax = "+te") => Dcmtk.Make(folder, name, syntax,

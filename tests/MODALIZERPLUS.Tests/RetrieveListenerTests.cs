@@ -11,18 +11,22 @@ namespace MODALIZERPLUS.Tests
     public class RetrieveListenerTests : PeerTests
     {
         [Theory]
-        [InlineData(0)]
-        [InlineData(1)]
-        public void TheRetrieveFilesTheStudyByStudyAndSeries(int retrieveMethod)
+        [InlineData(0, "")]
+        [InlineData(1, "")]
+        [InlineData(0, "-xy")] // a study held as JPEG, offered in JPEG first
+        public void TheRetrieveFilesTheStudyByStudyAndSeries(int retrieveMethod, string propose)
         {
             ushort local = FreePort();
-            ushort port = StartArchive(Image(folder, "a.dcm", "1.2.3.4.1.3"), local);
+            string held = Image(folder, "a.dcm", "1.2.3.4.1.3");
+            if (propose != "")
+                Dcmtk.Run("dcmcjpeg", "+eb +un -ot \"" + held + "\" \"" + (held = Path.Combine(folder, "j.dcm")) + "\"");
+            ushort port = StartArchive(held, local, propose);
             List<string> loaded = new List<string>();
             DicomMove move = new DicomMove(null, loaded.Add, new DicomQueryEntry { StudyUID = "1.2.3.4", PatientID = "PID1" }, folder + "\\retrieve");
             move.Run(10, "MOVEDEST", "QRSCP", Host, port, local, folder, true, false, null, retrieveMethod);
             Assert.Equal("", move.ErrMessage);
             string file = Path.Combine(folder, "retrieve", "1.2.3.4", "1.2.3.4.1", "1.2.3.4.1.3.dcm");
-            Assert.Equal(Dataset(Path.Combine(folder, "a.dcm")), Dataset(file));
+            Assert.Equal(Dataset(held), Dataset(file));
             Assert.Equal(file, Assert.Single(loaded).Replace('\\', '/'));
         }
 
