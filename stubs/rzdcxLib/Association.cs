@@ -70,6 +70,7 @@ namespace rzdcxLib
 
         internal static Association Connect(string host, ushort port, string callingAE, string calledAE, List<PresentationContext> contexts, DCXSEC sec)
         {
+            DCXAPP.Log(LOG_LEVEL.LOG_LEVEL_INFO, "Requesting an association from " + callingAE + " to " + calledAE + " at " + host + ":" + port);
             TcpClient tcp = new TcpClient();
             try
             {
@@ -95,6 +96,7 @@ namespace rzdcxLib
                     contexts[i].Id = (byte)(2 * i + 1);
                 a.SendRequest();
                 a.ReadAnswer();
+                a.LogContexts("Association accepted by " + calledAE);
                 return a;
             }
             catch (Exception e)
@@ -134,6 +136,7 @@ namespace rzdcxLib
             }
             foreach (PresentationContext pc in a.Contexts)
                 pc.ScpRole = pc.AbstractSyntax != null && roles.ContainsKey(pc.AbstractSyntax) && roles[pc.AbstractSyntax];
+            DCXAPP.Log(LOG_LEVEL.LOG_LEVEL_INFO, "Association requested by " + a.CallingAE + " at " + a.RemoteHost + " to " + a.CalledAE);
             return a;
         }
 
@@ -155,11 +158,19 @@ namespace rzdcxLib
             }
             WriteItem(ms, 0x50, UserInfo(Contexts.Where(c => c.ScpRole && c.TransferSyntax != null)));
             WritePdu(2, ms.ToArray());
+            LogContexts("Association accepted for " + CallingAE);
+        }
+
+        void LogContexts(string what)
+        {
+            DCXAPP.Log(LOG_LEVEL.LOG_LEVEL_INFO, what);
+            DCXAPP.Log(LOG_LEVEL.LOG_LEVEL_DEBUG, "Presentation contexts: " + string.Join(", ", Contexts.Select(c => c.AbstractSyntax + " " + (c.TransferSyntax ?? "refused"))));
         }
 
         /// <summary>Answers A-ASSOCIATE-RJ (rejected permanently by the service user, for the given reason).</summary>
         internal void Reject(byte reason)
         {
+            DCXAPP.Log(LOG_LEVEL.LOG_LEVEL_WARNING, "Association requested by " + CallingAE + " rejected");
             WritePdu(3, new byte[] { 0, 1, 1, reason });
         }
 
@@ -243,6 +254,7 @@ namespace rzdcxLib
         internal void Send(byte contextId, DCXOBJ command, byte[] data)
         {
             Dimse.Put(command, 0x00000800, "US", (ushort)(data == null ? 0x0101 : 0x0000));
+            DCXAPP.Log(LOG_LEVEL.LOG_LEVEL_INFO, "Sending " + Dimse.Describe(command));
             SendPdvs(contextId, DatasetCodec.EncodeCommand(command), true);
             if (data != null)
                 SendPdvs(contextId, data, false);
@@ -277,6 +289,7 @@ namespace rzdcxLib
                 byte[] pdu = ReadPdu(out type);
                 if (type == 5)
                 {
+                    DCXAPP.Log(LOG_LEVEL.LOG_LEVEL_INFO, "Association released by the peer");
                     WritePdu(6, new byte[4]);
                     return null;
                 }
@@ -297,6 +310,7 @@ namespace rzdcxLib
                     if ((control & 1) != 0)
                     {
                         m.Command = DatasetCodec.Decode(command.ToArray(), DatasetCodec.ImplicitLE);
+                        DCXAPP.Log(Dimse.IsPending(m.Status) ? LOG_LEVEL.LOG_LEVEL_DEBUG : LOG_LEVEL.LOG_LEVEL_INFO, "Received " + Dimse.Describe(m.Command));
                         if (Dimse.US(m.Command, 0x00000800) == 0x0101)
                             return m;
                     }
@@ -328,6 +342,7 @@ namespace rzdcxLib
 
         internal void Release()
         {
+            DCXAPP.Log(LOG_LEVEL.LOG_LEVEL_INFO, "Releasing the association");
             WritePdu(5, new byte[4]);
             try
             {
@@ -339,6 +354,7 @@ namespace rzdcxLib
 
         internal void Abort()
         {
+            DCXAPP.Log(LOG_LEVEL.LOG_LEVEL_WARNING, "Aborting the association");
             try { WritePdu(7, new byte[4]); } catch (Exception) { }
         }
 
@@ -423,6 +439,20 @@ namespace rzdcxLib
             NEventReport = 0x0100, NSet = 0x0120, NAction = 0x0130, NCreate = 0x0140, ResponseBit = 0x8000;
         internal const string Verification = "1.2.840.10008.1.1", Commitment = "1.2.840.10008.1.20.1",
             CommitmentInstance = "1.2.840.10008.1.20.1.1", Mpps = "1.2.840.10008.3.1.2.3.3";
+
+        static readonly Dictionary<int, string> Names = new Dictionary<int, string> { { CStore, "C-STORE" }, { CGet, "C-GET" }, { CFind, "C-FIND" },
+            { CMove, "C-MOVE" }, { CEcho, "C-ECHO" }, { 0x0FFF, "C-CANCEL" }, { NEventReport, "N-EVENT-REPORT" }, { NSet, "N-SET" }, { NAction, "N-ACTION" }, { NCreate, "N-CREATE" } };
+
+        /// <summary>A command for the log: its name, SOP class and instance, and a response's status.</summary>
+        internal static string Describe(DCXOBJ c)
+        {
+            int field = US(c, 0x00000100);
+            string name, ids = " " + Text(c, 0x00000002) + Text(c, 0x00000003) + " " + Text(c, 0x00001000) + Text(c, 0x00001001);
+            if (!Names.TryGetValue(field & ~ResponseBit, out name))
+                name = "0x" + field.ToString("X4");
+            return (field & ResponseBit) == 0 ? name + "-RQ" + ids.TrimEnd()
+                : string.Format("{0}-RSP{1} status 0x{2:X4} {3}", name, ids.TrimEnd(), US(c, 0x00000900), Text(c, 0x00000902)).TrimEnd();
+        }
 
         internal static bool IsPending(ushort status) { return status == 0xFF00 || status == 0xFF01; }
         internal static bool IsFailure(ushort status) { return status != 0 && !IsPending(status) && (status & 0xF000) != 0xB000 && status != 0xFE00 && status != 0x0107 && status != 0x0116; }

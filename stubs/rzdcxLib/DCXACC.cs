@@ -113,10 +113,12 @@ namespace rzdcxLib
             }
             catch (Exception e) when (e is NetException || e is IOException || e is SocketException || e is ObjectDisposedException)
             {
+                DCXAPP.Log(LOG_LEVEL.LOG_LEVEL_ERROR, e.Message);
                 a.Abort();
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                DCXAPP.Log(LOG_LEVEL.LOG_LEVEL_ERROR, e.Message);
                 a.Abort();
                 throw;
             }
@@ -180,6 +182,7 @@ namespace rzdcxLib
             }
             catch (Exception e) when (e is COMException || e is IOException || e is ArgumentException || e is UnauthorizedAccessException)
             {
+                DCXAPP.Log(LOG_LEVEL.LOG_LEVEL_ERROR, "Cannot store " + name + ": " + e.Message);
                 ok = false;
             }
             bool keep = done(name, ok);

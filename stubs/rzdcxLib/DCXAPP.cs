@@ -1,5 +1,6 @@
 // Stand-in for the DICOM toolkit's application object (rzdcxLib.DCXAPP): a per-instance log file
-// with a level, the process-wide network timeout, and version strings.
+// with a level (the network code writes to the one started last), the process-wide network timeout,
+// and version strings.
 using System;
 using System.IO;
 
@@ -8,6 +9,8 @@ namespace rzdcxLib
     public class DCXAPP
     {
         static int connectionTimeout = 30;
+        static readonly object sync = new object();
+        static DCXAPP current;
         LOG_LEVEL level = LOG_LEVEL.LOG_LEVEL_INFO;
         StreamWriter log;
 
@@ -35,25 +38,39 @@ namespace rzdcxLib
             if (!string.IsNullOrEmpty(folder))
                 Directory.CreateDirectory(folder);
             log = new StreamWriter(new FileStream(path, FileMode.Append, FileAccess.Write, FileShare.ReadWrite | FileShare.Delete));
+            current = this;
         }
 
         public void StopLogging()
         {
-            if (log != null)
-                log.Dispose();
-            log = null;
+            lock (sync)
+            {
+                if (log != null)
+                    log.Dispose();
+                log = null;
+                if (current == this)
+                    current = null;
+            }
         }
 
         public void FlushLog()
         {
-            if (log != null)
-                log.Flush();
+            lock (sync)
+                if (log != null)
+                    log.Flush();
         }
 
         public void WriteToLog(LOG_LEVEL messageLevel, string message)
         {
-            if (log != null && messageLevel != LOG_LEVEL.LOG_LEVEL_NONE && messageLevel <= level)
-                log.WriteLine("{0:yyyy-MM-dd HH:mm:ss.fff} {1} {2}", DateTime.Now, messageLevel.ToString().Replace("LOG_LEVEL_", ""), message);
+            lock (sync)
+                if (log != null && messageLevel != LOG_LEVEL.LOG_LEVEL_NONE && messageLevel <= level)
+                    log.WriteLine("{0:yyyy-MM-dd HH:mm:ss.fff} {1} {2}", DateTime.Now, messageLevel.ToString().Replace("LOG_LEVEL_", ""), message);
+        }
+
+        /// <summary>Writes to the log started last, at its level: the network code's log.</summary>
+        internal static void Log(LOG_LEVEL messageLevel, string message)
+        {
+            current?.WriteToLog(messageLevel, message);
         }
     }
 

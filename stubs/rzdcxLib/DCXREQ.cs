@@ -56,6 +56,7 @@ namespace rzdcxLib
             }
             catch (Exception e) when (!(e is System.Threading.ThreadAbortException))
             {
+                DCXAPP.Log(LOG_LEVEL.LOG_LEVEL_ERROR, e.Message);
                 if (a != null) a.Abort();
                 if (e is COMException && !(e is NetException)) throw; // a handler's own exception, as it was
                 throw new COMException(e.Message, e);
