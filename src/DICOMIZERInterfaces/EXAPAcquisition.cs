@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using DICOMCommon;
@@ -59,11 +60,13 @@ namespace DICOMIZERInterfaces
 
         /// <summary>
         /// Writes the patient data and starts the program with the input and output folders as
-        /// its arguments. A program that cannot start throws.
+        /// its arguments. A program that cannot start throws. The end is reported on the thread
+        /// that started the program (the page's), as the page fills its lists in the handler.
         /// </summary>
         public void StartAcquisitionProcess()
         {
             WritePatientData();
+            SynchronizationContext starter = SynchronizationContext.Current ?? new SynchronizationContext();
             _Process = new Process();
             _Process.StartInfo = new ProcessStartInfo(PathToExternalExecutable, "\"" + InputFolder + "\" \"" + OutputFolder + "\"");
             _Process.StartInfo.UseShellExecute = false;
@@ -71,7 +74,7 @@ namespace DICOMIZERInterfaces
             _Process.Exited += (s, e) =>
             {
                 bool filesAcquired = Directory.Exists(OutputFolder) && Directory.GetFiles(OutputFolder, "*.*", SearchOption.AllDirectories).Length > 0;
-                OnAcquisitionProcessEndHandler?.Invoke(filesAcquired, _Type);
+                starter.Post(_ => OnAcquisitionProcessEndHandler?.Invoke(filesAcquired, _Type), null);
             };
             _Process.Start();
             OnAcquisitionProcessStartHandler?.Invoke(true, "");
