@@ -62,13 +62,18 @@ namespace DICOMIZERInterfaces
         /// Writes the patient data and starts the program with the input and output folders as
         /// its arguments. A program that cannot start throws. The end is reported on the thread
         /// that started the program (the page's), as the page fills its lists in the handler.
+        /// A bare file name is the program's own folder's, as Windows starts it; Mono looks only
+        /// in PATH.
         /// </summary>
         public void StartAcquisitionProcess()
         {
             WritePatientData();
+            string exe = PathToExternalExecutable, beside = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), exe);
+            if (Path.GetFileName(exe) == exe && File.Exists(beside))
+                exe = beside;
             SynchronizationContext starter = SynchronizationContext.Current ?? new SynchronizationContext();
             _Process = new Process();
-            _Process.StartInfo = new ProcessStartInfo(PathToExternalExecutable, "\"" + InputFolder + "\" \"" + OutputFolder + "\"");
+            _Process.StartInfo = new ProcessStartInfo(exe, "\"" + InputFolder + "\" \"" + OutputFolder + "\"");
             _Process.StartInfo.UseShellExecute = false;
             _Process.EnableRaisingEvents = true;
             _Process.Exited += (s, e) =>
