@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using DICOMCommon;
 using DICOMIZER;
@@ -33,6 +35,49 @@ namespace MODALIZERPLUS.Tests
             ProcedureInfo info = GlobalObjects.CurrentProcedure.GetProcedureInfo();
             GlobalObjects.CurrentProcedure = null;
             Assert.Equal("Doe^Jane PID9 F OT", info.PatientInfo.Patient_Name + " " + info.PatientInfo.Patient_ID + " " + info.PatientInfo.PatientSex + " " + info.Modality);
+        }
+
+        [DllImport("__Internal")]
+        static extern int mono_runtime_set_main_args(int argc, string[] argv);
+
+        [Fact]
+        public void ImagesPageListsThePlugInsSourcesAndAddsTheCamerasImage()
+        {
+            ArchiveFormsTests.Configure(folder);
+            using (NewPatientForm patient = new NewPatientForm(null))
+            {
+                patient.Controls.Find("PatIDEdit", true)[0].Text = "PID23";
+                patient.Next();
+            }
+            // The page loads the plug-in and the acquisition programs from beside Application.ExecutablePath,
+            // Mono's first command line argument: the program in the tests' folder for this test.
+            string[] args = System.Environment.GetCommandLineArgs();
+            mono_runtime_set_main_args(1, new[] { Path.Combine(Path.GetDirectoryName(typeof(DAL).Assembly.Location), "MODALIZERPLUS.exe") });
+            List<string> boxes = new List<string>();
+            try
+            {
+                using (Timer closer = new Timer { Interval = 200, Enabled = true })
+                using (ImagesForm page = new ImagesForm(null) { Width = 1400, Height = 900 })
+                {
+                    closer.Tick += (s, e) => Application.OpenForms.OfType<MessageForm>().ToList().ForEach(m => { boxes.Add(m.Title); m.Close(); });
+                    System.Action<string> click = name => typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(page.Controls.Find(name, true)[0], new object[] { System.EventArgs.Empty });
+                    page.Show();
+                    click("lblAdvancedCaption");
+                    ArchiveFormsTests.Until(() => ((PictureBox)page.Controls.Find("pbVideo", true)[0]).Image != null);
+                    Assert.Equal(new[] { "Stand-in camera", "Stand-in scanner" }, ((ComboBox)page.Controls.Find("cbxSource", true)[0]).Items.Cast<string>());
+                    click("btnTakeImage");
+                    page.Close();
+                }
+            }
+            finally
+            {
+                mono_runtime_set_main_args(args.Length, args);
+            }
+            FileMedia taken = Assert.Single(GlobalObjects.CurrentProcedure.GetAllTakenFiles());
+            GlobalObjects.CurrentProcedure = null;
+            Assert.Empty(boxes);
+            Assert.Equal("Image taken by Stand-in camera", taken.Comment);
+            Assert.True(File.Exists(taken.Path));
         }
 
         [Fact]
