@@ -331,7 +331,6 @@ namespace DICOMIZER
             this.btnTakeImage.TabIndex = 92;
             this.btnTakeImage.TabStop = false;
             this.tt.SetToolTip(this.btnTakeImage, "Click to take picture");
-            this.btnTakeImage.Visible = false;
             this.btnTakeImage.Click += new System.EventHandler(this.btnTakeImage_Click);
             // 
             // pbDisplayImage
@@ -442,7 +441,6 @@ namespace DICOMIZER
             this.pbEXAP.TabIndex = 96;
             this.pbEXAP.TabStop = false;
             this.tt.SetToolTip(this.pbEXAP, "Launch EXAP");
-            this.pbEXAP.Visible = false;
             this.pbEXAP.Click += new System.EventHandler(this.pbEXAP_Click);
             // 
             // pb_EXAPCapture

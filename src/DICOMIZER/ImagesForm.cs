@@ -113,6 +113,19 @@ namespace DICOMIZER
             scMain.SplitterWidth = 1;
             _filesToAttach = filesToAttach;
             _measurements = measurements;
+            // Mono does not move a hidden anchored control when its parent is resized and, once it
+            // is shown, keeps it there: the image bar's right-anchored buttons (take image, record,
+            // the EXAP buttons) are laid out visible here, and take that distance to the bar's
+            // right edge again whenever they are shown.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                foreach (Control button in pnlImageInfo.Controls)
+                    if (button.Anchor == (AnchorStyles.Bottom | AnchorStyles.Right))
+                    {
+                        int right = pnlImageInfo.ClientSize.Width - button.Right;
+                        button.VisibleChanged += (s, e) => { if (button.Visible) button.Left = pnlImageInfo.ClientSize.Width - right - button.Width; };
+                    }
+            btnTakeImage.Visible = false;
+            pbEXAP.Visible = false;
         }
 
         /// <summary>

@@ -65,6 +65,9 @@ namespace MODALIZERPLUS.Tests
                     click("lblAdvancedCaption");
                     ArchiveFormsTests.Until(() => ((PictureBox)page.Controls.Find("pbVideo", true)[0]).Image != null);
                     Assert.Equal(new[] { "Stand-in camera", "Stand-in scanner" }, ((ComboBox)page.Controls.Find("cbxSource", true)[0]).Items.Cast<string>());
+                    // The button lies in its bar, where the user clicks it (Mono left it where it was while hidden).
+                    Control take = page.Controls.Find("btnTakeImage", true)[0];
+                    Assert.InRange(take.Right, take.Width, take.Parent.ClientSize.Width);
                     click("btnTakeImage");
                     page.Close();
                 }
