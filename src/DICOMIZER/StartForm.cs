@@ -436,7 +436,8 @@ namespace DICOMIZER
         private bool _IsPortInUse(ushort port)
         {
             IPGlobalProperties ipGlobalProperties = IPGlobalProperties.GetIPGlobalProperties();
-            IEnumerable<System.Net.IPEndPoint> endPoints = ipGlobalProperties.GetActiveTcpListeners().Where(l => l.Port == port);
+            // Only listening sockets count: Mono's GetActiveTcpListeners also lists the port's TIME_WAIT rows.
+            IEnumerable<System.Net.IPEndPoint> endPoints = ipGlobalProperties.GetActiveTcpConnections().Where(c => c.State == TcpState.Listen).Select(c => c.LocalEndPoint).Where(l => l.Port == port);
             return endPoints.Count() > 0;
         }
 

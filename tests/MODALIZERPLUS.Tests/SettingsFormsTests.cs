@@ -77,7 +77,7 @@ namespace MODALIZERPLUS.Tests
         }
 
         [Fact]
-        public void TheListenerStartedByTheStartFormFilesAReceivedStudyInTheArchive()
+        public void TheListenerStartedByTheStartFormFilesAReceivedStudyInTheArchiveAndStartsAgainAtOnce()
         {
             ArchiveFormsTests.Configure(folder);
             ushort port = FreePort();
@@ -94,6 +94,10 @@ namespace MODALIZERPLUS.Tests
                     Assert.Equal("STARTED", start.ListenerStatus);
                     Dcmtk.Run("storescu", "-aec LISTEN " + Host + " " + port + " \"" + Image(folder, "a.dcm", "1.2.3.4.1.3") + "\"");
                     ArchiveFormsTests.Until(() => new DAL().FindStudyByUID("1.2.3.4") != null);
+                    // The association just served leaves no listener on the port: a restart listens at once.
+                    start.StopListener();
+                    start.StartListener(Path.Combine(folder, "listen"), "LISTEN", port, false);
+                    Assert.Equal("STARTED", start.ListenerStatus);
                 }
                 finally
                 {
