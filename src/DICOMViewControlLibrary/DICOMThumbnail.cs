@@ -149,8 +149,11 @@ namespace DICOMViewControlLibrary
             OnStartFileSent?.Invoke(files.Length);
             Thread th = new Thread(() =>
             {
-                bool succ = PACSInteraction.SendToPACS(files, _LocalAE, srv.TargetAE, srv.TargetHostName, srv.TargetPort, _TimeOut, srv.UseTLS, _DicomSecurity, _PathToLogs, OnFileSent);
-                OnCloseFileSent?.Invoke(succ, "");
+                bool succ = false;
+                string err = "";
+                try { succ = PACSInteraction.SendToPACS(files, _LocalAE, srv.TargetAE, srv.TargetHostName, srv.TargetPort, _TimeOut, srv.UseTLS, _DicomSecurity, _PathToLogs, OnFileSent); }
+                catch (Exception ex) { err = ex.Message; }
+                OnCloseFileSent?.Invoke(succ, err);
             });
             th.IsBackground = true;
             th.Start();

@@ -343,7 +343,9 @@ namespace DICOMViewControlLibrary
             // Mono answers InvokeRequired only for a control whose own handle exists. The
             // thumbnail views get theirs here, on the UI thread, so the tiles that the loader
             // thread hands them are made on it too (tiles made on the loader were never painted).
-            foreach (Control view in new Control[] { patView, serView, childrenThumbView })
+            // The container gets its own as well: at a command-line start its form has none yet,
+            // and the end of the load (message, buttons) would run on the loader thread.
+            foreach (Control view in new Control[] { this, patView, serView, childrenThumbView })
             {
                 IntPtr handle = view.Handle;
             }

@@ -147,6 +147,23 @@ namespace MODALIZERPLUS.Tests
         }
 
         [Fact]
+        public void AThumbnailSendThatCannotConnectEndsInAFailedSendWithItsError()
+        {
+            string file = Image(Dcmtk.NewFolder(), "send", "1.2.77.7", "1");
+            var files = new DICOMFilesCollection();
+            var loaded = new List<HistoryItem>();
+            Study study = files.LoadFiles(true, new[] { file }, ref loaded)[0];
+            var closedPort = new DICOMCommon.ServerInfo("CLOSED", PeerTests.Host, PeerTests.FreePort());
+            var thumb = new DICOMThumbnail(files.GetSeriesByStudy(study)[0], new ViewerHandler(), "VIEWER", new List<DICOMCommon.ServerInfo> { closedPort }, 5, Dcmtk.NewFolder(), new DICOMCommon.DicomSecurity());
+            var closed = new ManualResetEvent(false);
+            string error = null;
+            thumb.OnCloseFileSent = (succ, message) => { if (!succ) error = message; closed.Set(); };
+            thumb.ContextMenuStrip.Items[0].PerformClick();
+            Assert.True(closed.WaitOne(20000));
+            Assert.Contains("127.0.0.1", error);
+        }
+
+        [Fact]
         public void AWindowChangeOnAnImageViewChangesTheRenderedPixels()
         {
             string file = Image(Dcmtk.NewFolder(), "window", "1.2.77.3", "1");
@@ -291,6 +308,29 @@ namespace MODALIZERPLUS.Tests
                     Assert.Equal(2, said.Count);
                     Assert.All(said, text => Assert.StartsWith("Check that you are trying to view valid DICOM file", text));
                     Assert.True(((ToolStripButton)typeof(ViewContainer).GetField("tsOpenFolder", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(container)).Enabled);
+                }
+            });
+        }
+
+        [Fact]
+        public void ACommandLineLoadOfAFileItCannotViewEndsOnTheUiThread()
+        {
+            string bad = System.IO.Path.Combine(Dcmtk.NewFolder(), "bad.txt");
+            System.IO.File.WriteAllText(bad, "not DICOM");
+            OnUiThread(() =>
+            {
+                // As at a command-line start: the viewer's form is not shown yet and has no handle.
+                using (Form form = new Form { Size = new Size(1200, 900) })
+                using (var answer = new System.Windows.Forms.Timer { Interval = 100 })
+                {
+                    var container = new ViewContainer { Dock = DockStyle.Fill };
+                    form.Controls.Add(container);
+                    var onUiThread = new List<bool>();
+                    answer.Tick += (s, e) => Application.OpenForms.OfType<MessageForm>().ToList().ForEach(m => { onUiThread.Add(!m.InvokeRequired); m.Close(); });
+                    answer.Start();
+                    container.LoadFromDragDrop(new[] { bad }, false, false, null);
+                    WaitFor(() => onUiThread.Count > 0);
+                    Assert.Equal(new[] { true }, onUiThread);
                 }
             });
         }
