@@ -401,7 +401,7 @@ namespace DICOMCommon
             _RetriveMethod = (RetriveMethod)RetrieveMethod;
             rzdcxLib.DCXAPP app = new rzdcxLib.DCXAPP();
             app.LogLevel = GlobalObjects.LogLevel;
-            app.StartLogging(System.IO.Path.Combine(LogPath, "LastRetrieve.log"));
+            app.StartLogging(System.IO.Path.Combine(LogPath, "LastMove.log"));
             app.ConnectionTimeout = TimeOut;
             rzdcxLib.DCXREQ request = new rzdcxLib.DCXREQ();
             try

@@ -28,6 +28,8 @@ namespace MODALIZERPLUS.Tests
             string file = Path.Combine(folder, "retrieve", "1.2.3.4", "1.2.3.4.1", "1.2.3.4.1.3.dcm");
             Assert.Equal(Dataset(held), Dataset(file));
             Assert.Equal(file, Assert.Single(loaded).Replace('\\', '/'));
+            // The log that the viewer's end page shows for a failed retrieve.
+            Assert.True(File.Exists(Path.Combine(folder, "LastMove.log")));
         }
 
         [Fact]
