@@ -127,11 +127,13 @@ namespace rzdcxLib
                     bool ok = false;
                     PresentationContext pc = a.Contexts.FirstOrDefault(c => c.AbstractSyntax == info.Item2 && c.TransferSyntax != null
                         && (DatasetCodec.IsEncapsulated(info.Item4) ? c.TransferSyntax == info.Item4 : !DatasetCodec.IsEncapsulated(c.TransferSyntax)));
-                    if (pc != null)
+                    if (pc == null)
+                        DCXAPP.Log(LOG_LEVEL.LOG_LEVEL_ERROR, "Not sent " + info.Item1 + ": " + (info.Item2 == "" ? "cannot be read" : "no presentation context accepted for " + info.Item2 + " in " + info.Item4));
+                    else
                     {
                         DCXOBJ obj = null;
                         try { obj = new DCXOBJ(); obj.openFile(info.Item1); }
-                        catch (COMException) { obj = null; }
+                        catch (COMException e) { obj = null; DCXAPP.Log(LOG_LEVEL.LOG_LEVEL_ERROR, "Not sent " + info.Item1 + ": " + e.Message); }
                         if (obj != null)
                         {
                             DCXOBJ rq = Dimse.Command(Dimse.CStore, a.NextMessageId(), 0x00000002, info.Item2, 0x00000700, (ushort)0, 0x00001000, info.Item3);

@@ -23,6 +23,12 @@ namespace MODALIZERPLUS.Tests
             Assert.True(sent);
             Assert.Equal(files, reported);
             Assert.Equal(2, Directory.GetFiles(output).Length);
+            // storescp takes no JPEG: the file left without a context is named in the send log.
+            string jpeg = Path.Combine(folder, "j.dcm");
+            Dcmtk.Run("dcmcjpeg", "\"" + files[0] + "\" \"" + jpeg + "\"");
+            GlobalObjects.LogLevel = rzdcxLib.LOG_LEVEL.LOG_LEVEL_INFO; // the program's default
+            Assert.False(PACSInteraction.SendToPACS(new[] { files[1], jpeg }, "TEST", "STORESCP", Host, port, 10, false, null, folder, null));
+            Assert.Contains("Not sent " + jpeg, File.ReadAllText(Path.Combine(folder, "LastSend.log")));
             Assert.Throws<System.Runtime.InteropServices.COMException>(() =>
                 PACSInteraction.SendToPACS(files, "TEST", "STORESCP", Host, FreePort(), 10, false, null, folder, null));
         }
