@@ -51,7 +51,7 @@ namespace DICOMCommon
         {
             DCXOBJ obj = null;
             // The try wraps the whole loop. The first file that throws ends the batch, files
-            // before it stay saved, and the error goes to standard error.
+            // before it stay saved, and the error goes to standard error and is rethrown.
             try
             {
                 obj = new DCXOBJ();
@@ -73,6 +73,7 @@ namespace DICOMCommon
             {
                 System.Console.Error.WriteLine(ex.Message);
                 System.Console.Error.WriteLine(ex.StackTrace);
+                throw;
             }
         }
 
@@ -318,6 +319,10 @@ namespace DICOMCommon
             {
                 //add patient age tag
                 SetTagValue(obj, DICOM_TAGS_ENUM.PatientsAge, Math.Round(newAge, 2).ToString(), true);
+            }
+            else if (PatientsAge != "NotValid")
+            {
+                SetTagValue(obj, DICOM_TAGS_ENUM.PatientsAge, PatientsAge);
             }
 
             // The element is created when missing, marking the file as de-identified.

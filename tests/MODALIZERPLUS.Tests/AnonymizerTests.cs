@@ -16,6 +16,7 @@ namespace MODALIZERPLUS.Tests
             "(0010,0010) PN [" + patient + "]",
             "(0010,0020) LO [ID-" + patient + "]",
             "(0010,0030) DA [19700101]",
+            "(0010,1010) AS [045Y]",
             "(0020,000d) UI [1.2.3.100]",
             "(0020,000e) UI [1.2.3.100.1]",
             "(0008,1140) SQ (Sequence with explicit length #=1)",
@@ -48,6 +49,8 @@ namespace MODALIZERPLUS.Tests
             Assert.NotEqual("Doe^John", Value(dumpA, "0010,0010"));
             Assert.Equal(Value(dumpA, "0010,0010"), Value(dumpB, "0010,0010"));
             Assert.NotEqual("ID-Doe^John", Value(dumpA, "0010,0020"));
+            // The age the file held is kept while the birth date is blanked.
+            Assert.Equal("045Y", Value(dumpA, "0010,1010"));
             // One study stays one study, with new UIDs.
             string study = Value(dumpA, "0020,000d");
             Assert.NotEqual("1.2.3.100", study);
