@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using rzdcxLib;
 
 namespace DICOMCommon
@@ -65,6 +66,10 @@ namespace DICOMCommon
             // The value holds three backslash-separated numbers x\y\z. Only the last is kept, e.g.
             // "-120.5\-98.2\34.75" gives 34.75.
             DCXELM ipp = obj.GetElement(2097202);
+            if(ipp == null || ipp.Value == null)
+            {
+                return 0;
+            }
             String value = ipp.Value.ToString();
             int idx = value.LastIndexOf("\\");
             if(idx >= 0)
@@ -73,7 +78,7 @@ namespace DICOMCommon
             }
             double realvalue = 0;
             // A value that fails to parse yields 0, so such slices sort as if z were 0.
-            double.TryParse(value, out realvalue);
+            double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out realvalue);
             return realvalue;
 
         }
