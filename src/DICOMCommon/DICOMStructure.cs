@@ -759,7 +759,7 @@ namespace DICOMCommon
                                 if (el.ValueArray != null)
                                 {
                                     ushort[] ar = el.ValueArray as ushort[];
-                                    BinaryFolder = Path.Combine(EditedFolder, DateTime.Now.ToString("yyyyMMddhhmmssttt"));
+                                    BinaryFolder = Path.Combine(EditedFolder, DateTime.Now.ToString("yyyyMMddhhmmssttt") + "_" + Guid.NewGuid().ToString("N"));
                                     if (!Directory.Exists(BinaryFolder))
                                         Directory.CreateDirectory(BinaryFolder);
                                     // NodeId has not been advanced yet, so the file name matches
