@@ -233,7 +233,10 @@ namespace DICOMCommon
                         // use sync invoke cause of obtaining User action
                         _OverrideAction = DICOMFileWriter._ObtainOverrideActionFromUser.Invoke(path);
                         if (_OverrideAction == OverrideAction.No)
+                        {
+                            ++local_position;
                             continue;
+                        }
                         if (_OverrideAction == OverrideAction.Cancel)
                             return;
                     }
@@ -285,6 +288,7 @@ namespace DICOMCommon
                         _UpdateProgressBar.Invoke(position);
                     }
                     ++local_position;
+                    ++position;
                     ++countMedias;
                 }
             }

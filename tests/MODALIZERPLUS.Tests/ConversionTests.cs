@@ -94,5 +94,31 @@ namespace MODALIZERPLUS.Tests
             Assert.Contains("=MultiframeTrueColorSecondaryCaptureImageStorage", dump);
             Assert.Contains("(0028,0008) IS [2]", dump);
         }
+
+        [Fact]
+        public void ADeclinedOverwriteInADicomdirKeepsTheFileAndTheNextImageTakesTheNextName()
+        {
+            string folder = Dcmtk.NewFolder();
+            ConversionParameters parameters = Parameters(folder, ConversionFormat.Automatic);
+            parameters.conversionAction = ConversionAction.CreateDICOMDIR;
+            BasicProcedure first = Procedure(folder, Jpeg(folder, "red.jpg", Color.Red));
+            DICOMFileWriter.WriteDICOMFiles(first, parameters, null);
+            string kept = first.GetFilesToSend()[0];
+            byte[] before = File.ReadAllBytes(kept);
+
+            // The user declines the first overwrite and accepts any later one.
+            int asked = 0;
+            DICOMFileWriter._ObtainOverrideActionFromUser = path => asked++ == 0 ? OverrideAction.No : OverrideAction.Yes;
+            try
+            {
+                DICOMFileWriter.WriteDICOMFiles(Procedure(folder, Jpeg(folder, "green.jpg", Color.Green), Jpeg(folder, "blue.jpg", Color.Blue)), parameters, null);
+            }
+            finally
+            {
+                DICOMFileWriter._ObtainOverrideActionFromUser = null;
+            }
+            Assert.Equal(before, File.ReadAllBytes(kept));
+            Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(kept), "IMG00002")));
+        }
     }
 }
