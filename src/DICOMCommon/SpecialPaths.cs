@@ -39,8 +39,11 @@ namespace DICOMCommon
             Task.Factory.StartNewBackground(() => Directory.CreateDirectory(CommonProgramData));
             Task.Factory.StartNewBackground(() => Directory.CreateDirectory(PerUserProgramData));
             Task.Factory.StartNewBackground(() => Directory.CreateDirectory(LocalArchiveDBFolder));
-            Task.Factory.StartNewBackground(() => Directory.CreateDirectory(DefaultLocalArchiveStorageDir));
-            GlobalObjects.GrantDirAccesToOtherUsers(DefaultLocalArchiveStorageDir);
+            Task.Factory.StartNewBackground(() =>
+            {
+                Directory.CreateDirectory(DefaultLocalArchiveStorageDir);
+                GlobalObjects.GrantDirAccesToOtherUsers(DefaultLocalArchiveStorageDir);
+            });
             Task.Factory.StartNewBackground(() => Directory.CreateDirectory(DefaultRetrieve));
         }
 
