@@ -35,6 +35,7 @@ namespace DICOMCommon
         private Thread _t;
         private Action _action;
         private List<Action<Task>> _continuation;
+        private readonly object _continuationLock = new object();
         /// <summary>
         /// Continuations run on the worker thread, in the order added, after the action. If the
         /// action throws, they never run.
@@ -42,9 +43,15 @@ namespace DICOMCommon
         private void Run()
         {
             _action();
-            if(_continuation != null)
+            List<Action<Task>> continuations = null;
+            lock (_continuationLock)
             {
-                foreach (Action<Task> action in _continuation)
+                if (_continuation != null)
+                    continuations = new List<Action<Task>>(_continuation);
+            }
+            if(continuations != null)
+            {
+                foreach (Action<Task> action in continuations)
                     action(this);
             }
         }
@@ -78,10 +85,13 @@ namespace DICOMCommon
         /// </summary>
         public Task ContinueWith(Action<Task> continuationAction)
         {
-            if (_continuation == null)
-                _continuation = new List<Action<Task>>();
+            lock (_continuationLock)
+            {
+                if (_continuation == null)
+                    _continuation = new List<Action<Task>>();
 
-            _continuation.Add(continuationAction);
+                _continuation.Add(continuationAction);
+            }
             return this;
         }
 
