@@ -104,6 +104,8 @@ namespace DICOMCommon
                     case "mp41":
                     case "mp42":
                     case "mp43":
+                    case "isom":
+                    case "iso4":
                         return videoFormat ?? VIDEO_FORMAT.MPEG4;
 
                     case "h265":
@@ -111,8 +113,6 @@ namespace DICOMCommon
                     case "hev1":
                     case "hevs":
                     case "hvc1":
-                    case "isom":
-                    case "iso4":
                         return videoFormat ?? VIDEO_FORMAT.HEVC_MAIN_PROFILE;
                 }
 
@@ -139,7 +139,7 @@ namespace DICOMCommon
 
         private static VIDEO_FORMAT? ParseMpegFile(string path)
         {
-            using(FileStream mpegFile = new FileStream(path, FileMode.Open))
+            using(FileStream mpegFile = new FileStream(path, FileMode.Open, FileAccess.Read))
             {
                 return ParseMpegStream(mpegFile);
             }
@@ -163,7 +163,11 @@ namespace DICOMCommon
 
                     var byte3 = br.ReadByte();
                     if(byte3 != 0x01)
+                    {
+                        if(byte3 == 0x00)
+                            fs.Position -= 2;
                         continue;
+                    }
 
                     var byte4 = br.ReadByte();
                     // Other codes after 00 00 01 fall out of the switch and scanning goes on.
@@ -186,7 +190,7 @@ namespace DICOMCommon
                                     case 0x48:
                                         return VIDEO_FORMAT.MPEG2_AT_MAIN_LEVEL;
 
-                                    case 0x58:
+                                    case 0x44:
                                         return VIDEO_FORMAT.MPEG2_AT_HIGH_LEVEL;
                                 }
                             }
@@ -201,7 +205,7 @@ namespace DICOMCommon
 
         internal static VIDEO_FORMAT? ParseMp4File(string filePath)
         {
-            using(FileStream fs = new FileStream(filePath, FileMode.Open))
+            using(FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             {
                 return ParseMp4Stream(fs);
             }
@@ -370,7 +374,7 @@ namespace DICOMCommon
                     videoProfile = VideoProfile.HighProfile;
                     break;
 
-                case 244:
+                case 128:
                     videoProfile = VideoProfile.StereoProfile;
                     break;
 
