@@ -333,7 +333,7 @@ namespace DICOMIZER
                                 }
                                 else
                                 {
-                                    Err = "At least one DICOM file was not stored by the " + _remAppl.TargetAE;
+                                    Err = "At least one DICOM file was not stored by the " + (_remAppl != null ? _remAppl.TargetAE : "remote server");
                                     if (SendError != "")
                                         Err = Err + ". " + SendError; 
                                 }
@@ -729,6 +729,7 @@ namespace DICOMIZER
             radioDicomAutomatic.CheckedChanged += new EventHandler(radioDicomAutomatic_CheckedChanged);
             rbPDF.CheckedChanged += new EventHandler(rbPDF_CheckedChanged);
             rbSR.CheckedChanged += new EventHandler(rbSR_CheckedChanged);
+            cbCopyApplication.CheckedChanged += new EventHandler(cbInvert_CheckedChanged);
             if (UseLocal)
             {
                 // The local archive path replaces any chosen folder and cannot be edited.
