@@ -395,6 +395,7 @@ namespace DICOMIZER
 
         private void btnClearCert_Click(object sender, EventArgs e)
         {
+            _certSignature = "";
             txtClientCertificate.Text = "";
         }
 
