@@ -609,7 +609,10 @@ namespace DICOMIZER {
         private void btnSendTo_Click(object sender, EventArgs e) {
             // Overwrites _serv, so a later commit from this screen goes to the server last chosen
             // here rather than the one passed to the constructor.
-            _serv = (endActionSendToPACS.ComboSelectedItem as ServerInfo);
+            ServerInfo selServ = (endActionSendToPACS.ComboSelectedItem as ServerInfo);
+            if (selServ == null)
+                return;
+            _serv = selServ;
             MODALIZERPlus.Properties.Settings.Default.PACSFromEnd = _serv.TargetAE.Trim();
             // Sends every *.dcm in all subfolders, while DeleteConvertedFiles removes only
             // top-level ones.
