@@ -337,7 +337,7 @@ namespace DICOMIZER
         if (folderBrowserDialog1.ShowDialog() == DialogResult.OK)
         {
           txtListenerStoragePath.Text = folderBrowserDialog1.SelectedPath;
-          Program.config.ResetOneSettingValue("LocalStoragePath", txtListenerStoragePath.Text);
+          Program.config.ResetOneSettingValue("ListenerStoragePath", txtListenerStoragePath.Text);
         }
         else
         {
