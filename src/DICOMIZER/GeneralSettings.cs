@@ -281,10 +281,12 @@ namespace DICOMIZER
             {
                 security.CertThumbprint = "";
                 txtServerCertificate.Text = "Could not load Certificate";
-                // The replacement context does not carry the MutualAuthentication or CertStore
-                // values set on security above. SaveConfiguration reads those fields from
+                // The replacement context carries the MutualAuthentication and CertStore values
+                // set on security above. SaveConfiguration reads those fields from
                 // listener_sCotxt.
                 listener_sCotxt = new DCXSEC();
+                listener_sCotxt.MutualAuthentication = security.MutualAuthentication;
+                listener_sCotxt.CertStore = security.CertStore;
             }
             txtPathToClientCertificates.Text = Program.config.GetStringValue("PathToClientCertificates");
             if (Program.config.IsKeyExists("UseLocalArchive"))
