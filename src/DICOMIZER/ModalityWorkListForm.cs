@@ -622,7 +622,7 @@ namespace DICOMIZER
                         string extension = new FileInfo(action.Command).Extension;
                         var fileData = File.ReadAllText(action.Command);
 
-                        var result = ReplaceActionParameters(fileData);
+                        var result = ReplaceActionParameters(fileData, Array.IndexOf(new[] { ".bat", ".cmd", ".sh", ".ps1" }, extension.ToLowerInvariant()) >= 0);
 
                         string tmpPath = GlobalObjects.specialPaths.Actions;
 
@@ -656,16 +656,32 @@ namespace DICOMIZER
 
         string ReplaceActionParameters(string Input)
         {
+            return ReplaceActionParameters(Input, false);
+        }
+
+        private string ReplaceActionParameters(string Input, bool ForScript)
+        {
             MWQueryEntry qRes = (MWQueryEntry)SelectedQueryResylt();
+            Func<string, string> v = s => ForScript ? CleanScriptValue(s) : s;
 
-            string result = Input.Replace("$PatientName$", qRes.PatientName).Replace("$PatientID$", qRes.PatientID).Replace("$PatientSex$", qRes.PatientSex).
-            Replace("$PatientBirthdate$", qRes.PatientBirthDate).Replace("$StudyDate$", qRes.ProcedureStartDate).Replace("$AccessionNumber$", qRes.AccessionNumber).
-            Replace("$StudyTime$", qRes.ProcedureStartTime).Replace("$Modality$", qRes.Modality);
+            string result = Input.Replace("$PatientName$", v(qRes.PatientName)).Replace("$PatientID$", v(qRes.PatientID)).Replace("$PatientSex$", v(qRes.PatientSex)).
+            Replace("$PatientBirthdate$", v(qRes.PatientBirthDate)).Replace("$StudyDate$", v(qRes.ProcedureStartDate)).Replace("$AccessionNumber$", v(qRes.AccessionNumber)).
+            Replace("$StudyTime$", v(qRes.ProcedureStartTime)).Replace("$Modality$", v(qRes.Modality));
 
-            result = result.Replace("$RequestedProcedureDescription$", qRes.RequestedProcedureDescription).Replace("$ScheduledProcedureStepDescription$", qRes.ScheduledProcedureStepDescription).
-            Replace("$StationName$", qRes.StationName).Replace("$ReferringPhysiciansName$", qRes.ReferringPhysiciansName);
+            result = result.Replace("$RequestedProcedureDescription$", v(qRes.RequestedProcedureDescription)).Replace("$ScheduledProcedureStepDescription$", v(qRes.ScheduledProcedureStepDescription)).
+            Replace("$StationName$", v(qRes.StationName)).Replace("$ReferringPhysiciansName$", v(qRes.ReferringPhysiciansName));
 
             return result;
+        }
+
+        private static string CleanScriptValue(string value)
+        {
+            if (value == null)
+                return null;
+            var sb = new StringBuilder(value.Length);
+            foreach (char c in value)
+                sb.Append(char.IsControl(c) || "&|<>%\"`$;".IndexOf(c) >= 0 ? '_' : c);
+            return sb.ToString();
         }
 
         public void SetFilterBySettings()
