@@ -82,12 +82,17 @@ namespace DICOMIZER
 
         private void CleanSources()
         {
-            this.sources.RemoveAll(s => !s.IsRunning);
+            lock (this.sources)
+                this.sources.RemoveAll(s => !s.IsRunning);
         }
 
         private void PollIteration()
         {
-            foreach (var source in Sources)
+            List<ConsoleSources.IConsoleLogSource> snapshot;
+            lock (sources)
+                snapshot = sources.ToList();
+
+            foreach (var source in snapshot)
             {
                 var text = source.GetText();
 
@@ -130,7 +135,8 @@ namespace DICOMIZER
 
         internal void AddSource(ConsoleSources.IConsoleLogSource source)
         {
-            sources.Add(source);
+            lock (sources)
+                sources.Add(source);
         }
 
         private void txtConsole_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
