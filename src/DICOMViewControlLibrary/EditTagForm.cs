@@ -209,7 +209,7 @@ namespace DICOMViewControlLibrary
             }
             // Edit and Delete only write when the trimmed value differs from the node's first
             // child; Copy always proceeds. Both need the node to have a first child here.
-            if (Mode == TagEditFormMode.Copy || _tagNode.ChildNodes[0].InnerText.Trim() != txtValue.Text.Trim())
+            if (Mode == TagEditFormMode.Copy || _tagNode.ChildNodes[0].InnerText.Trim().Replace("\r\n"," ").Replace("\n"," ") != txtValue.Text.Trim())
             {
                 DICOM_TAGS_ENUM tag = (DICOM_TAGS_ENUM)Convert.ToInt32(_tagNode.Attributes["Tag"].Value);
                 string value = txtValue.Text.Trim();
