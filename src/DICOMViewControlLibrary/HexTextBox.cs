@@ -128,7 +128,7 @@ namespace DICOMViewControlLibrary
 
         private void txtMasked_TextChanged(object sender, EventArgs e)
         {
-            HexChangedHandler?.Invoke(TagValue, group, element);
+            HexChangedHandler?.Invoke(TagValue, group, txtMasked.Text.Contains(",") ? element : "");
         }
 
         private void HexTextBox_SizeChanged(object sender, EventArgs e)
