@@ -151,6 +151,8 @@ namespace DICOMViewControlLibrary
             var row = dataGridView1.Rows[e.RowIndex];
             if (row.Cells["clmNewValue"].ReadOnly)
             {
+                if (CurrentRowIndex < dataGridView1.Rows.Count)
+                    StopEditing();
                 CurrentRowIndex = e.RowIndex;
                 CurrentEditID = Convert.ToInt32(row.Cells["clmEditID"].Value.ToString());
                 row.Cells["clmNewValue"].ReadOnly = false;
