@@ -330,6 +330,9 @@ namespace DICOMViewControlLibrary
                     Paths[ind] = presempt;
                     ind++;
                 }
+                _FromLocalArchive = false;
+                _FromQR = false;
+                _servInfo = null;
                 SetOpenButtonsEnabledStatus(false);
                 // Loading runs off the UI thread. The thread is marked background so it does not
                 // keep the process alive on exit. Open buttons are disabled first so no second
