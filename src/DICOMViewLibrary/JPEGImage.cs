@@ -208,6 +208,7 @@ namespace DICOMViewLibrary
                             new Rectangle((toDraw.Width - newWidth) / 2, (toDraw.Height - newHeight) / 2, newWidth, newHeight),
                             new Rectangle(0, 0, myBitmap.Width, myBitmap.Height), GraphicsUnit.Pixel);
             }
+            myBitmap.Dispose();
         }
         public void SetWindow(double WC, double WW, float annFontSize = 10)
         {
