@@ -70,7 +70,7 @@ namespace DICOMViewerDAL
                 if ((i.ReferencedFrameNumber != null) && (i.ReferencedFrameNumber != ""))
                 {
                     // Compared as text, so a stored "3" matches frame 3 but "03" does not.
-                    if (i.ReferencedFrameNumber == FrameNum.ToString())
+                    if (i.ReferencedFrameNumber.Split('\\').Any(f => f.Trim() == FrameNum.ToString()))
                     {
                         _rv = true;
                         break;
