@@ -187,6 +187,10 @@ namespace DICOMViewerDAL
                         break;
                     }
 
+                    // Rows inside a nested sequence belong to a child item and give no prefix.
+                    if (otherLevel > myLevel + 1)
+                        continue;
+
                     nextLinePrefix = t.Rows[j]["Tag enum"].ToString();
                     string tag = GetPrefix(t.Rows[j]["Tag name"].ToString());
 
@@ -217,7 +221,7 @@ namespace DICOMViewerDAL
                     if (j >= 0)
                         seqNum = seqNum.Substring(j + 1);
 
-                    tagPref = oldPrefix.Substring(0, i - 1) + (Convert.ToInt32(seqNum) + 1).ToString() + ">";
+                    tagPref = oldPrefix.Substring(0, i - seqNum.Trim().Length) + (Convert.ToInt32(seqNum) + 1).ToString() + ">";
                 }
 
                 // A parent with no child rows gets item 1 under its own prefix, e.g. " 1>" for a
@@ -280,6 +284,9 @@ namespace DICOMViewerDAL
 
             for (int i = 0; i < t.Rows.Count; i++)
             {
+                if (t.Rows[i].RowState == DataRowState.Deleted)
+                    continue;
+
                 if (Convert.ToInt32(t.Rows[i]["RowIndex"]) == OrigRowIndex)
                 {
                     fullTableIdx = i;
@@ -359,7 +366,7 @@ namespace DICOMViewerDAL
                     }
                     if (t.Rows[i]["VR"].ToString() == "SQ")
                     {
-                        DeleteTag(i, false);
+                        DeleteTag(Convert.ToInt32(t.Rows[i]["RowIndex"]), false);
                     }
                     else
                     {
@@ -377,7 +384,7 @@ namespace DICOMViewerDAL
 
             if (Accept) t.AcceptChanges();
 
-            _RowIndex = t.Rows.Count;
+            _RowIndex = Math.Max(_RowIndex, t.Rows.Count);
         }
 
         /// <summary>
@@ -409,6 +416,9 @@ namespace DICOMViewerDAL
         {
             for(int i = fromRowIndex - 1; i >= 0; i--)
             {
+                if (t.Rows[i].RowState == DataRowState.Deleted)
+                    continue;
+
                 if(t.Rows[i]["VR"].ToString() == "SQ")
                 {
                     if (t.Rows[i]["Tag enum"].ToString().Contains(">"))
@@ -556,15 +566,8 @@ namespace DICOMViewerDAL
                     break;
                 }
 
-                if (t.Rows[i]["VR"].ToString() == "SQ")
+                if (otherLevel == Level + 1)
                 {
-                    InsertSequenceToDICOM(tempContainer, i, Level + 1, UseUnicode);
-                }
-                else
-                {
-                    if (otherLevel > Level + 1)
-                        continue;
-
                     // "1>3> (0008,0100)" gives "1>3", then 3.
                     int e = t.Rows[i]["Tag enum"].ToString().LastIndexOf(">");
                     string part1 = t.Rows[i]["Tag enum"].ToString().Substring(0, e);
@@ -581,6 +584,16 @@ namespace DICOMViewerDAL
                         tempContainer = new DCXOBJ();
                         currIndex = curL;
                     }
+                }
+
+                if (otherLevel == Level + 1 && t.Rows[i]["VR"].ToString() == "SQ")
+                {
+                    InsertSequenceToDICOM(tempContainer, i, Level + 1, UseUnicode);
+                }
+                else
+                {
+                    if (otherLevel > Level + 1)
+                        continue;
 
                     DCXFunctions.InsertElement(tempContainer, (DICOM_TAGS_ENUM)GetTagFromRow(t.Rows[i]), UseUnicode, t.Rows[i]["Value"].ToString());
                 }

@@ -42,6 +42,36 @@ namespace MODALIZERPLUS.Tests
         }
 
         [Fact]
+        public void ATemplateWithASequenceInEachItemIsSavedWithEachSequenceInItsOwnItem()
+        {
+            string folder = Dcmtk.NewFolder();
+            string item = "  (fffe,e000) na (Item with explicit length #=2)";
+            string[] nested(string image, string series) => new[]
+            {
+                item,
+                "    (0008,1140) SQ (Sequence with explicit length #=1)",
+                "      (fffe,e000) na (Item with explicit length #=1)",
+                "        (0008,1155) UI [" + image + "]",
+                "      (fffe,e00d) na (ItemDelimitationItem for re-encoding)",
+                "    (fffe,e0dd) na (SequenceDelimitationItem for re-encoding)",
+                "    (0020,000e) UI [" + series + "]",
+                "  (fffe,e00d) na (ItemDelimitationItem for re-encoding)",
+            };
+            string template = Dcmtk.Make(folder, "template.dcm", "+te", new[] { "(0008,0016) UI =SecondaryCaptureImageStorage", "(0008,1115) SQ (Sequence with explicit length #=2)" }
+                .Concat(nested("1.2.3.1", "1.2.3.10")).Concat(nested("1.2.3.2", "1.2.3.20"))
+                .Concat(new[] { "(fffe,e0dd) na (SequenceDelimitationItem for re-encoding)" }).ToArray());
+
+            DICOMObjectEditControl editor = new DICOMObjectEditControl();
+            Assert.True(editor.LoadTemplate(template, false, false));
+            string saved = Path.Combine(folder, "saved.dcm");
+            editor.DICOMObjectSaveTags(saved, false);
+
+            string dump = Dcmtk.Run("dcmdump", "\"" + saved + "\"");
+            int first = dump.IndexOf("[1.2.3.1]"), firstSeries = dump.IndexOf("[1.2.3.10]"), second = dump.IndexOf("[1.2.3.2]");
+            Assert.True(first >= 0 && first < firstSeries && firstSeries < second && second < dump.IndexOf("[1.2.3.20]"), dump);
+        }
+
+        [Fact]
         public void ANewStorageServerEchoesThroughItsFormAndIsSavedAsTheDefault()
         {
             ushort port = Start("storescp", p => "-aet STORE16 " + p);
