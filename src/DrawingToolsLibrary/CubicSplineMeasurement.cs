@@ -178,6 +178,7 @@ namespace DrawingToolsLibrary
             DrawingEndHandling(MCI.iImageManipulator.EffectiveZoom);
 
             RemoveLast();
+            last_draw_time = DateTime.MinValue;
             UpdateLines(true);
 
             foreach (var curr in _controlled_graphics)
@@ -218,6 +219,11 @@ namespace DrawingToolsLibrary
         public override void Calculate(bool AddPoints, double Zoom, bool FromMouseUp)
         {
             BeforeSave(AddPoints, Zoom);
+            if (FromMouseUp)
+            {
+                last_draw_time = DateTime.MinValue;
+                UpdateLines(true);
+            }
             if (!AddPoints)
             {
                 for (int i = 0; i < numOfPoints; i++)
