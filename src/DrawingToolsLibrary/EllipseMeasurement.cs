@@ -152,7 +152,8 @@ namespace DrawingToolsLibrary
         #region Event Handling
         public void UpdateLines(bool AllLines)
         {
-            // Redraws at most once per 75 ms. A call that arrives sooner is dropped, not deferred.
+            // Redraws at most once per 75 ms unless last_draw_time was reset. A call that arrives
+            // sooner is dropped, not deferred.
             if ((DateTime.Now - last_draw_time).TotalMilliseconds < 75) return;
             last_draw_time = DateTime.Now;
             UpdateEllipse();
@@ -348,6 +349,11 @@ namespace DrawingToolsLibrary
             _major_label.UpdateText(_DBMeasurement.GetDisplayString(0, true));
             _minor_label.UpdateText(_DBMeasurement.GetDisplayString(1, true));
             _area_label.UpdateText(_DBMeasurement.GetDisplayString(2, true));
+            if (FromMouseUp)
+            {
+                last_draw_time = DateTime.MinValue;
+                UpdateLines(_left_cross != null);
+            }
             base.Calculate(AddPoints, Zoom, FromMouseUp);
         }
 

@@ -156,6 +156,7 @@ namespace DrawingToolsLibrary
         /// </summary>
         public virtual void ResetScale(double Factor)
         {
+            last_draw_time = DateTime.MinValue;
             foreach (MeasurementPoint p in _Points)
             {
                 p.SetPointsByOriginal();
@@ -163,6 +164,7 @@ namespace DrawingToolsLibrary
         }
         public virtual void SetFlipRotate()
         {
+            last_draw_time = DateTime.MinValue;
             foreach (MeasurementPoint p in _Points)
             {
                 p.SetPointsByOriginal();
@@ -170,6 +172,7 @@ namespace DrawingToolsLibrary
         }
         public virtual void Shift(double ShiftX, double ShiftY)
         {
+            last_draw_time = DateTime.MinValue;
             foreach (MeasurementPoint p in _Points)
             {
                 p.UpdatePoints(ShiftX, ShiftY);
@@ -177,6 +180,7 @@ namespace DrawingToolsLibrary
         }
         public virtual void Zoom(double Zoom)
         {
+            last_draw_time = DateTime.MinValue;
             foreach (MeasurementPoint p in _Points)
             {
                 p.SetPointsByOriginal();
