@@ -363,6 +363,7 @@ namespace DrawingToolsLibrary
         /// </summary>
         internal void UpdateSinglePoint(Point pnt, SelectedOvalPart updateMode, bool generateSize = false)
         {
+            ClearShiftRemainders();
             // With generateSize, distance is half the edited axis, using integer division.
             // Otherwise it is the full length of the other axis, so that length is kept.
             double distance = 0;// in case of generation of ellipse

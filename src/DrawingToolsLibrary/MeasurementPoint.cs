@@ -14,6 +14,8 @@ namespace DrawingToolsLibrary
         public Point RealPoint;
         public Point AbsolutePoint;
         public Point OriginalPoint;
+        private double _XShiftRemainder;
+        private double _YShiftRemainder;
         public MeasurementPoint(PointF position, ImageManipulator imgMan)
         {
             _ImageManipulator = imgMan;
@@ -56,11 +58,26 @@ namespace DrawingToolsLibrary
         public void UpdatePoints(double XShift, double YShift)
         {
 
-            // A screen shift becomes an image shift: 10 at zoom 2 moves 5 pixels. Rounding is per
-            // call, so a shift of 0.9 at zoom 2 moves nothing.
-            OriginalPoint.X += (int)System.Math.Round(XShift / _ImageManipulator.EffectiveZoom, 0);
-            OriginalPoint.Y += (int)System.Math.Round(YShift / _ImageManipulator.EffectiveZoom, 0);
+            // A screen shift becomes an image shift: 10 at zoom 2 moves 5 pixels. The part lost to
+            // rounding is carried to the next call, so small shifts add up.
+            double xShift = XShift / _ImageManipulator.EffectiveZoom + _XShiftRemainder;
+            double yShift = YShift / _ImageManipulator.EffectiveZoom + _YShiftRemainder;
+            int xStep = (int)System.Math.Round(xShift, 0);
+            int yStep = (int)System.Math.Round(yShift, 0);
+            _XShiftRemainder = xShift - xStep;
+            _YShiftRemainder = yShift - yStep;
+            OriginalPoint.X += xStep;
+            OriginalPoint.Y += yStep;
             SetPointsByOriginal();
+        }
+
+        /// <summary>
+        /// A move to a target, or a new drag, starts without the part carried from earlier shifts.
+        /// </summary>
+        public void ClearShiftRemainder()
+        {
+            _XShiftRemainder = 0;
+            _YShiftRemainder = 0;
         }
 
         public void ResetScale(double Factor)

@@ -144,6 +144,7 @@ namespace DrawingToolsLibrary
             Point pt = new Point();
             userText = MCI.iImageManipulator.GetUserTextBoxValue(out pt);
             PointF shifts = CalculateShifts(right_bottom_corner.RealPoint, pt);
+            right_bottom_corner.ClearShiftRemainder();
             right_bottom_corner.UpdatePoints(shifts.X, shifts.Y);
         }
 

@@ -198,6 +198,12 @@ namespace DrawingToolsLibrary
             return new PointF((float)shiftX, (float)shiftY);
         }
 
+        internal void ClearShiftRemainders()
+        {
+            foreach (MeasurementPoint p in _Points)
+                p.ClearShiftRemainder();
+        }
+
         public virtual void UpdateShapes(System.Drawing.Point oldMousePosition, System.Drawing.Point newMousePosition)
         {
 

@@ -169,6 +169,7 @@ namespace DrawingToolsLibrary
             if (IsMoving)
             {
                 (_selectedMes as UIMeasurementBase).SetShapeEvents(false);
+                (_selectedMes as UIMeasurementBase).ClearShiftRemainders();
                 OnMovingStart();
 
             }
