@@ -86,9 +86,10 @@ namespace DrawingToolsLibrary
             BeforeSave(AddPoints, Zoom);
             if (!AddPoints)
             {
-                // AddPoint appends, unlike the line tools, which overwrite existing entries.
-                this._DBMeasurement.AddPoint(left_top_corner.OriginalPoint.X / MCI.iImageManipulator.ScaleDownFactor, left_top_corner.OriginalPoint.Y / MCI.iImageManipulator.ScaleDownFactor);
-                this._DBMeasurement.AddPoint(right_bottom_corner.OriginalPoint.X / MCI.iImageManipulator.ScaleDownFactor, right_bottom_corner.OriginalPoint.Y / MCI.iImageManipulator.ScaleDownFactor);
+                this._DBMeasurement.Points[0].X = left_top_corner.OriginalPoint.X / MCI.iImageManipulator.ScaleDownFactor;
+                this._DBMeasurement.Points[0].Y = left_top_corner.OriginalPoint.Y / MCI.iImageManipulator.ScaleDownFactor;
+                this._DBMeasurement.Points[1].X = right_bottom_corner.OriginalPoint.X / MCI.iImageManipulator.ScaleDownFactor;
+                this._DBMeasurement.Points[1].Y = right_bottom_corner.OriginalPoint.Y / MCI.iImageManipulator.ScaleDownFactor;
             }
             this._DBMeasurement.Label = userText;
             base.Calculate(AddPoints, Zoom, FromMouseUp);
@@ -234,9 +235,10 @@ namespace DrawingToolsLibrary
         /// <param name="txt"></param>
         public void UpdateLabel(String txt)
         {
-            // Reads the text box first so the size uses its current corner. Clearing
+            // An editable note reads the text box first so the size uses its current corner. Clearing
             // CurrentTextEditMes ends the edit for this note.
-            GetUserText();
+            if (!this.ReadOnly)
+                GetUserText();
             _DBMeasurement.Label = txt;
             label.UpdateText(txt);
             label.UpdateSize(new Size(right_bottom_corner.RealPoint.X - left_top_corner.RealPoint.X
