@@ -89,7 +89,7 @@ namespace MODALIZERPlus
         {
             if (BaseIndexOf(item) >= 0)
             {
-                BaseRemove(item);
+                BaseRemove(getKey(item));
                 return true;
             }
 
