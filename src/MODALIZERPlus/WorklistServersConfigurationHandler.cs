@@ -88,7 +88,7 @@ namespace MODALIZERPlus
         {
             if (BaseIndexOf(item) >= 0)
             {
-                BaseRemove(item);
+                BaseRemove(getKey(item));
                 return true;
             }
 
