@@ -1014,7 +1014,7 @@ namespace MODALIZERPlus
         {
             if (BaseIndexOf(item) >= 0)
             {
-                BaseRemove(item);
+                BaseRemove(getKey(item));
                 return true;
             }
             return false;
