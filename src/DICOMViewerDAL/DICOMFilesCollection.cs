@@ -1713,7 +1713,7 @@ namespace DICOMViewerDAL
             if (newRow.SliceLocation != string.Empty)
             {
                 double slice = 0;
-                double.TryParse(newRow.SliceLocation, out slice);
+                double.TryParse(newRow.SliceLocation, NumberStyles.Float, CultureInfo.InvariantCulture, out slice);
                 newRow.SliceLocationDbl = slice;
             }
             newRow.InstanceNumber = DCXFunctions.GetElementValueAsString(ObjImg, (int)TAGS.InstanceNumber, "");
@@ -1746,13 +1746,13 @@ namespace DICOMViewerDAL
             else
             {
                 double d = 0.0d;
-                double.TryParse(slices[0], out d);
+                double.TryParse(slices[0], NumberStyles.Float, CultureInfo.InvariantCulture, out d);
                 newRow.ImagePositionPatientX = d;
                 d = 0.0d;
-                double.TryParse(slices[1], out d);
+                double.TryParse(slices[1], NumberStyles.Float, CultureInfo.InvariantCulture, out d);
                 newRow.ImagePositionPatientY = d;
                 d = 0.0d;
-                double.TryParse(slices[2], out d);
+                double.TryParse(slices[2], NumberStyles.Float, CultureInfo.InvariantCulture, out d);
                 newRow.ImagePositionPatientZ = d;
             }
         }
