@@ -1132,7 +1132,7 @@ namespace DICOMViewerDAL
                     // The referenced frame number is 1-based and the representative frame is
                     // 0-based, so "3" gives 2. A value that does not convert leaves the frame as
                     // built.
-                    imgFile.RepresentativeFrameNumber = Convert.ToInt32(ReferencedFrameNumber) - 1;
+                    imgFile.RepresentativeFrameNumber = Convert.ToInt32(ReferencedFrameNumber.Split('\\')[0]) - 1;
                 }
                 catch { }
 
