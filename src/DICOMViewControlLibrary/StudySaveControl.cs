@@ -253,7 +253,7 @@ namespace DICOMViewControlLibrary
                 catch (Exception ex)
                 {
                     Succeed = false;
-                    ErrorMessage += (ErrorMessage != "" ? "\r\n" : "") + "Send error: at least one DICOM file was not stored by the " + si.TargetAE +
+                    ErrorMessage += (ErrorMessage != "" ? "\r\n" : "") + "Send error: at least one DICOM file was not stored by the " + (si != null ? si.TargetAE : "remote server") +
                        "\r\nFurther Info: " + ex.Message;
                 }
             }
