@@ -610,6 +610,7 @@ namespace DICOMIZER
 
     void btnClearCert_Click(object sender, EventArgs e)
     {
+      listener_sCotxt.CertThumbprint = "";
       txtServerCertificate.Text = "";
     }
 
