@@ -225,6 +225,7 @@ namespace DrawingToolsLibrary
             {
                 _crossEnd = MCI.GDI.AddCross(_graphic_objects, _endPoint.RealPoint, StaticRepository.CrossSize
                                                     , Color.YellowGreen, Color.Orange, StaticRepository.LineWidth, GraphicPart.End, -1);
+                last_draw_time = DateTime.MinValue;
                 UpdateLines(true);
                 _line._control.Enabled = true;
             }
@@ -281,6 +282,11 @@ namespace DrawingToolsLibrary
         public override void Calculate(bool AddPoints, double Zoom, bool FromMouseUp)
         {
             BeforeSave(AddPoints, Zoom);
+            if (FromMouseUp)
+            {
+                last_draw_time = DateTime.MinValue;
+                UpdateLines(true);
+            }
             if (!AddPoints)
             {
                 this._DBMeasurement.Points[0].X = _startPoint.OriginalPoint.X / MCI.iImageManipulator.ScaleDownFactor;

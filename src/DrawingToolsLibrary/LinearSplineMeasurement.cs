@@ -185,6 +185,7 @@ namespace DrawingToolsLibrary
             _DrawingClicksAmount = numOfPoints;
             this.DrawingEndHandling((double)MCI.iImageManipulator.EffectiveZoom);
             RemoveLast();
+            last_draw_time = DateTime.MinValue;
             UpdateLines(true);
             foreach (BaseGraphicObject graph in _controlled_graphics)
                 graph._control.Enabled = true;
@@ -233,6 +234,11 @@ namespace DrawingToolsLibrary
         public override void Calculate(bool AddPoints, double Zoom, bool FromMouseUp)
         {
             BeforeSave(AddPoints, Zoom);
+            if (FromMouseUp)
+            {
+                last_draw_time = DateTime.MinValue;
+                UpdateLines(true);
+            }
             if (!AddPoints)
             {
                for ( int i = 0; i < numOfPoints; i++)

@@ -221,6 +221,7 @@ namespace DrawingToolsLibrary
                 this._firstLine._control.Enabled = true;
                 this._secondLine._control.Enabled = true;
             }
+            this.last_draw_time = DateTime.MinValue;
             this.UpdateLines(true);
             base.OnDrawingClick(MousePosition, ClicksNumber, Zoom, out IsLastClick);
         }
@@ -270,6 +271,11 @@ namespace DrawingToolsLibrary
         {
             if (_endPoint == null) return;
             BeforeSave(AddPoints, Zoom);
+            if (FromMouseUp)
+            {
+                this.last_draw_time = DateTime.MinValue;
+                this.UpdateLines(true);
+            }
             if (!AddPoints)
             {
                 this._DBMeasurement.Points[0].X = this._startPoint.OriginalPoint.X / this.MCI.iImageManipulator.ScaleDownFactor;
