@@ -12,7 +12,7 @@ using DICOMViewLibrary;
 namespace DICOMViewControlLibrary
 {
     /// <summary>
-    /// The rest of ViewContainer: the controls that InitializeComponent creates, the state, the
+    /// The state and setup of ViewContainer: the controls that InitializeComponent creates, the state, the
     /// constructor that joins the views to the files collection, the loaders and the members the
     /// hosting form calls.
     /// </summary>
