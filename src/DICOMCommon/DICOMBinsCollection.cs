@@ -143,11 +143,10 @@ namespace DICOMCommon
 
             try
             {
-                // The value read at 524293 serves as the default for name and ID when those
-                // elements are absent.
-                string patient_Name = DCXFunctions.GetElementValueAsString(obj, 524293, "");
-                tmpbin.Patient_Name = DCXFunctions.GetElementValueAsString(obj, 1048592, patient_Name);
-                tmpbin.Patient_ID = DCXFunctions.GetElementValueAsString(obj, 1048608, patient_Name);
+                // The Specific Character Set read at 524293 decodes the name and ID.
+                string charset = DCXFunctions.GetElementValueAsString(obj, 524293, "");
+                tmpbin.Patient_Name = DCXFunctions.GetElementValueAsString(obj, 1048592, charset);
+                tmpbin.Patient_ID = DCXFunctions.GetElementValueAsString(obj, 1048608, charset);
                 tmpbin.Study_Instance_UID = DCXFunctions.GetElementValueAsString(obj, 2097165, "");
                 tmpbin.Series_Instance_UID = DCXFunctions.GetElementValueAsString(obj, 2097166, "");
                 tmpbin.Columns = DCXFunctions.GetElementValueAsString(obj, 2621457, "");
