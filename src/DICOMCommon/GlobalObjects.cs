@@ -164,10 +164,10 @@ namespace DICOMCommon
                         dcxObj.openFile(PathToView);
                         if (dcxObj.FileMetaInfoExists)
                         {
-                            var im_impl = dcxObj.GetElement(266544);
+                            var fileSetIdElement = dcxObj.GetElement(266544);
                             // The value is upper-cased first, so the marker matches in any letter
                             // case. Any read failure leaves ViewerOnly false.
-                            if (im_impl != null && im_impl.Value != null && im_impl.Value.ToString().ToUpper().Contains("MODALIZERPLUS"))
+                            if (fileSetIdElement != null && fileSetIdElement.Value != null && fileSetIdElement.Value.ToString().ToUpper().Contains("MODALIZERPLUS"))
                             {
                                 ViewerOnly = true;
                                 FromCDViewer = true;
