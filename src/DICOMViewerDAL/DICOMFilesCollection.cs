@@ -1550,12 +1550,12 @@ namespace DICOMViewerDAL
         {
             try
             {
-                DCXELM ub2 = ObjImg.getElementByTag((int)TAGS.SOPClassUID);
-                if (ub2.Value.ToString() == "1.2.840.10008.5.1.4.1.1.104.1")
+                DCXELM element = ObjImg.getElementByTag((int)TAGS.SOPClassUID);
+                if (element.Value.ToString() == "1.2.840.10008.5.1.4.1.1.104.1")
                 {
-                    ub2 = ObjImg.getElementByTag((int)TAGS.MIMETypeOfEncapsulatedDocument);
-                    string sopsu = ub2.Value.ToString();
-                    string strConType = string.Format("MIME\\Database\\Content Type\\{0}", sopsu);
+                    element = ObjImg.getElementByTag((int)TAGS.MIMETypeOfEncapsulatedDocument);
+                    string mimeType = element.Value.ToString();
+                    string strConType = string.Format("MIME\\Database\\Content Type\\{0}", mimeType);
                     string ext;
                     if (!MimeTypeToExtension.TryGetValue(strConType, out ext))
                     {
@@ -1593,10 +1593,10 @@ namespace DICOMViewerDAL
         {
             try
             {
-                DCXELM ub2 = ObjImg.getElementByTag((int)TAGS.SOPClassUID);
-                if (ub2.Value.ToString() == "1.2.840.10008.5.1.4.1.1.9.1.1" ||
-                    ub2.Value.ToString() == "1.2.840.10008.5.1.4.1.1.9.1.2" ||
-                    ub2.Value.ToString() == "1.2.840.10008.5.1.4.1.1.9.1.3")
+                DCXELM element = ObjImg.getElementByTag((int)TAGS.SOPClassUID);
+                if (element.Value.ToString() == "1.2.840.10008.5.1.4.1.1.9.1.1" ||
+                    element.Value.ToString() == "1.2.840.10008.5.1.4.1.1.9.1.2" ||
+                    element.Value.ToString() == "1.2.840.10008.5.1.4.1.1.9.1.3")
                 {
                     return true;
                 }
@@ -1610,10 +1610,10 @@ namespace DICOMViewerDAL
         {
             try
             {
-                DCXELM ub2 = ObjImg.getElementByTag((int)TAGS.SOPClassUID);
-                if (ub2.Value.ToString() == "1.2.840.10008.5.1.4.1.1.88.11" ||
-                    ub2.Value.ToString() == "1.2.840.10008.5.1.4.1.1.88.22" ||
-                    ub2.Value.ToString() == "1.2.840.10008.5.1.4.1.1.88.33")
+                DCXELM element = ObjImg.getElementByTag((int)TAGS.SOPClassUID);
+                if (element.Value.ToString() == "1.2.840.10008.5.1.4.1.1.88.11" ||
+                    element.Value.ToString() == "1.2.840.10008.5.1.4.1.1.88.22" ||
+                    element.Value.ToString() == "1.2.840.10008.5.1.4.1.1.88.33")
                 {
                     return true;
                 }
