@@ -325,9 +325,9 @@ namespace DICOMViewControlLibrary
                 // Each dropped item is cast to string, so a non-string element throws.
                 string[] Paths = new string[fileNameArray.Length];
                 int ind = 0;
-                foreach (string presempt in fileNameArray)
+                foreach (string fileName in fileNameArray)
                 {
-                    Paths[ind] = presempt;
+                    Paths[ind] = fileName;
                     ind++;
                 }
                 _FromLocalArchive = false;
