@@ -32,7 +32,7 @@ namespace DICOMCommon
 
     public class Task
     {
-        private Thread _t;
+        private Thread _thread;
         private Action _action;
         private List<Action<Task>> _continuation;
         private readonly object _continuationLock = new object();
@@ -57,18 +57,18 @@ namespace DICOMCommon
         }
         internal void Start()
         {
-            _t.Start();
+            _thread.Start();
         }
         internal Task(Action action, bool IsBackground, bool sta = false)
         {
             _action = action;
-            _t = new Thread(this.Run);
+            _thread = new Thread(this.Run);
             if (IsBackground)
-                _t.IsBackground = true;
+                _thread.IsBackground = true;
             // Apartment state can only be set before the thread starts, which is why it is done
             // here.
             if (sta)
-                _t.SetApartmentState(ApartmentState.STA);
+                _thread.SetApartmentState(ApartmentState.STA);
         }
 
         public static TaskFactory Factory
@@ -100,12 +100,12 @@ namespace DICOMCommon
         /// </summary>
         public void Abort(int milisec)
         {
-            if (_t.IsAlive)
+            if (_thread.IsAlive)
             {
-                _t.Join(milisec);
-                if(_t.IsAlive)
+                _thread.Join(milisec);
+                if(_thread.IsAlive)
                 {
-                    _t.Abort();
+                    _thread.Abort();
                 }
             }
         }
