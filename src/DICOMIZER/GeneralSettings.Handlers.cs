@@ -40,7 +40,7 @@ namespace DICOMIZER
         DCXOBJ Edit = new DCXOBJ();
         try
         {
-          string NewFileName = (string)saveFileDialog1.FileName;
+          string NewFileName = saveFileDialog1.FileName;
           // An existing file at the chosen name is deleted before an empty object is saved there.
           // If saveFile throws, that file is already gone.
           if (System.IO.File.Exists(saveFileDialog1.FileName))
@@ -157,7 +157,7 @@ namespace DICOMIZER
       bool FromConfig = false;
       if (SelIdx >= 0)
       {
-        Report = (MODALIZERPlus.FormattedReportElement)FormattedReportsConfigurationSection.FormattedReports[SelIdx];
+        Report = FormattedReportsConfigurationSection.FormattedReports[SelIdx];
         FromConfig = true;
       }
       else
@@ -181,7 +181,7 @@ namespace DICOMIZER
       bool FromConfig = false;
       if (SelIdx >= 0)
       {
-        Action = (MODALIZERPlus.CustomActionElement)CustomActionsConfigurationSection.CustomActions[SelIdx];
+        Action = CustomActionsConfigurationSection.CustomActions[SelIdx];
         FromConfig = true;
       }
       else
@@ -207,7 +207,7 @@ namespace DICOMIZER
       if (FormattedReportsConfigurationSection.FormattedReports.Count == 1)
       {
         MessageForm m1 = new MessageForm("At least one formatted report has to be defined.", MessageType.Warning, MessageButtons.OK);
-        m1.ShowDialog(((IWin32Window)(this)));
+        m1.ShowDialog(this);
       }
       else
       {
@@ -215,7 +215,7 @@ namespace DICOMIZER
         try
         {
           MessageForm m = new MessageForm("Delete formatted report '" + Title + "'.\r\nAre you sure?", MessageType.Warning, MessageButtons.YesNo);
-          m.ShowDialog(((IWin32Window)(this)));
+          m.ShowDialog(this);
           if (m.SelectedMessageAction == MessageAction.Yes)
           {
             FormattedReportsConfigurationSection.FormattedReports.RemoveAt(dgvReports.SelectedRows[0].Index);
@@ -225,7 +225,7 @@ namespace DICOMIZER
         catch (Exception exc)
         {
           MessageForm m = new MessageForm(exc.Message, MessageType.Error, MessageButtons.OK);
-          m.ShowDialog(((IWin32Window)(this)));
+          m.ShowDialog(this);
         }
       }
     }
@@ -242,7 +242,7 @@ namespace DICOMIZER
       {
         ActionName = CustomActionsConfigurationSection.CustomActions[dgvActions.SelectedRows[0].Index].Title;
         MessageForm m = new MessageForm("Delete custom action '" + ActionName + "'.\r\nAre you sure?", MessageType.Warning, MessageButtons.YesNo);
-        m.ShowDialog(((IWin32Window)(this)));
+        m.ShowDialog(this);
         if (m.SelectedMessageAction == MessageAction.Yes)
         {
           CustomActionsConfigurationSection.CustomActions.RemoveAt(dgvActions.SelectedRows[0].Index);
@@ -252,7 +252,7 @@ namespace DICOMIZER
       catch (Exception exc)
       {
         MessageForm m = new MessageForm(exc.Message, MessageType.Error, MessageButtons.OK);
-        m.ShowDialog(((IWin32Window)(this)));
+        m.ShowDialog(this);
       }
     }
 
@@ -322,7 +322,7 @@ namespace DICOMIZER
         "\r\n\r\nValid keys:\r\n1. Any combination of control keys + letter (Ctrl-A, Alt-Z, Ctrl-Shift-F... etc.)\r\n2. Function keys\r\n" +
         "\r\nEnter and Space keys are not recommended." +
         "\r\n\r\nPress 'Delete' to remove capture key.", MessageType.Information);
-      m.ShowDialog(((IWin32Window)(this)));
+      m.ShowDialog(this);
     }
     void lblListener_Click(object sender, EventArgs e)
     {
@@ -417,7 +417,7 @@ namespace DICOMIZER
       if (_parForm.ListenerStatus == "STOPPED")
       {
         MessageForm m2 = new MessageForm("Listener is not started", MessageType.Warning);
-        m2.ShowDialog(((IWin32Window)(this)));
+        m2.ShowDialog(this);
         return;
       }
 
@@ -494,12 +494,12 @@ namespace DICOMIZER
         if (!System.IO.File.Exists(txtEXAPApplication.Text))
         {
           MessageForm m1 = new MessageForm("Invalid EXAP file!!!", MessageType.Error, MessageButtons.OK);
-          m1.ShowDialog(((IWin32Window)(this)));
+          m1.ShowDialog(this);
         }
         if (!System.IO.Directory.Exists(txtSharedFolder.Text))
         {
           MessageForm m2 = new MessageForm("Invalid EXAP shared folder!!!", MessageType.Error, MessageButtons.OK);
-          m2.ShowDialog(((IWin32Window)(this)));
+          m2.ShowDialog(this);
         }
       }
     }
@@ -538,14 +538,14 @@ namespace DICOMIZER
       if (_certTh == "No PK")
       {
         MessageForm m1 = new MessageForm("Selected certificate doesn't have private key", MessageType.Error, MessageButtons.OK);
-        m1.ShowDialog(((IWin32Window)(this)));
+        m1.ShowDialog(this);
 
       }
 
       else if (_certTh == "")
       {
         MessageForm m1 = new MessageForm("Selected certificate coul'd not be loaded.", MessageType.Error, MessageButtons.OK);
-        m1.ShowDialog(((IWin32Window)(this)));
+        m1.ShowDialog(this);
       }
       else
       {
