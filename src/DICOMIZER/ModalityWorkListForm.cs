@@ -84,7 +84,7 @@ namespace DICOMIZER
             }
             else
             {
-                QE = (MWQueryEntry)SelectedQueryResylt();
+                QE = SelectedQueryResylt();
 
 
                 if (QE != null)
@@ -211,7 +211,7 @@ namespace DICOMIZER
 
             if (itemObj != null)
             {
-                MWQueryEntry item = (MWQueryEntry)itemObj;
+                MWQueryEntry item = itemObj;
                 StringBuilder tBuilder = new StringBuilder();
                 tBuilder.AppendLine("Patient Name: " + item.PatientName);
 
@@ -661,7 +661,7 @@ namespace DICOMIZER
 
         private string ReplaceActionParameters(string Input, bool ForScript)
         {
-            MWQueryEntry qRes = (MWQueryEntry)SelectedQueryResylt();
+            MWQueryEntry qRes = SelectedQueryResylt();
             Func<string, string> v = s => ForScript ? CleanScriptValue(s) : s;
 
             string result = Input.Replace("$PatientName$", v(qRes.PatientName)).Replace("$PatientID$", v(qRes.PatientID)).Replace("$PatientSex$", v(qRes.PatientSex)).
