@@ -67,7 +67,7 @@ namespace DICOMIZER
             // This first call, with a null buffer and a size of 0, only writes the needed size
             // into buffTableLength.
             GetExtendedTcpTable(IntPtr.Zero, ref buffTableLength, true, AF_INET, TCP_TABLE_OWNER_PID_ALL, 0); //Gets buff length into tcpTableLength 
-            IntPtr tcpOwnerPidTablePtr = Marshal.AllocHGlobal((int)buffTableLength); //Allocates that buff length of memory for the retunring values
+            IntPtr tcpOwnerPidTablePtr = Marshal.AllocHGlobal(buffTableLength); //Allocates that buff length of memory for the retunring values
 
             // If the table grows between the two calls, the second call fails and this default is
             // returned: NumEntries 0 and a null table array.
