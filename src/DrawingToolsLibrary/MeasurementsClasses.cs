@@ -93,8 +93,8 @@ namespace DrawingToolsLibrary
             int width, height;
 
             // Points are calculated to keep at the top-left corner while converting from one relation to another.
-            X1 = (int)(ab.X);
-            Y1 = (int)(ab.Y);
+            X1 = ab.X;
+            Y1 = ab.Y;
 
 
 
