@@ -141,7 +141,7 @@ namespace DrawingToolsLibrary
             myCurrentData = new ToolCurrentData(iAnalysisFunction);
             MCI = pMCI;
             if (MCI != null && MCI.iImageManipulator != null)
-                _CurrentZoom = (float)MCI.iImageManipulator.CurrentRelation;
+                _CurrentZoom = MCI.iImageManipulator.CurrentRelation;
             ResetClicks();
         }
 
@@ -336,7 +336,7 @@ namespace DrawingToolsLibrary
                 }
             }
             _CurrentWidth = MCI.iImageManipulator.LastScaledWidth;
-            _CurrentZoom = (float)MCI.iImageManipulator.CurrentRelation;
+            _CurrentZoom = MCI.iImageManipulator.CurrentRelation;
             _CurrentImageZoom = MCI.iImageManipulator.CurrentDisplayParameters.Zoom;
             _CurrentStartPoint = MCI.iImageManipulator.StartPoint;
             FlipHorizontally = MCI.iImageManipulator.CurrentDisplayParameters.FlipHorizontally;
