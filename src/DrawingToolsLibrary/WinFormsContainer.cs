@@ -37,7 +37,7 @@ namespace DrawingToolsLibrary
             {
                 var label = ((child as WinFormsShape).WinLabel);
                 if (label != null)
-                    ((_shapeContainer.Parent as PictureBox).Controls as Control.ControlCollection).Add(label);
+                    (_shapeContainer.Parent as PictureBox).Controls.Add(label);
             }
         }
 
@@ -59,7 +59,7 @@ namespace DrawingToolsLibrary
             }
             var label = ((child as WinFormsShape).WinLabel);
             if (label != null)
-                ((_shapeContainer.Parent as PictureBox).Controls as Control.ControlCollection).Remove(label);
+                (_shapeContainer.Parent as PictureBox).Controls.Remove(label);
 
         }
 
@@ -70,7 +70,7 @@ namespace DrawingToolsLibrary
         public void ClearAll()
         {
             _shapeContainer.Shapes.Clear();
-            var controls = (_shapeContainer.Parent as PictureBox).Controls as Control.ControlCollection;
+            var controls = (_shapeContainer.Parent as PictureBox).Controls;
             // Iterates backward because removing a control shifts the indices after it. Only
             // Labels are removed, so the shape container stays attached.
             for (int i = controls.Count - 1; i >= 0; i--)
