@@ -561,11 +561,11 @@ namespace DICOMViewControlLibrary
             DICOMThumbnail newObj = null;
 
             {
-                newObj = FindLoadedObject(thumbObj as IThumbnail);
+                newObj = FindLoadedObject(thumbObj);
 
                 if (newObj == null)
                 {
-                    newObj = AddChildThumbnail(thumbObj as IThumbnail, true, "");
+                    newObj = AddChildThumbnail(thumbObj, true, "");
 
                     if (newObj == null)
                         return;
