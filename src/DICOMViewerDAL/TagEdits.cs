@@ -92,8 +92,7 @@ namespace DICOMViewerDAL
             IEnumerable<TagEditRecord> studyOnly = this[type].Where(r => r.StudyUID == study && r.SeriesUID == null && r.InstanceUID == null);
             IEnumerable<TagEditRecord> seriesEdits = this[type].Where(r => r.StudyUID == study && r.SeriesUID == series && r.InstanceUID == null);
             IEnumerable<TagEditRecord> instanceEdits = this[type].Where(r => r.StudyUID == study && r.SeriesUID == series && r.InstanceUID == instance);
-            TagEditRecord[] allEdits = studyOnly.Concat(seriesEdits).Concat(instanceEdits).OrderBy(r => r.EditId).ToArray();
-            return allEdits;
+            return studyOnly.Concat(seriesEdits).Concat(instanceEdits).OrderBy(r => r.EditId).ToArray();
         }
 
         public static TagEditRecordCollection FromXml(TagEditType type, XmlNode node, string studyUID = null, string seriesUID = null, string instanceUID = null)
@@ -286,8 +285,7 @@ namespace DICOMViewerDAL
             {
                 // A missing Tag attribute yields 0 (Convert.ToInt32 of null). Non-numeric text
                 // throws FormatException.
-                int result = Convert.ToInt32(XmlNode.Attributes["Tag"]?.Value);
-                return result;
+                return Convert.ToInt32(XmlNode.Attributes["Tag"]?.Value);
             }
         }
 
