@@ -84,9 +84,7 @@ namespace DICOMIZER
                                               EventWaitHandleRights.FullControl, AccessControlType.Allow));
             
             bool createdNew;
-            EventWaitHandle ev = new EventWaitHandle(false, EventResetMode.AutoReset, eventName, out createdNew, security);
-
-            return ev;
+            return new EventWaitHandle(false, EventResetMode.AutoReset, eventName, out createdNew, security);
         }
     }
 }
