@@ -93,7 +93,7 @@ namespace DICOMCommon
                     catch (Exception)
                     {
                         //check if it sends out error because it is not a DICOM
-                        tobj.getElementByTag(524310);
+                        tobj.getElementByTag((int)DICOM_TAGS_ENUM.SOPClassUID);
                     }
 
                     // Built from this file alone. It becomes a new bin only if no existing bin
@@ -143,16 +143,16 @@ namespace DICOMCommon
 
             try
             {
-                // The Specific Character Set read at 524293 decodes the name and ID.
-                string charset = DCXFunctions.GetElementValueAsString(obj, 524293, "");
-                tmpbin.Patient_Name = DCXFunctions.GetElementValueAsString(obj, 1048592, charset);
-                tmpbin.Patient_ID = DCXFunctions.GetElementValueAsString(obj, 1048608, charset);
-                tmpbin.Study_Instance_UID = DCXFunctions.GetElementValueAsString(obj, 2097165, "");
-                tmpbin.Series_Instance_UID = DCXFunctions.GetElementValueAsString(obj, 2097166, "");
-                tmpbin.Columns = DCXFunctions.GetElementValueAsString(obj, 2621457, "");
-                tmpbin.Rows = DCXFunctions.GetElementValueAsString(obj, 2621456, "");
-                tmpbin.Image_Type = DCXFunctions.GetElementValueAsString(obj, 524296, "");
-                tmpbin.Image_Orientation_Patient = DCXFunctions.GetElementValueAsString(obj, 2097207, "");
+                // The Specific Character Set decodes the name and ID.
+                string charset = DCXFunctions.GetElementValueAsString(obj, DICOM_TAGS_ENUM.SpecificCharacterSet, "");
+                tmpbin.Patient_Name = DCXFunctions.GetElementValueAsString(obj, DICOM_TAGS_ENUM.PatientsName, charset);
+                tmpbin.Patient_ID = DCXFunctions.GetElementValueAsString(obj, DICOM_TAGS_ENUM.patientID, charset);
+                tmpbin.Study_Instance_UID = DCXFunctions.GetElementValueAsString(obj, DICOM_TAGS_ENUM.studyInstanceUID, "");
+                tmpbin.Series_Instance_UID = DCXFunctions.GetElementValueAsString(obj, DICOM_TAGS_ENUM.SeriesInstanceUID, "");
+                tmpbin.Columns = DCXFunctions.GetElementValueAsString(obj, DICOM_TAGS_ENUM.Columns, "");
+                tmpbin.Rows = DCXFunctions.GetElementValueAsString(obj, DICOM_TAGS_ENUM.Rows, "");
+                tmpbin.Image_Type = DCXFunctions.GetElementValueAsString(obj, DICOM_TAGS_ENUM.ImageType, "");
+                tmpbin.Image_Orientation_Patient = DCXFunctions.GetElementValueAsString(obj, DICOM_TAGS_ENUM.ImageOrientationPatient, "");
             }
             catch (Exception)
             {
