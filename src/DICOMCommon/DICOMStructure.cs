@@ -634,7 +634,7 @@ namespace DICOMCommon
                 LoadFromIterator(elIt_meta, doc, elDoc, ForEdit, "", true);
             }
             DCXELMIterator elIt = obj.iterator();
-            string charset = DCXFunctions.GetElementValueAsString(obj, 524293, "");//charset
+            string charset = DCXFunctions.GetElementValueAsString(obj, DICOM_TAGS_ENUM.SpecificCharacterSet, "");//charset
             XmlAttribute attUnicode = doc.CreateAttribute("UseUnicode");
             // The value is trimmed, spaces become underscores and it is upper-cased before
             // comparing, so "iso_ir 192 " counts as ISO_IR_192.
@@ -645,10 +645,10 @@ namespace DICOMCommon
 
             if (elIt != null) DICOMCommon.DCXFunctions.ReleaseComObject(elIt);
 
-            studyUID = DCXFunctions.GetElementValueAsString(obj, 2097165, "");//study uid
-            seriesUID = DCXFunctions.GetElementValueAsString(obj, 2097166, "");//series uid
-            instanceUID = DCXFunctions.GetElementValueAsString(obj, 524312, "");//sop uid
-            sopClassUID = DCXFunctions.GetElementValueAsString(obj, 524310, "");//sop class uid
+            studyUID = DCXFunctions.GetElementValueAsString(obj, DICOM_TAGS_ENUM.studyInstanceUID, "");//study uid
+            seriesUID = DCXFunctions.GetElementValueAsString(obj, DICOM_TAGS_ENUM.SeriesInstanceUID, "");//series uid
+            instanceUID = DCXFunctions.GetElementValueAsString(obj, DICOM_TAGS_ENUM.SOPInstanceUID, "");//sop uid
+            sopClassUID = DCXFunctions.GetElementValueAsString(obj, DICOM_TAGS_ENUM.SOPClassUID, "");//sop class uid
 
             // The UIDs are cached with the tree so that a cache hit can return them without
             // reopening the file.
