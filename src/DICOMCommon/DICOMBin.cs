@@ -65,7 +65,7 @@ namespace DICOMCommon
         {
             // The value holds three backslash-separated numbers x\y\z. Only the last is kept, e.g.
             // "-120.5\-98.2\34.75" gives 34.75.
-            DCXELM ipp = obj.GetElement(2097202);
+            DCXELM ipp = obj.GetElement((int)DICOM_TAGS_ENUM.ImagePositionPatient);
             if(ipp == null || ipp.Value == null)
             {
                 return 0;
