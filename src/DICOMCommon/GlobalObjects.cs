@@ -164,7 +164,7 @@ namespace DICOMCommon
                         dcxObj.openFile(PathToView);
                         if (dcxObj.FileMetaInfoExists)
                         {
-                            var fileSetIdElement = dcxObj.GetElement(266544);
+                            var fileSetIdElement = dcxObj.GetElement((int)DICOM_TAGS_ENUM.FileSetID);
                             // The value is upper-cased first, so the marker matches in any letter
                             // case. Any read failure leaves ViewerOnly false.
                             if (fileSetIdElement != null && fileSetIdElement.Value != null && fileSetIdElement.Value.ToString().ToUpper().Contains("MODALIZERPLUS"))
