@@ -133,7 +133,7 @@ namespace DrawingToolsLibrary
                 AP.Y = AbsolutePoint.Y 
                 + (_ImageManipulator.CenterPoint.Y - AbsolutePoint.Y) * 2;
             }
-            if (_ImageManipulator.CurrentDisplayParameters.Rotate != 0)
+            if (_ImageManipulator.CurrentDisplayParameters.Rotate != DICOMCommon.eRotateDirection.RotateNone)
             {
                 AP = DisplayParameters.RotatePoint(AP, _ImageManipulator.CenterPoint, _ImageManipulator.CurrentDisplayParameters.Rotate);
             }
