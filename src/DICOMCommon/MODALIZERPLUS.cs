@@ -107,6 +107,10 @@ namespace DICOMCommon
             {
                 try
                 {
+                    // Closing the port ends the worker's wait at once, so a restart can listen
+                    // on it again. An association in progress is aborted.
+                    if (acc != null)
+                        acc.Stop();
 
                     // Blocks the calling thread for up to a second, then drops the reference so
                     // the next Start creates a new worker.

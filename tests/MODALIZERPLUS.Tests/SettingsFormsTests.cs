@@ -124,10 +124,14 @@ namespace MODALIZERPLUS.Tests
                     Assert.Equal("STARTED", start.ListenerStatus);
                     Dcmtk.Run("storescu", "-aec LISTEN " + Host + " " + port + " \"" + Image(folder, "a.dcm", "1.2.3.4.1.3") + "\"");
                     ArchiveFormsTests.Until(() => new DAL().FindStudyByUID("1.2.3.4") != null);
-                    // The association just served leaves no listener on the port: a restart listens at once.
-                    start.StopListener();
-                    start.StartListener(Path.Combine(folder, "listen"), "LISTEN", port, false);
-                    Assert.Equal("STARTED", start.ListenerStatus);
+                    // The association just served leaves no listener on the port, nor does a peer
+                    // that has connected and not yet spoken: a restart listens at once.
+                    using (new System.Net.Sockets.TcpClient(Host, port))
+                    {
+                        start.StopListener();
+                        start.StartListener(Path.Combine(folder, "listen"), "LISTEN", port, false);
+                        Assert.Equal("STARTED", start.ListenerStatus);
+                    }
                 }
                 finally
                 {
