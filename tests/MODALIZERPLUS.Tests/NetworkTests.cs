@@ -132,6 +132,9 @@ namespace MODALIZERPLUS.Tests
     }
 
     /// <summary>The toolkit stand-in's network classes against dcmtk's tools, all on 127.0.0.1.</summary>
+    // Not beside SettingsFormsTests: both add a certificate to the user's store and its key container,
+    // and a TLS listener run alongside has at times lost its key (Mono's btls then fails the handshake).
+    [Collection("GlobalObjects.specialPaths")]
     public class NetworkTests : PeerTests
     {
         static DCXOBJ Identifier(params object[] tagValues)
