@@ -7,6 +7,9 @@ using Xunit;
 namespace MODALIZERPLUS.Tests
 {
     /// <summary>The program's own network calls against dcmtk's servers.</summary>
+    // The network code logs to the log started last in the process, so the classes that start one
+    // run one at a time: a send log read beside a retrieve could miss its lines.
+    [Collection("GlobalObjects.specialPaths")]
     public class PacsTests : PeerTests
     {
         [Fact]

@@ -8,6 +8,9 @@ using Xunit;
 namespace MODALIZERPLUS.Tests
 {
     /// <summary>The retrieve as ViewForm runs it, and the storage listener as StartForm starts it.</summary>
+    // The network code logs to the log started last in the process, so the classes that start one
+    // run one at a time: a send log read beside a retrieve could miss its lines.
+    [Collection("GlobalObjects.specialPaths")]
     public class RetrieveListenerTests : PeerTests
     {
         [Theory]
