@@ -270,13 +270,15 @@ namespace MODALIZERPlus
             return Environment.OSVersion.Platform == PlatformID.Win32NT ? windowsMode : ConfigurationSaveMode.Full;
         }
         /// <summary>
-        /// A blank or whitespace-only value is replaced by the machine name.
+        /// A missing, blank or whitespace-only value is replaced by the machine name.
         /// </summary>
         private void FillEmptyAE(Configuration conf, string keyname)
         {
             string AET = "";
             if (conf.AppSettings.Settings.AllKeys.Contains(keyname))
                 AET = conf.AppSettings.Settings[keyname].Value;
+            else
+                conf.AppSettings.Settings.Add(keyname, AET);
             if (AET.Trim().Length == 0)
                 conf.AppSettings.Settings[keyname].Value = System.Environment.MachineName;
         }

@@ -51,6 +51,7 @@ namespace MODALIZERPLUS.Tests
                 installed.Root.Element(section).Remove();
                 installed.Root.Element("configSections").Elements().Single(e => (string)e.Attribute("name") == section).Remove();
             }
+            installed.Root.Element("appSettings").Elements().Single(e => (string)e.Attribute("key") == "MWLocalAEEdit").Remove();
             Load(installed);
 
             ConfigurationHandler again = new ConfigurationHandler(GlobalObjects.specialPaths.Executable, out string res);
@@ -60,6 +61,7 @@ namespace MODALIZERPLUS.Tests
             Assert.Equal("Basic", again.Load_Formatted_Reports_List(out reports).Single().TemplateName);
             CustomActionsConfigurationHandler actions;
             Assert.Empty(again.Load_Custom_Actions_List(out actions));
+            Assert.Equal(System.Environment.MachineName, again.GetStringValue("MWLocalAEEdit"));
         }
     }
 }
