@@ -181,26 +181,27 @@ namespace DICOMCommon
                                 }
 
                             }
-                            catch (Exception ex2)
+                            catch (Exception ex2) when (!(ex2 is IOException))
                             {
 
                             }
 
                         }
-                        catch (Exception ex1)
+                        catch (Exception ex1) when (!(ex1 is IOException))
                         {
                         }
 
                     }
-                    catch (Exception ex)
+                    catch (Exception ex) when (!(ex is IOException))
                     {
                         throw new Exception("Patient ID doesn't exist in DICOM files!!!");
                     }
                 }
-                catch (Exception ex)
+                catch (Exception ex) when (!(ex is IOException))
                 {
-                    // Only the patient-ID failure is passed on. Any other error, such as a file
-                    // that cannot be opened as DICOM, skips just that file.
+                    // Only the patient-ID failure and an IOException, such as a failed copy or
+                    // move to the output, are passed on. Any other error, such as a file that
+                    // cannot be opened as DICOM, skips just that file.
                     if (ex.Message == "Patient ID doesn't exist in DICOM files!!!")
                     {
                         throw new Exception("Patient ID doesn't exist in DICOM files!!!");
@@ -402,8 +403,9 @@ namespace DICOMCommon
                 try
                 {
                     // Remark: log files are skipped since the 
-                    // viewer is constantly writing them.
-                    if (!vwrFl.Contains(".log") && !vwrFl.Contains("EXAP"))
+                    // viewer is constantly writing them. The top-level SQLite.Interop.dll is
+                    // skipped when the 64-bit one was copied above.
+                    if (!vwrFl.Contains(".log") && !vwrFl.Contains("EXAP") && !(File.Exists(FromSQLiteDll) && Path.GetFileName(vwrFl) == "SQLite.Interop.dll"))
                     {
                         if (vwrFl.Contains("DICOMViewer.exe"))
                         {

@@ -102,5 +102,28 @@ namespace MODALIZERPLUS.Tests
             Assert.True(File.Exists(Path.Combine(dest, "DICOMDIR")));
             Assert.Equal(2, Directory.GetFiles(dest, "*", SearchOption.AllDirectories).Count(f => Path.GetFileName(f) != "DICOMDIR"));
         }
+
+        [Fact]
+        public void AnExportThatCannotWriteItsSeriesFolderFailsInsteadOfLeavingTheImageOut()
+        {
+            string src = Path.Combine(folder, "src"), dest = Path.Combine(folder, "dest");
+            File.Delete(PeerTests.Image(src, "a.dcm", "1.2.3.4.1.5") + ".txt");
+            Directory.CreateDirectory(Path.Combine(dest, "PT001", "ST001"));
+            File.WriteAllText(Path.Combine(dest, "PT001", "ST001", "SE001"), "");
+            DICOMDIRHandler handler = new DICOMDIRHandler(new DICOMDIRHandler.Progress(max => { }, value => { }));
+            Assert.ThrowsAny<IOException>(() => handler.RebuildFolder(src, dest));
+        }
+
+        [Fact]
+        public void TheViewerCopiedBesideAnExportKeepsThe64BitSQLiteLibrary()
+        {
+            string src = Path.Combine(folder, "app"), dest = Path.Combine(folder, "dest");
+            Directory.CreateDirectory(Path.Combine(src, "Resources"));
+            Directory.CreateDirectory(Path.Combine(src, "x64"));
+            File.WriteAllText(Path.Combine(src, "SQLite.Interop.dll"), "32-bit");
+            File.WriteAllText(Path.Combine(src, "x64", "SQLite.Interop.dll"), "64-bit");
+            DICOMDIRHandler._CopyViewerToDestination(src, dest);
+            Assert.Equal("64-bit", File.ReadAllText(Path.Combine(dest, "MODALIZERPLUS", "SQLite.Interop.dll")));
+        }
     }
 }
