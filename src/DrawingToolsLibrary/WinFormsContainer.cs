@@ -21,6 +21,7 @@ namespace DrawingToolsLibrary
             // The lambda reads gdi only when the event fires, so assigning gdi after this
             // subscription still works for any later mouse-up.
             pPictureBox.MouseUp += (s, e) => { gdi.backgroundManager.ManageMouseEvent(MouseEventType.MouseUp); };
+            pPictureBox.MouseUp += parentMouseUp;
             pPictureBox.MouseMove += parentMouseMove;
             gdi = new GDIHandler(pPictureBox);
         }
