@@ -90,8 +90,8 @@ namespace DICOMViewControlLibrary
                 }
                 else 
                 { 
-                    cbStorageServers.SelectedText = st.SourceServer.Description + " [" + st.SourceServer.TargetAE + ", " +
-                        st.SourceServer.TargetHostName + ":" + st.SourceServer.TargetPort.ToString() + "]";
+                    cbStorageServers.SelectedIndex = cbStorageServers.FindStringExact(st.SourceServer.Description + " [" + st.SourceServer.TargetAE + ", " +
+                        st.SourceServer.TargetHostName + ":" + st.SourceServer.TargetPort.ToString() + "]");
                     lblServInfo.Text = "New GSPS module and edited files will be sent";
                 }
             

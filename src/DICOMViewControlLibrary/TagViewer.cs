@@ -1022,7 +1022,7 @@ namespace DICOMViewControlLibrary
             TagEditLevel level;
             bool wasDeleted;
             string newValue;
-            ShowEditForm(LastRightClick, null, out level, out wasDeleted, out newValue, out tag, TagEditFormMode.New);
+            if (ShowEditForm(LastRightClick, null, out level, out wasDeleted, out newValue, out tag, TagEditFormMode.New)) return;
             if (addTagWithinSequenceToolStripMenuItem.Text.Contains("ALL"))
             {
                 AddTagsForAllItems(tag, level, newValue);

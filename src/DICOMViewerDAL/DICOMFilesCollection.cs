@@ -708,7 +708,7 @@ namespace DICOMViewerDAL
                                 string path = Folder + Path.DirectorySeparatorChar + filepath;
                                 if (path.Substring(path.Length - 3, 3).ToUpper() == "DCM")
                                 {
-                                    path = path.Substring(0, path.Length - 3) + ".DCM";
+                                    path = path.Substring(0, path.Length - 3).TrimEnd('.') + ".DCM";
                                 }
                                 // Only paths that resolve inside Folder are kept, so an entry with
                                 // ".." segments that leads out of the folder is dropped.
@@ -1377,8 +1377,8 @@ namespace DICOMViewerDAL
 
                 // Orientation patient is necessary for reconstructions
                 newRow.ImageOrientationPatient = DCXFunctions.GetElementValueAsString(objImg, (int)TAGS.ImageOrientationPatient, "");
-                // Sometimes the system returns 1.0 and .0 instead of 1 and 0
-                newRow.ImageOrientationPatient = newRow.ImageOrientationPatient.Replace("1.00", "1").Replace("1.0", "1").Replace("0.00", "0").Replace("0.0", "0");
+                // Sometimes the system returns 1.0 and .0 instead of 1 and 0; only whole values are shortened
+                newRow.ImageOrientationPatient = System.Text.RegularExpressions.Regex.Replace(newRow.ImageOrientationPatient, @"(?<![\d.])([01])\.0+(?!\d)", "$1");
                 newRow.BlackAndWhite = IsImageBlackAndWhite(DCXFunctions.GetElementValueAsString(objImg, (int)TAGS.PhotometricInterpretation));
 
                 newRow.ImageType = DCXFunctions.GetElementValueAsString(objImg, (int)TAGS.ImageType, "");

@@ -24,8 +24,8 @@ namespace MODALIZERPLUS.Tests
         }
 
         /// <summary>An 8-bit 4 x 4 monochrome image with a ramp of pixel values.</summary>
-        static string Image(string folder, string name, string seriesUID, string seriesNumber) =>
-            Dcmtk.Make(folder, name, "+te", new[]
+        static string Image(string folder, string name, string seriesUID, string seriesNumber, params string[] more) =>
+            Dcmtk.Make(folder, name, "+te", more.Concat(new[]
             {
                 "(0008,0016) UI =SecondaryCaptureImageStorage",
                 "(0008,0018) UI [" + seriesUID + ".1]",
@@ -47,7 +47,7 @@ namespace MODALIZERPLUS.Tests
                 "(0028,1050) DS [128]",
                 "(0028,1051) DS [256]",
                 "(7fe0,0010) OB 00\\10\\20\\30\\40\\50\\60\\70\\80\\90\\a0\\b0\\c0\\d0\\e0\\f0",
-            });
+            }).ToArray());
 
         /// <summary>Runs the body on its own UI thread, as the program runs its forms.</summary>
         static void OnUiThread(Action body)
@@ -125,8 +125,14 @@ namespace MODALIZERPLUS.Tests
         {
             string folder = Dcmtk.NewFolder(), images = System.IO.Path.Combine(folder, "IMG"), dicomdir = System.IO.Path.Combine(folder, "DICOMDIR");
             Image(images, "ONE", "1.2.77.5", "1");
-            Image(images, "TWO", "1.2.77.6", "2");
-            Dcmtk.Run("dcmmkdir", "+id \"" + folder + "\" +D \"" + dicomdir + "\" --invent IMG/ONE IMG/TWO");
+            Image(images, "TWOXDCM", "1.2.77.6", "2");
+            Dcmtk.Run("dcmmkdir", "+id \"" + folder + "\" +D \"" + dicomdir + "\" --invent IMG/ONE IMG/TWOXDCM");
+            // dcmmkdir writes no extension; the second file ID is given one, as other writers do.
+            System.IO.File.Move(System.IO.Path.Combine(images, "TWOXDCM"), System.IO.Path.Combine(images, "TWO.DCM"));
+            byte[] bytes = System.IO.File.ReadAllBytes(dicomdir);
+            int at = System.Text.Encoding.ASCII.GetString(bytes).IndexOf("TWOXDCM");
+            bytes[at + 3] = (byte)'.';
+            System.IO.File.WriteAllBytes(dicomdir, bytes);
             OnUiThread(() =>
             {
                 using (Form form = new Form { Size = new Size(1200, 900) })
@@ -189,7 +195,8 @@ namespace MODALIZERPLUS.Tests
         [Fact]
         public void ATagEditedInTheTagViewerAndUndoneInTheReviewIsRestored()
         {
-            string file = Image(Dcmtk.NewFolder(), "tags", "1.2.77.4", "1");
+            string file = Image(Dcmtk.NewFolder(), "tags", "1.2.77.4", "1", "(0008,1140) SQ (Sequence with undefined length #=1)",
+                "(fffe,e000) na (Item with undefined length #=1)", "(0008,1155) UI [1.2.77.9]", "(fffe,e00d) na (ItemDelimitationItem)", "(fffe,e0dd) na (SequenceDelimitationItem)");
             OnUiThread(() =>
             {
                 using (Form form = new Form { Size = new Size(1200, 600) })
@@ -200,6 +207,22 @@ namespace MODALIZERPLUS.Tests
                     TreeView tree = Find<TreeView>(tags).First();
                     Func<TreeNode> nameRow = () => tree.Nodes.Cast<TreeNode>().First(n => n.Tag is XmlNode x && x.Attributes["Tag"]?.Value == "1048592");
                     Assert.Contains("Screen^Test", nameRow().Text);
+
+                    // The user types a new tag within the sequence, then cancels.
+                    var cancel = new System.Windows.Forms.Timer { Interval = 200 };
+                    cancel.Tick += (s, e) =>
+                    {
+                        Form edit = Application.OpenForms.OfType<EditTagForm>().FirstOrDefault();
+                        if (edit == null) return;
+                        cancel.Stop();
+                        ((HexTextBox)typeof(EditTagForm).GetField("hexTag", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(edit)).TagValue = 0x00081150;
+                        ((TextBox)typeof(EditTagForm).GetField("txtValue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(edit)).Text = "1.2.3";
+                        ((Button)typeof(EditTagForm).GetField("btnCancel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(edit)).PerformClick();
+                    };
+                    cancel.Start();
+                    tree.SelectedNode = tree.Nodes.Cast<TreeNode>().First(n => n.Tag is XmlNode x && x.Attributes["Tag"]?.Value == "528704");
+                    typeof(TagViewer).GetMethod("addTagWithinSequenceToolStripMenuItem_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tags, new object[] { null, EventArgs.Empty });
+                    Assert.Empty(TagEditRecordCollection.TagEditTable.GetEditsByUIDs("1.2.77", "1.2.77.4", "1.2.77.4.1").All);
 
                     // The user answers the edit form: a new name, then Save.
                     var answer = new System.Windows.Forms.Timer { Interval = 200 };
@@ -231,6 +254,23 @@ namespace MODALIZERPLUS.Tests
                 }
             });
         }
+        [Fact]
+        public void TheSaveChoicesOfAStudyFromAKnownServerSendToThatServer()
+        {
+            string file = Image(Dcmtk.NewFolder(), "back", "1.2.77.10", "1");
+            OnUiThread(() =>
+            {
+                var loaded = new List<HistoryItem>();
+                Study study = new DICOMFilesCollection().LoadFiles(true, new[] { file }, ref loaded)[0];
+                Func<string, DICOMCommon.ServerInfo> server = name => new DICOMCommon.ServerInfo(name, "127.0.0.1", 104, name);
+                var servers = new List<DICOMCommon.ServerInfo> { server("FIRST"), server("SOURCE") };
+                study.SourceServer = server("SOURCE");
+                study.StudySource = StudySources.QueryRetrive;
+                using (var save = new StudySaveControl(study, false, servers, 0, "ME", 30, null, false, "", null, false, TagEditRecordCollection.TagEditTable))
+                    Assert.Same(servers[1], ((ComboBox)typeof(StudySaveControl).GetField("cbStorageServers", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(save)).SelectedItem);
+            });
+        }
+
         [Fact]
         public void TheImagesLutIsChosenFromThePresetListAndCineStartsAtItsFrameRate()
         {

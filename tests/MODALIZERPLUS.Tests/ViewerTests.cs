@@ -57,7 +57,7 @@ namespace MODALIZERPLUS.Tests
             Image(folder, "a3", "Alpha^A", "1.2.9.2", "20210505", "1.2.9.2.1", "1", "3", "(0028,6010) US 2");
             Image(folder, "a4", "Alpha^A", "1.2.9.2", "20210505", "1.2.9.2.1", "1", "1");
             Image(folder, "a5", "Alpha^A", "1.2.9.2", "20210505", "1.2.9.2.1", "1", "2");
-            Image(folder, "b1", "Beta^B", "1.2.9.3", "20190303", "1.2.9.3.1", "1", "1");
+            Image(folder, "b1", "Beta^B", "1.2.9.3", "20190303", "1.2.9.3.1", "1", "1", @"(0020,0037) DS [1.0\0.0\0.0\0.0\0.9999\-0.0123]");
 
             var files = new DICOMFilesCollection();
             files.SetId = 7;
@@ -78,6 +78,8 @@ namespace MODALIZERPLUS.Tests
             Assert.Equal(new[] { "a4", "a5", "a3" }, images.Select(i => Path.GetFileName(i.FilePath)));
             Assert.Equal(2, images[2].RepresentativeFrameNumber);
             Assert.Equal(0, images[0].RepresentativeFrameNumber);
+            Series beta = files.GetSeriesByStudy(files.GetStudiesByPatient(patients[0])[0])[0];
+            Assert.Equal(@"1\0\0\0\0.9999\-0.0123", files.GetSequencesThumbnailsBySeries(beta).Single().ImageOrientationPatient);
         }
 
         [Fact]
